@@ -1,0 +1,197 @@
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using _300_TCPUDP;
+using _570_CTIMODULES;
+using Microsoft.Win32;
+
+namespace telmerel
+{
+    public class _090_tcpservice
+    {
+        private _300_TCPUDP._300_tcpudp tcpservice;
+
+        private const int TCPCTI4APPPORT = 58003;
+
+        private const int TCPRECEIVEPORT = 58009;
+
+        private const int UDPPORT = 58002;
+
+        private string hostip;
+
+        private _020_db db;
+
+        private _900VB6LIKEMODULES._900_VB6Modules v6;
+
+        private string ctiserverip;
+
+        public bool Enabled;
+
+        public _090_tcpservice(_020_db _db)
+        {
+            db = _db;
+            v6 = _db.v6;
+            foreach (IPAddress item in Dns.GetHostEntry(Dns.GetHostName()).AddressList)
+            {
+                if (item.AddressFamily == AddressFamily.InterNetwork)
+                {
+                    hostip = item.ToString();
+                    break;
+                }
+            }
+            tcpservice = new _300_TCPUDP._300_tcpudp();
+            tcpservice.Enc = Encoding.UTF8;
+            tcpservice.TCPReceivePort = 58009;
+            tcpservice.tcpReceiveWithResponse(tcpreceive, false);
+        }
+
+        private void tcpreceive(string msg, IPEndPoint ep, TcpClient client, NetworkStream stream)
+        {
+            try
+            {
+                string address = ep.Address.ToString();
+                _ = ep.Port;
+                if (msg.StartsWith("QUIT1"))
+                {
+                    if (Process.GetProcessesByName("telbevex4client").Length != 0)
+                    {
+                        db.MsgCritical("CTIサーバーが見つかりませんでした\r\n(CTIクライアントを終了します)", "CTI ERROR");
+                        ctiquit();
+                    }
+                }
+                else if (msg.StartsWith("QUIT2"))
+                {
+                    if (Process.GetProcessesByName("telbevex4client").Length != 0 && db.MsgYesno("CTIサーバーが見つかりません\r\nCTIクライアントを終了しますか？", "CTI ERROR"))
+                    {
+                        ctiquit();
+                    }
+                }
+                else if (msg.StartsWith("DATA"))
+                {
+                    Enabled = true;
+                    db.OpenCtiWindow(false);
+                    string[] array = msg.Replace("\r\n", "").Split(',');
+                    if (array.Length > 3)
+                    {
+                        string text = DateTime.Now.ToString("yyyy") + array[2].Substring(0, 4) + array[2].Substring(5) + "00" + v6.intValue(array[1]).ToString("000");
+                        string text2 = array[3];
+                        if (text2.Length > 0 && !text2.Substring(0, 2).Equals("ON") && !text2.Substring(0, 2).Equals("OF") && !text2.Substring(0, 2).Equals("UR"))
+                        {
+                            if (text2.Substring(0, 1).Equals("P") || text2.Substring(0, 1).Equals("O") || text2.Substring(0, 1).Equals("C"))
+                            {
+                                db.Cti.CTIWrite(msg, text2, "P", text);
+                            }
+                            else
+                            {
+                                bool flag = true;
+                                try
+                                {
+                                    string numStr = v6.getNumStr2(text2);
+                                    if (numStr.Length > 0)
+                                    {
+                                        foreach (_020_db_Tks.DATA item in db.Tks.List())
+                                        {
+                                            string telNumOnly = item.TelNumOnly;
+                                            if (telNumOnly.Length > 4 && v6.rightStr(numStr, telNumOnly.Length).Equals(telNumOnly))
+                                            {
+                                                db.Cti.CTIWrite(msg, text2, item.Code, text);
+                                                flag = false;
+                                            }
+                                            telNumOnly = item.FaxNumOnly;
+                                            if (telNumOnly.Length > 4 && v6.rightStr(numStr, telNumOnly.Length).Equals(telNumOnly))
+                                            {
+                                                db.Cti.CTIWrite(msg, text2, item.Code, text);
+                                                flag = false;
+                                            }
+                                            telNumOnly = item.HandyPhoneNumOnly;
+                                            if (telNumOnly.Length > 4 && v6.rightStr(numStr, telNumOnly.Length).Equals(telNumOnly))
+                                            {
+                                                db.Cti.CTIWrite(msg, text2, item.Code, text);
+                                                flag = false;
+                                            }
+                                        }
+                                        if (flag)
+                                        {
+                                            db.Cti.CTIWrite(msg, text2, "不明", text);
+                                        }
+                                    }
+                                }
+                                catch (Exception)
+                                {
+                                }
+                            }
+                        }
+                    }
+                }
+                else if (msg.StartsWith("SERVERIP"))
+                {
+                    ctiserverip = address;
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public void ctiquit()
+        {
+            Task.Factory.StartNew(delegate
+            {
+                tcpservice.tcpSend(hostip, 58003, "QUIT\r\n");
+            });
+        }
+
+        public void Searchctiserver()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                ctiserverip = "";
+                tcpservice.udpSendBroadcast(58002, "APFOUND\r\n");
+                v6.sleep(500);
+                if (ctiserverip.Length > 0)
+                {
+                    if (Process.GetProcessesByName("telbevex4client").Length == 0 && v6.lenDir("telbevex4client.exe"))
+                    {
+                        try
+                        {
+                            Process.Start("telbevex4client.exe");
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        v6.sleep(1000);
+                    }
+                    v6._putini("SOFTWARE\\MITEBEX\\CTI", "TKSPOPUP", "2");
+                    try
+                    {
+                        using (RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", writable: true))
+                        {
+                            registryKey.SetValue(_570_CTI.CTIPROGNAME + "2", Application.StartupPath + "\\telbevex4client.exe");
+                            registryKey.Close();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    Enabled = true;
+                    break;
+                }
+                try
+                {
+                    using (RegistryKey registryKey2 = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", writable: true))
+                    {
+                        registryKey2.DeleteValue(_570_CTI.CTIPROGNAME + "2", throwOnMissingValue: false);
+                        registryKey2.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+    }
+}
