@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
 using System.Diagnostics;
-using _300_TCPUDP;
+using TcpUdp;
 using _900VB6LIKEMODULES;
 
 namespace telbevex4 {
@@ -12,7 +12,7 @@ namespace telbevex4 {
 		private _900_VB6Modules v6;
 		private const string SERVERPROG = "telbevex4server";
 		private const int SERVERCHECKPORT = 58001;
-		private _300_tcpudp tcp;
+		private TcpUdpCommunicator tcp;
 		private string hostip;
 
 		private bool quit;
@@ -66,7 +66,7 @@ namespace telbevex4 {
 			button2.Click += button2_click;
 			button3.Click += button3_click;
 			//
-			tcp = new _300_tcpudp();
+			tcp = new TcpUdpCommunicator();
 			tcp.Enc = System.Text.Encoding.UTF8;
 			//
 			WindowState = FormWindowState.Minimized;

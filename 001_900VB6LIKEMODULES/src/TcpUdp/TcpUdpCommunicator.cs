@@ -418,7 +418,8 @@ namespace TcpUdp
 		public const Int32 DEF_UDPSENDPORT = 49181;
 		private Int32 udpSendPort = DEF_UDPSENDPORT;
 
-		private string broadcastipaddress = "255.255.255.255";
+		// TCPUDP_BROADCASTADDRESS points the broadcast elsewhere (127.0.0.1 for runs on one machine).
+		private string broadcastipaddress = Environment.GetEnvironmentVariable("TCPUDP_BROADCASTADDRESS") ?? "255.255.255.255";
 
 		#region "UDP受信用プロパティ"
 
