@@ -5,7 +5,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.InteropServices;
 using System.Text;
 
 namespace telbevex4server {
@@ -13,13 +12,7 @@ namespace telbevex4server {
 		const int CHECKPORT = 58001;
 		static TcpListener listener;
 
-		[DllImport("libc")]
-		static extern int prctl(int option, string name, IntPtr a, IntPtr b, IntPtr c);
-
 		static void Main() {
-			// Under Mono the process would be named "mono"; take the server's name so that the
-			// watchdog's process check (GetProcessesByName) finds it, as it finds the real one.
-			try { prctl(15 /* PR_SET_NAME */, "telbevex4server", IntPtr.Zero, IntPtr.Zero, IntPtr.Zero); } catch (Exception) { }
 			StartListener();
 			while (true) {
 				TcpClient client;

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using TcpUdp;
+using Xunit;
+
+namespace AppTests
+{
+    public class TcpUdpTests
+    {
+        static readonly List<string> heard = new List<string>();
+        // Never disposed: its accept loop re-arms outside any try (TcpUdpCommunicator.cs:309), so stopping
+        // it just after a reply can throw on a pool thread. It answers "OK <message>", or "NG" with no CRLF.
+        static readonly TcpUdpCommunicator server = Listen();
+
+        static TcpUdpCommunicator Listen()
+        {
+            var s = new TcpUdpCommunicator();
+            s.tcpReceiveWithResponse((msg, ep, client, stream) =>
+            {
+                lock (heard) heard.Add(msg);
+                s.tcpResponse(msg.StartsWith("NG") ? "NG" : "OK " + msg, stream);
+            }, false);
+            return s;
+        }
+
+        [Fact]
+        public void TcpSendWithResponce_GetsTheListenersReply()
+        {
+            var tcp = new TcpUdpCommunicator();
+            Assert.Equal("OK 着信照会\r\n", tcp.tcpSendWithResponce("127.0.0.1", server.TCPReceivePort, "着信照会\r\n"));
+            lock (heard) Assert.Contains("着信照会\r\n", heard);
+        }
+
+        [Fact]
+        public void TcpSendWithResponce_GivesEmptyForUnterminatedReplyOrNoListener()
+        {
+            var tcp = new TcpUdpCommunicator();
+            Assert.Equal("", tcp.tcpSendWithResponce("127.0.0.1", server.TCPReceivePort, "NG\r\n"));
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int closed = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            Assert.Equal("", tcp.tcpSendWithResponce("127.0.0.1", closed, "CHK\r\n"));
+        }
+
+        [Fact]
+        public void UdpSendBroadcast_GoesToTheConfiguredAddressFromTheSendPort()
+        {
+            Environment.SetEnvironmentVariable("TCPUDP_BROADCASTADDRESS", "127.0.0.1");
+            string got = null;
+            IPEndPoint from = null;
+            using (var rx = new TcpUdpCommunicator())
+            using (var tx = new TcpUdpCommunicator())
+            {
+                Assert.True(rx.udpReceive((m, ep) => { from = ep; got = m; }));
+                Assert.True(tx.udpSendBroadcast(rx.UDPReceivePort, "APFOUND"));
+                Poll.Until(() => got != null, "no UDP datagram arrived");
+                Assert.Equal("APFOUND", got);
+                Assert.Equal(tx.UDPSendPort, from.Port);
+            }
+        }
+    }
+
+    static class Poll
+    {
+        public static void Until(Func<bool> ok, string what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!ok())
+            {
+                Assert.True(DateTime.Now < end, what);
+                Thread.Sleep(100);
+            }
+        }
+    }
+}
