@@ -1,8 +1,6 @@
-using _980_Library;
 using System.Data;
 using System.Windows.Forms;
 using _400_MySql;
-using _003_Hokan;
 using MySql.Data.MySqlClient;
 
 namespace telmerel

@@ -5,10 +5,10 @@ using System.Drawing;
 using System.Diagnostics;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using qdeli._500PRNMODULES;
-using qdeli._570_CTIMODULES;
-using qdeli._600SENDMAILMODULES;
-using qdeli._900VB6LIKEMODULES;
+using _500PRNMODULES;
+using _570_CTIMODULES;
+using _600SENDMAILMODULES;
+using _900VB6LIKEMODULES;
 using telmerel.Properties;
 
 namespace telmerel

@@ -1,6 +1,3 @@
-using _008KEIYAKUModule;
-using _008TEMPORARYMODULES;
-using _800_SYSTEM_SETTING;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -11,10 +8,7 @@ using System.Data;
 using System.IO;
 using System;
 using System.Windows.Forms;
-using _500QUERYTRANSMODULES;
 using _900VB6LIKEMODULES;
-using _020Ts2ConTaDataReadModule;
-using _008_SALE_SLIP_INPUT;
 using System.Linq;
 
 namespace telmerel

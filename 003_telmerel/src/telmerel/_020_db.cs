@@ -1,5 +1,3 @@
-using _001_LICENCE;
-using _090_TCPSERVICE;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using _001_License;
+using static telmerel._001_License;
 using _400_MySql;
 using MySql.Data.MySqlClient;
 using System;
@@ -574,7 +574,7 @@ namespace telmerel
         /// whose coursecode is no longer on the course are left out of the result, but they are not
         /// deleted.
         /// </summary>
-        public object InitSetting(object obj, MySqlConnection con)
+        public dynamic InitSetting(object obj, MySqlConnection con)
         {
 
             RETSETTING ret = new RETSETTING

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using _008_Calc;
+using static telmerel._008_Calc;
 using _400_MySql;
 using _900VB6LIKEMODULES;
 using MySql.Data.MySqlClient;

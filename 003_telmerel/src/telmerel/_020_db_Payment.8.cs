@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using MySql.Data.MySqlClient;
-using _008_Calc;
+using static telmerel._008_Calc;
 using _400_MySql;
 using _900VB6LIKEMODULES;
 using System.Windows.Forms;

@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO.Ports;
 using System.Windows.Forms;
-using _00_ShareLib._db;
-using _00_ShareLib._sakusyu;
 using _900VB6LIKEMODULES;
-using _200_MyUtility;
 using _400_MySql;
-using _800_QDeliUtility;
 using MySql.Data.MySqlClient;
-using _000_NameLib;
-using _000_WNDClass;
 
 // *******************************************
 // 配送　支払い伝票　テーブル作成（MySql版）
@@ -709,7 +703,7 @@ namespace telmerel
 
             return rtn;
         }
-        public object GetSub(object obj, MySql.Data.MySqlClient.MySqlConnection con)
+        public dynamic GetSub(object obj, MySql.Data.MySqlClient.MySqlConnection con)
         {
             DATA rtn = null;
 

@@ -9,7 +9,7 @@ namespace telmerel
 {
     public partial class _020_db_Tks
     {
-        public object GetSub(object obj, MySqlConnection con)
+        public dynamic GetSub(object obj, MySqlConnection con)
         {
             _020_db_Tks.DATA d = null;
 

@@ -2,8 +2,6 @@
 
 using _400_MySql;
 using _900VB6LIKEMODULES;
-using Hacchu_Data;
-using M_integratedDB;
 using Microsoft.CSharp.RuntimeBinder;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
@@ -350,7 +348,7 @@ namespace telmerel
             return ret2;
         }
 
-        public object ListSub(object obj, MySqlConnection con)
+        public dynamic ListSub(object obj, MySqlConnection con)
         {
             List<DATA> ret = new List<DATA>();
             using (DataTable dtA = new DataTable())

@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using _300_TCPUDP;
 using _570_CTIMODULES;
 using Microsoft.Win32;
 
@@ -13,7 +12,7 @@ namespace telmerel
 {
     public class _090_tcpservice
     {
-        private _300_TCPUDP._300_tcpudp tcpservice;
+        private TcpUdp.TcpUdpCommunicator tcpservice;
 
         private const int TCPCTI4APPPORT = 58003;
 
@@ -43,7 +42,7 @@ namespace telmerel
                     break;
                 }
             }
-            tcpservice = new _300_TCPUDP._300_tcpudp();
+            tcpservice = new TcpUdp.TcpUdpCommunicator();
             tcpservice.Enc = Encoding.UTF8;
             tcpservice.TCPReceivePort = 58009;
             tcpservice.tcpReceiveWithResponse(tcpreceive, false);

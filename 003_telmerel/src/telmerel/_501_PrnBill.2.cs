@@ -1,8 +1,6 @@
-using q5;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using q5._900_other;
 
 namespace telmerel
 {

@@ -8,28 +8,8 @@ using telmerel.Properties;
 
 namespace telmerel
 {
-    public class _501_PrnBill
+    public partial class _501_PrnBill
     {
-        private _020_db db;
-        private _010_Module md;
-        private _008_Calc calc;
-        private _900VB6LIKEMODULES._900_VB6Modules v6;
-
-        // "SOFTWARE\MITEBEX\QDELI5\PRINTER\BILL"
-        private const string pReg = @"SOFTWARE\MITEBEX\QDELI5\PRINTER\BILL";
-
-        /// <summary>
-        /// Width of the receipt in layout units, used in place of the bill's 14100.
-        /// </summary>
-        public const double RECEIPT_YOKO = 5300d;
-        public const Int32 DATAMAX = 1000;
-
-        /// <summary>
-        /// Number of detail rows the bill page has room for.
-        /// </summary>
-        private int maxLine;
-        private string mincyoFont;
-
         /// <summary>
         /// Draws the bill heading: messages, billing year and month, period, customer name and
         /// codes, and the coloured day and weekday calendar.

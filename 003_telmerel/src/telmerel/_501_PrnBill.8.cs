@@ -4,8 +4,8 @@ using System.Linq;
 using System.Drawing;
 using System.Drawing.Printing;
 using _900VB6LIKEMODULES;
-using _008_Calc;
-using _012_Point;
+using static telmerel._008_Calc;
+using static telmerel._012_Point;
 
 namespace telmerel {
     public partial class _501_PrnBill {

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using static telmerel._020_db;
-using static telmerel._900VB6LIKEMODULES._900_VB6Modules;
+using static _900VB6LIKEMODULES._900_VB6Modules;
 
 namespace telmerel {
     public partial class _501_PrnBill {

@@ -1,8 +1,5 @@
-using taltetraMyFunctionLib1;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
-using qcm1;
-using qdel.Properties;
 using System.Drawing;
 using System.Windows.Forms;
 

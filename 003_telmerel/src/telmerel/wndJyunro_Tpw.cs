@@ -1,16 +1,15 @@
 using MySql.Data.MySqlClient;
-using q5;
 using System;
 using System.Data;
 using System.Data.Common;
 using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static _008_Calc;
-using static _020_db_BottleStock;
-using static _020_db_CourseBase;
-using static _020_db_Payment;
-using static _020_db_Sale;
+using static telmerel._008_Calc;
+using static telmerel._020_db_BottleStock;
+using static telmerel._020_db_CourseBase;
+using static telmerel._020_db_Payment;
+using static telmerel._020_db_Sale;
 
 namespace telmerel
 {

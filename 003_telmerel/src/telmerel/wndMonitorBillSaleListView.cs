@@ -1476,7 +1476,7 @@ namespace telmerel
             {
                 print_flg = false;
                 // Only direct printing asks for confirmation; preview opens without asking.
-                if (v6.sxMsgBox(prnWndName + "を印刷します", MessageBoxButtons.OKCancel, prnWndName) == DialogResult.OK)
+                if (v6.sxMsgBox(prnWndName + "を印刷します", 17, prnWndName) == DialogResult.OK)
                 {
                     print_flg = true;
                 }
@@ -1588,11 +1588,11 @@ namespace telmerel
                     panel1.Visible = false;
                     if (pd.Stop)
                     {
-                        v6.sxMsgBox("印刷を中止しました", MessageBoxIcon.Information, prnWndName);
+                        v6.sxMsgBox("印刷を中止しました", 4, prnWndName);
                     }
                     else
                     {
-                        v6.sxMsgBox("印刷しました", MessageBoxIcon.Information, prnWndName);
+                        v6.sxMsgBox("印刷しました", 4, prnWndName);
                     }
                 }
             }

@@ -1399,14 +1399,14 @@ namespace telmerel
                 {
                     wndOutputPrnPreview.printerSetting pS = new wndOutputPrnPreview.printerSetting(prnSetting);
                     wndOutputPrnPreview frmPP = new wndOutputPrnPreview(prnWndName, @"SOFTWARE\MITEBEX\QDELI5\PRNPREVIEW", pd, pS,
-                                            @global::telmerel.Properties.Resources.qdeliicon,
-                                            @global::telmerel.Properties.Resources.Ba,
-                                            @global::telmerel.Properties.Resources.Bb,
-                                            @global::telmerel.Properties.Resources.Bc,
-                                            @global::telmerel.Properties.Resources.info1,
-                                            @global::telmerel.Properties.Resources.info2,
-                                            @global::telmerel.Properties.Resources.info3,
-                                            @global::telmerel.Properties.Resources.info4
+                                            global::telmerel.Properties.Resources.qdeliicon,
+                                            global::telmerel.Properties.Resources.Ba,
+                                            global::telmerel.Properties.Resources.Bb,
+                                            global::telmerel.Properties.Resources.Bc,
+                                            global::telmerel.Properties.Resources.info1,
+                                            global::telmerel.Properties.Resources.info2,
+                                            global::telmerel.Properties.Resources.info3,
+                                            global::telmerel.Properties.Resources.info4
                                             );
 
                     frmPP.ShowDialog();
@@ -1448,7 +1448,7 @@ namespace telmerel
             float FontSize = 11.5f;
 
             string fontName = v6._getini("SOFTWARE\\MITEBEX\\QDELI5\\PRINTER", "GOTHIC");
-            if (fontName.Length == 0) fontName = @global::_500PRNMODULES._500_Prn.fontGothic;
+            if (fontName.Length == 0) fontName = global::_500PRNMODULES._500_Prn.fontGothic;
             Font drawFont = new Font(fontName, FontSize);
             _500_Prn.PRNBASICSETTING prnSetting = pb.prnBasicSettingInitialize(e, g, drawFont);
             e.HasMorePages = false;
@@ -1642,7 +1642,7 @@ namespace telmerel
             float FontSize = this.prnFontSize;
 
             string fontName = v6._getini("SOFTWARE\\MITEBEX\\QDELI5\\PRINTER", "GOTHIC");
-            if (fontName.Length == 0) fontName = @global::_500PRNMODULES._500_Prn.fontGothic;
+            if (fontName.Length == 0) fontName = global::_500PRNMODULES._500_Prn.fontGothic;
             Font drawFont = new Font(fontName, FontSize);
             Font headerFont = new Font(fontName, FontSize * (float)(1.2), FontStyle.Bold | FontStyle.Underline);
             Font valueFont = new Font(fontName, FontSize * (float)(1.1), FontStyle.Bold);
@@ -2073,7 +2073,7 @@ namespace telmerel
             float FontSize = this.prnFontSize;
 
             string fontName = v6._getini("SOFTWARE\\MITEBEX\\QDELI5\\PRINTER", "GOTHIC");
-            if (fontName.Length == 0) fontName = @global::_500PRNMODULES._500_Prn.fontGothic;
+            if (fontName.Length == 0) fontName = global::_500PRNMODULES._500_Prn.fontGothic;
             Font drawFont = new Font(fontName, FontSize);
             _500_Prn.PRNBASICSETTING prnSetting = pb.prnBasicSettingInitialize(e, g, drawFont);
             e.HasMorePages = false;
@@ -2404,14 +2404,14 @@ namespace telmerel
 
             wndEXCELCSVOut excelCsVOut = new wndEXCELCSVOut(
                 prnWndName, prnWndName, excelMode, dataHandler, countHandler, fieldHandler, dataSetHandler, useClosedXML,
-                @global::telmerel.Properties.Resources.qdeliicon,
-                @global::telmerel.Properties.Resources.Ba,
-                @global::telmerel.Properties.Resources.Bb,
-                @global::telmerel.Properties.Resources.Bc,
-                @global::telmerel.Properties.Resources.info1,
-                @global::telmerel.Properties.Resources.info2,
-                @global::telmerel.Properties.Resources.info3,
-                @global::telmerel.Properties.Resources.info4);
+                global::telmerel.Properties.Resources.qdeliicon,
+                global::telmerel.Properties.Resources.Ba,
+                global::telmerel.Properties.Resources.Bb,
+                global::telmerel.Properties.Resources.Bc,
+                global::telmerel.Properties.Resources.info1,
+                global::telmerel.Properties.Resources.info2,
+                global::telmerel.Properties.Resources.info3,
+                global::telmerel.Properties.Resources.info4);
             excelCsVOut.ShowDialog();
         }
 

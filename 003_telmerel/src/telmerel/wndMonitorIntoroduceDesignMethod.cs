@@ -122,7 +122,7 @@ namespace telmerel
             panelPB = new System.Windows.Forms.ProgressBar();
             button8 = new System.Windows.Forms.Button();
             button11 = new System.Windows.Forms.Button();
-            listView1 = new telmerel._900VB6LIKEMODULES.LVSearch();
+            listView1 = new _900VB6LIKEMODULES.LVSearch();
             panel1.SuspendLayout();
             SuspendLayout();
             //
@@ -310,7 +310,7 @@ namespace telmerel
             listView1.TabIndex = 94;
             listView1.UseCompatibleStateImageBehavior = false;
             listView1.VirtualSelectedItems = null;
-            listView1.TopIndexChanged += new telmerel._900VB6LIKEMODULES.LVSearch._TopIndexChanged(listView1_TopIndexChanged);
+            listView1.TopIndexChanged += new _900VB6LIKEMODULES.LVSearch._TopIndexChanged(listView1_TopIndexChanged);
             listView1.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler(listView1_ColumnWidthChanged);
             listView1.RetrieveVirtualItem += new System.Windows.Forms.RetrieveVirtualItemEventHandler(listView1_RetrieveVirtualItem);
             listView1.DoubleClick += new System.EventHandler(listView1_DoubleClick);

@@ -1,6 +1,4 @@
-using _001_TenkanhoDLL;
 using _900VB6LIKEMODULES;
-using _920_MAIN_LOGIC;
 using MySql.Data.MySqlClient;
 using System;
 using System.ComponentModel;
