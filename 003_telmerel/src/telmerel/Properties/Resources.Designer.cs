@@ -230,6 +230,16 @@ namespace telmerel.Properties {
         /// <summary>
         ///   System.Drawing.Bitmap 型のローカライズされたリソースを検索します。
         /// </summary>
+        internal static System.Drawing.Bitmap sakuravanA4half {
+            get {
+                object obj = ResourceManager.GetObject("sakuravanA4half", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   System.Drawing.Bitmap 型のローカライズされたリソースを検索します。
+        /// </summary>
         internal static System.Drawing.Bitmap cybedorA4Receipt {
             get {
                 object obj = ResourceManager.GetObject("cybedorA4Receipt", resourceCulture);
