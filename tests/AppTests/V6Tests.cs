@@ -109,7 +109,7 @@ namespace AppTests
         }
 
         // Runs each step on the topmost visible form, one step per tick, while open() is modal.
-        static T Answer<T>(Func<T> open, params Action<Form>[] steps)
+        internal static T Answer<T>(Func<T> open, params Action<Form>[] steps)
         {
             var q = new Queue<Action<Form>>(steps);
             using (var t = new Timer { Interval = 300 })
@@ -124,9 +124,9 @@ namespace AppTests
             }
         }
 
-        static void Click(Form f, string name) { ((Button)f.Controls[name]).PerformClick(); }
+        internal static void Click(Form f, string name) { ((Button)f.Controls[name]).PerformClick(); }
 
-        static void Key(Form f, Keys k)
+        internal static void Key(Form f, Keys k)
         {
             typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(f, new object[] { new KeyEventArgs(k) });

@@ -27,7 +27,7 @@ namespace _400_MySql
         {
             public WNDSQLSTATUS Status { get; set; }
             public string Message { get; set; }
-            public Object Obj { get; set; }
+            public dynamic Obj { get; set; }
         }
         /// <summary>
         /// Describes one row of SHOW COLUMNS. bytecount is the parenthesized number from

@@ -11,7 +11,6 @@ using System.Web;
 using File = System.IO.File;
 using Newtonsoft.Json;
 using ClosedXML.Excel;
-using _110_PROGRAM;
 
 namespace _400_MySql {
 	/// <summary>

@@ -11,7 +11,6 @@ using System.Web;
 using File = System.IO.File;
 using Newtonsoft.Json;
 using ClosedXML.Excel;
-using _110_PROGRAM;
 
 namespace _400_MySql {
 	/// <summary>
@@ -39,7 +38,7 @@ namespace _400_MySql {
 		private BackgroundWorker bkw;
 		private Proc p;
 		public object pobj;
-		public object Result;
+		public MySql.WNDSQL Result;
 		private MySql mysql;
 		internal System.Windows.Forms.Label label7;
 		private System.Windows.Forms.PictureBox pictureBox1;

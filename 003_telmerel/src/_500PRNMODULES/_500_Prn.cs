@@ -2838,21 +2838,16 @@ namespace _500PRNMODULES
     int cchDest); // 文字列数
 
         /// <summary>
-        /// Maps s through LCMapStringW using the current culture's locale. The result is read from
-        /// the 4096-character strBuff with its NUL padding trimmed, so cchDest caps the output at
-        /// 4096 characters. Any exception yields an empty string.
+        /// Width or case mapping as LCMapStringW does it, through the VB StrConv (Japanese locale),
+        /// which works under Mono too. Any exception yields an empty string.
         /// </summary>
         private static string strConv(string s, dwMapFlags flags)
         {
             string ret = "";
-            string strBuff;
-
-            strBuff = new string('\0', 4096);
             try
             {
-                LCMapStringW(CultureInfo.CurrentCulture.LCID, (uint)flags, s, s.Length, strBuff, 4096);
-                ret = new string(strBuff.ToCharArray());
-                ret = ret.TrimEnd('\0');
+                ret = Microsoft.VisualBasic.Strings.StrConv(s, flags == dwMapFlags.LCMAP_HALFWIDTH ? Microsoft.VisualBasic.VbStrConv.Narrow : flags == dwMapFlags.LCMAP_FULLWIDTH ? Microsoft.VisualBasic.VbStrConv.Wide
+                    : flags == dwMapFlags.LCMAP_UPPERCASE ? Microsoft.VisualBasic.VbStrConv.Uppercase : Microsoft.VisualBasic.VbStrConv.Lowercase, 0x411);
             }
             catch (Exception)
             {

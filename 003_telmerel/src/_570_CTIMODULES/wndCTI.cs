@@ -130,7 +130,7 @@ namespace _570_CTIMODULES {
 
 				vLblView();
 				// A live view of listView1's selection; index 0 is the single selected row.
-				listViewItemSelection=new System.Windows.Forms.ListView.SelectedIndexCollection(listView1);
+				listViewItemSelection=listView1.SelectedIndices;
 				listView1.Visible=true;
 				// button1 stays focusable but out of sight, so keyboard activation reaches
 				// function() through button1_Click.

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -8,12 +9,6 @@ namespace _900VB6LIKEMODULES
     {
         private const int LVM_FIRST = 0x1000;
 
-        [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int Msg,
-            IntPtr wParam, IntPtr lParam);
-
-        private const int LVM_GETCOUNTPERPAGE = (LVM_FIRST + 40);
-
         /// <summary>
         /// Only stored and returned; nothing in this control reads it.
         /// </summary>
@@ -22,10 +17,11 @@ namespace _900VB6LIKEMODULES
         // Get the number of items displayed in a list view's client window.
         public int countPerPage()
         {
-            // The message's result is clamped so the count never exceeds Items.Count: with 20
-            // items and room for 25 rows, 20 is returned.
-            int count = (int)SendMessage(Handle, LVM_GETCOUNTPERPAGE,
-                IntPtr.Zero, IntPtr.Zero);
+            // Rows that fit fully from the top row down, as LVM_GETCOUNTPERPAGE counts them (Mono
+            // does not answer that message), clamped so the count never exceeds Items.Count: with
+            // 20 items and room for 25 rows, 20 is returned.
+            Rectangle top = Items.Count > 0 ? GetItemRect(TopItem.Index) : Rectangle.Empty;
+            int count = top.Height > 0 ? (ClientSize.Height - top.Top) / top.Height : 0;
 
             if (count > Items.Count)
             {

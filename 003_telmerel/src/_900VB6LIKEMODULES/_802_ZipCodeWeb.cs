@@ -11,7 +11,8 @@ namespace _900VB6LIKEMODULES
     /// </summary>
     public class _802_ZipCodeWeb
     {
-        private const string URL = "https://zipsearch.example/postcode/zipsearch.php";
+        // QDELI_ZIPCODEURL points the search at another server (the stand-in on this machine).
+        private static readonly string URL = Environment.GetEnvironmentVariable("QDELI_ZIPCODEURL") ?? "https://zipsearch.example/postcode/zipsearch.php";
         private const string PW = "YOUR_SERVICE_PASSWORD";
 
         private _900_VB6Modules v6 = null;

@@ -127,7 +127,8 @@ namespace _900VB6LIKEMODULES
         };
 
 
-        private const string WEBBASE = "http://update.example/user/";
+        // QDELI_UPDATEURL points the update site at another server (the stand-in on this machine).
+        private static readonly string WEBBASE = Environment.GetEnvironmentVariable("QDELI_UPDATEURL") ?? "http://update.example/user/";
         private const string REGBASE = "SOFTWARE\\MITEBEX\\";
         private const int UPDATECHECKINTERVAL = 14;                             //アップデートのチェック間隔 （日）
 

@@ -75,6 +75,9 @@ namespace _900VB6LIKEMODULES {
             Refresh();
             Application.DoEvents();
 
+            // Mono posts every WinForms completion to its first UI thread, which waits in _935_AutoUpDate.update for
+            // this window: with no context here the worker completes on the pool and Close reaches this window's thread.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             bkw.RunWorkerAsync();
             Application.DoEvents();
             Invoke(new formDelegate(() => {

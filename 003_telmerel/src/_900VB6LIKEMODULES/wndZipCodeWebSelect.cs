@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using _802_ZipCodeWeb;
+using static _900VB6LIKEMODULES._802_ZipCodeWeb;
 
 namespace _900VB6LIKEMODULES {
     /// <summary>
@@ -15,17 +15,17 @@ namespace _900VB6LIKEMODULES {
     /// and leaves SelectedData null.
     /// </summary>
     public class wndZipCodeWebSelect : Form {
-        ListView.SelectedIndexCollection? listViewItemSelection;
-        ListViewItem? BeforeSelectedItem;
+        ListView.SelectedIndexCollection listViewItemSelection;
+        ListViewItem BeforeSelectedItem;
         _900_VB6Modules v6;
 
-        private IContainer? components = null;
+        private IContainer components = null;
         private ListView listView1;
         internal Button Button2;
         internal Button Button1;
 
-        public ZIP? SelectedData { get; set; }
-        List<ZIP>? data { get; set; }
+        public ZIP SelectedData { get; set; }
+        List<ZIP> data { get; set; }
 
         Color Lv1SelectedForeColor = Color.LemonChiffon;
         Color Lv1SelectedBackColor = Color.Black;
@@ -98,7 +98,7 @@ namespace _900VB6LIKEMODULES {
 
                 // This collection reads the list's current selected indices each time it is used,
                 // so [0] always means the row selected now.
-                listViewItemSelection = new ListView.SelectedIndexCollection(listView1);
+                listViewItemSelection = listView1.SelectedIndices;
 
                 listView1.Visible = true;
                 wndResize();
@@ -183,7 +183,7 @@ namespace _900VB6LIKEMODULES {
             if(e.KeyChar == ((char)27)) e.Handled = true;
             if(e.KeyChar == '\t') e.Handled = true;
         }
-        private void FormMouseWheel(object? sender, MouseEventArgs e) {
+        private void FormMouseWheel(object sender, MouseEventArgs e) {
             try {
                 if(listView1.Items.Count > 1) {
                     if(listViewItemSelection != null) {
@@ -232,11 +232,11 @@ namespace _900VB6LIKEMODULES {
                 // rows come from RetrieveVirtualItem. If data is null, the catch leaves the list
                 // empty.
                 listView1.VirtualMode = true;
-                listView1.VirtualListSize = data!.Count;
+                listView1.VirtualListSize = data.Count;
 
                 try {
                     BeforeSelectedItem = null;
-                    listViewItemSelection!.Clear();
+                    listViewItemSelection.Clear();
                     if(0 < listView1.Items.Count) {
                         // Selecting row 0 raises SelectedIndexChanged, which fills SelectedData,
                         // so Enter right after opening accepts the first row.
@@ -257,9 +257,9 @@ namespace _900VB6LIKEMODULES {
             SelectedData = null;
             // SelectedData was cleared just above, so an emptied selection leaves it null and F7
             // or Enter will not close the dialog.
-            if(listViewItemSelection!.Count > 0) {
+            if(listViewItemSelection.Count > 0) {
                 int index = listViewItemSelection[0];
-                SelectedData = data![index];
+                SelectedData = data[index];
             }
         }
         /// <summary>
@@ -290,7 +290,7 @@ namespace _900VB6LIKEMODULES {
         /// <summary>
         /// DBNull, null and non-string objects all give "", because the failing cast is caught.
         /// </summary>
-        public String srTrim(Object? s) {
+        public String srTrim(Object s) {
             String r = "";
             if(s != null && s.GetType() != typeof(DBNull)) {
                 try {
@@ -307,7 +307,7 @@ namespace _900VB6LIKEMODULES {
         /// Keeps digits and every '.', and keeps '-' only as the first character. For example,
         /// "-12.5px" gives "-12.5" and "1-2" gives "12".
         /// </summary>
-        public String getNumStr(Object? s) {
+        public String getNumStr(Object s) {
             bool ma = true;
             String getNumStr = "";
             String txt = srTrim(s);
@@ -324,7 +324,7 @@ namespace _900VB6LIKEMODULES {
             }
             return getNumStr;
         }
-        public int intValue(Object? s) {
+        public int intValue(Object s) {
             int intValue = 0;
             String txt = getNumStr(s);
             if(txt.Length > 0) {
@@ -423,13 +423,13 @@ namespace _900VB6LIKEMODULES {
             try {
                 string[] arr = new string[((ListView)sender).Columns.Count];
                 arr[0] = "";
-                arr[1] = data![e.ItemIndex].zipcode7;
+                arr[1] = data[e.ItemIndex].zipcode7;
                 arr[2] = data[e.ItemIndex].pref + data[e.ItemIndex].addr1 + data[e.ItemIndex].addr2;
 
                 e.Item = new ListViewItem(arr);
                 // The row at the selected index is drawn in the selected colors, and every other
                 // row in the normal ones.
-                if(listViewItemSelection!.Count > 0) {
+                if(listViewItemSelection.Count > 0) {
                     if(BeforeSelectedItem != null) {
                         BeforeSelectedItem.ForeColor = Lv1ForeColor;
                         BeforeSelectedItem.BackColor = Lv1BackColor;
