@@ -1,0 +1,55 @@
+// 単位台帳
+using System.Linq;
+using MySql.Data.MySqlClient;
+
+namespace telmerel
+{
+    public class _020_db_Unit : _020_db_MasterTable<_020_db_Unit.DATA>
+    {
+        public _020_db_Unit(_020_db _db) : base(_db, "Unit") { }
+
+        public class DATA
+        {
+            public int id { get; set; }
+            public string Code { get; set; }
+            public string Name { get; set; }
+            public string Kana { get; set; }
+            /// <summary>"1" = default unit (GetDefault), "2" = the others</summary>
+            public string Default { get; set; }
+            public string ADDCL { get; set; }
+            public string ADDTIME { get; set; }
+            public string EDITCL { get; set; }
+            public string EDITTIME { get; set; }
+        }
+
+        public DATA Set(int id, string Code, string Name, string Kana, string Default, string ADDCL, string ADDTIME, string EDITCL, string EDITTIME)
+        {
+            return new DATA { id = id, Code = Code, Name = Name, Kana = Kana, Default = Default, ADDCL = ADDCL, ADDTIME = ADDTIME, EDITCL = EDITCL, EDITTIME = EDITTIME };
+        }
+
+        public override DATA Init()
+        {
+            DATA d = base.Init();
+            d.Default = "2";
+            return d;
+        }
+
+        /// <summary>
+        /// A new database starts with the unit 本 as default (the printers fall back to 本 too).
+        /// </summary>
+        public void Initialize(MySqlConnection con)
+        {
+            Seed(con, Set(0, "1", "本", "", "1", db.ClientNo.ToString(), v6.timeNow(), db.ClientNo.ToString(), v6.timeNow()));
+        }
+
+        public string GetName(string code) { return Get(code)?.Name ?? ""; }
+
+        /// <summary>
+        /// Name of the default unit, "" when none is marked.
+        /// </summary>
+        public string GetDefault()
+        {
+            return Cache().Where(x => v6.intValue(x.Default) == 1).OrderBy(x => x.id).FirstOrDefault()?.Name ?? "";
+        }
+    }
+}
