@@ -473,8 +473,9 @@ namespace _900VB6LIKEMODULES
             Rectangle rect = Screen.PrimaryScreen.Bounds;
             if (f.FormBorderStyle == FormBorderStyle.Sizable || f.FormBorderStyle == FormBorderStyle.SizableToolWindow)
             {
-                if (f.Height <= 0 || f.Height >= rect.Height) f.Height = (int)Math.Floor(rect.Height * 0.8);
-                if (f.Width <= 0 || f.Width >= rect.Width) f.Width = (int)Math.Floor(rect.Width * 0.8);
+                // Below MinimumSize too: Mono gives an unset (0) size 110x22 instead of the minimum.
+                if (f.Height <= 0 || f.Height < f.MinimumSize.Height || f.Height >= rect.Height) f.Height = (int)Math.Floor(rect.Height * 0.8);
+                if (f.Width <= 0 || f.Width < f.MinimumSize.Width || f.Width >= rect.Width) f.Width = (int)Math.Floor(rect.Width * 0.8);
             }
         }
 

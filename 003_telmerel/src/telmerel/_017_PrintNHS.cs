@@ -251,11 +251,11 @@ namespace telmerel
                             base1_24 = base1_24 + v6.decimalValue(nd.d[nd.dSize].kingaku);
                             if (taxCalc == 1)
                             {        //明細毎
-                                // Tax rates are per thousand, so a rate of 80 means 8%. Example:
-                                // tanka 150 × suryo 3 × 80 / 1000 = 36. The per-line tax uses
+                                // Tax rates are in percent. Example:
+                                // tanka 150 × suryo 3 × 8 / 100 = 36. The per-line tax uses
                                 // tanka × suryo, not kingaku, so it can differ from tax on the
                                 // stored amount.
-                                decimal c = v6.decimalValue(nd.d[nd.dSize].tanka) * v6.decimalValue(nd.d[nd.dSize].suryo) * db.Tax.Tax1(nd.date) / 1000;
+                                decimal c = v6.decimalValue(nd.d[nd.dSize].tanka) * v6.decimalValue(nd.d[nd.dSize].suryo) * db.Tax.Tax1(nd.date) / 100;
                                 // 2 rounds up, 3 rounds half away from zero, and any other value
                                 // rounds down. Floor and Ceiling work toward the number line, not
                                 // toward zero, so a line of -36.4 floors to -37.
@@ -273,7 +273,7 @@ namespace telmerel
                             base2_24 = base2_24 + v6.decimalValue(nd.d[nd.dSize].kingaku);
                             if (taxCalc == 1)
                             {        //明細毎
-                                decimal c = v6.decimalValue(nd.d[nd.dSize].tanka) * v6.decimalValue(nd.d[nd.dSize].suryo) * db.Tax.Tax2(nd.date) / 1000;
+                                decimal c = v6.decimalValue(nd.d[nd.dSize].tanka) * v6.decimalValue(nd.d[nd.dSize].suryo) * db.Tax.Tax2(nd.date) / 100;
                                 switch (taxHasu)
                                 {        //２：切上　３：端数処理  ４　切捨て
                                     case 2: c = System.Math.Ceiling(c); break;
@@ -293,7 +293,7 @@ namespace telmerel
                                 // default ceils) so that d is rounded the way taxHasu asks.
                                 // Example: gross 1000 at rate 80 gives 925.93, which the default
                                 // ceils to 926, leaving tax 74 (74.07 rounded down).
-                                decimal c = v6.decimalValue(nd.d[nd.dSize].tanka) * v6.decimalValue(nd.d[nd.dSize].suryo) / ((1000M + db.Tax.Tax1(nd.date)) / 1000);
+                                decimal c = v6.decimalValue(nd.d[nd.dSize].tanka) * v6.decimalValue(nd.d[nd.dSize].suryo) / ((100M + db.Tax.Tax1(nd.date)) / 100);
                                 switch (taxHasu)
                                 {        //２：切上　３：端数処理  ４　切捨て
                                     case 2: c = System.Math.Floor(c); break;
@@ -309,7 +309,7 @@ namespace telmerel
                             base4 = base4 + v6.decimalValue(nd.d[nd.dSize].kingaku);
                             if (taxCalc == 1)
                             {        //明細毎
-                                decimal c = v6.decimalValue(nd.d[nd.dSize].tanka) * v6.decimalValue(nd.d[nd.dSize].suryo) / ((1000M + db.Tax.Tax2(nd.date)) / 1000);
+                                decimal c = v6.decimalValue(nd.d[nd.dSize].tanka) * v6.decimalValue(nd.d[nd.dSize].suryo) / ((100M + db.Tax.Tax2(nd.date)) / 100);
                                 switch (taxHasu)
                                 {        //２：切上　３：端数処理  ４　切捨て
                                     case 2: c = System.Math.Floor(c); break;
@@ -346,7 +346,7 @@ namespace telmerel
                 {     //伝票毎
                     // Example: base 1234 at rate 80 gives 98.72. That becomes 99 when rounding up
                     // or half away from zero, and 98 otherwise.
-                    tax1 = base1_24 * db.Tax.Tax1(nd.date) / 1000;
+                    tax1 = base1_24 * db.Tax.Tax1(nd.date) / 100;
                     switch (taxHasu)
                     {        //２：切上　３：端数処理  ４　切捨て
                         case 2: tax1 = System.Math.Ceiling(tax1); break;
@@ -354,7 +354,7 @@ namespace telmerel
                         default: tax1 = System.Math.Floor(tax1); break;
                     }
 
-                    tax2 = base2_24 * db.Tax.Tax2(nd.date) / 1000;
+                    tax2 = base2_24 * db.Tax.Tax2(nd.date) / 100;
                     switch (taxHasu)
                     {        //２：切上　３：端数処理  ４　切捨て
                         case 2: tax2 = System.Math.Ceiling(tax2); break;
@@ -364,7 +364,7 @@ namespace telmerel
 
                     // This is the same reversed rounding as the per-line case, applied once to the
                     // slip's tax-included total.
-                    decimal c = base3 / ((1000M + db.Tax.Tax1(nd.date)) / 1000);
+                    decimal c = base3 / ((100M + db.Tax.Tax1(nd.date)) / 100);
                     switch (taxHasu)
                     {        //２：切上　３：端数処理  ４　切捨て
                         case 2: c = System.Math.Floor(c); break;
@@ -373,7 +373,7 @@ namespace telmerel
                     }
                     base3_24 = base3 - c;
 
-                    c = base4 / ((1000M + db.Tax.Tax2(nd.date)) / 1000);
+                    c = base4 / ((100M + db.Tax.Tax2(nd.date)) / 100);
                     switch (taxHasu)
                     {        //２：切上　３：端数処理  ４　切捨て
                         case 2: c = System.Math.Floor(c); break;
@@ -384,7 +384,7 @@ namespace telmerel
                 }
                 else if (taxCalc == 3)
                 {
-                    tax1 = base1_24 * db.Tax.Tax1(nd.date) / 1000;
+                    tax1 = base1_24 * db.Tax.Tax1(nd.date) / 100;
                     switch (taxHasu)
                     {        //２：切上　３：端数処理  ４　切捨て
                         case 2: tax1 = System.Math.Ceiling(tax1); break;
@@ -392,7 +392,7 @@ namespace telmerel
                         default: tax1 = System.Math.Floor(tax1); break;
                     }
 
-                    tax2 = base2_24 * db.Tax.Tax2(nd.date) / 1000;
+                    tax2 = base2_24 * db.Tax.Tax2(nd.date) / 100;
                     switch (taxHasu)
                     {        //２：切上　３：端数処理  ４　切捨て
                         case 2: tax2 = System.Math.Ceiling(tax2); break;
@@ -400,7 +400,7 @@ namespace telmerel
                         default: tax2 = System.Math.Floor(tax2); break;
                     }
 
-                    decimal c = base3 / ((1000M + db.Tax.Tax1(nd.date)) / 1000);
+                    decimal c = base3 / ((100M + db.Tax.Tax1(nd.date)) / 100);
                     switch (taxHasu)
                     {        //２：切上　３：端数処理  ４　切捨て
                         case 2: c = System.Math.Floor(c); break;
@@ -409,7 +409,7 @@ namespace telmerel
                     }
                     base3_24 = base3 - c;
 
-                    c = base4 / ((1000M + db.Tax.Tax2(nd.date)) / 1000);
+                    c = base4 / ((100M + db.Tax.Tax2(nd.date)) / 100);
                     switch (taxHasu)
                     {        //２：切上　３：端数処理  ４　切捨て
                         case 2: c = System.Math.Floor(c); break;

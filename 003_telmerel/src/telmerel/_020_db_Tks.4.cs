@@ -334,7 +334,7 @@ namespace telmerel
             }
         }
 
-        public List<DATA> List(IWin32Window f)
+        public List<DATA> List(IWin32Window f = null)
         {
             List<DATA> ret2 = new List<DATA>();
             _400_MySql.MySql.WNDSQL ret = db.MySql.Execute("取得中･･･", null, this.ListSub, f);
