@@ -3316,7 +3316,7 @@ namespace telmerel
                                 string cou1 = v6.srTrim(oledr["Course1"]);
                                 string cou2 = v6.srTrim(oledr["Course2"]);
                                 int f1 = v6.intValue(v6.srTrim(oledr["Flag1"])) + 1;
-                                ts.Set(0,
+                                query += ts.AddQuery(ts.Set(0,
                                     num,
                                     msg,
                                     dat1,
@@ -3328,7 +3328,7 @@ namespace telmerel
                                     db.ClientNo.ToString(),
                                     v6.timeNow(),
                                     db.ClientNo.ToString(),
-                                    v6.timeNow());
+                                    v6.timeNow()));
                                 Application.DoEvents(); //コントロールが再描画されるようにする
                                 if (cvstop()) { break; } //キャンセルボタンが押されたか調べる
                             }

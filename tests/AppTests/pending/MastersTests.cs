@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using telmerel;
+
+namespace AppTests
+{
+    // Masters (code tables and their windows), delivery holidays / long vacations / temporary closings, route order.
+    public class MastersTests
+    {
+        static _020_db Db { get { return TestDb.Db; } }
+
+        static void Pump(int ms)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end;) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        static T Find<T>(Control f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
+        static ListView List(Form f) { return f.Controls.OfType<ListView>().First(); }
+        static void Press(Form f, int n) { Find<Button>(f, "button" + n).PerformClick(); }
+
+        // act runs on the first modal window of that type that opens while run executes
+        static void WithDialog(string type, Action<Form> act, Action run)
+        {
+            using (var t = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == type && x.Visible);
+                    if (f != null) { t.Stop(); act(f); }
+                };
+                t.Start();
+                run();
+            }
+        }
+
+        static void CloseOk(Form f) { f.DialogResult = DialogResult.OK; f.Close(); }
+
+        [Fact]
+        public void StaffAddedInTheWindow_IsListedAndNamedForThePrints()
+        {
+            using (var w = new wndStaff(0, 0, Db))
+            {
+                w.Show();
+                Pump(300);
+                string code = Find<TextBox>(w, "Code").Text;
+                Find<TextBox>(w, "Name").Text = "配達 太郎";
+                Find<TextBox>(w, "ShortName").Text = "太郎";
+                Press(w, 5);
+                Pump(200);
+                Assert.Contains(List(w).Items.Cast<ListViewItem>(), x => x.SubItems[0].Text == code && x.SubItems[1].Text == "配達 太郎");
+                Assert.Equal("配達 太郎", Db.Staff.GetName(code));
+                Assert.Equal("太郎", Db.Staff.GetShortName(code));
+                Assert.True(Db.Staff.EnabledCheck(code));
+            }
+        }
+
+        [Fact]
+        public void EmptyOrDuplicateCode_IsRefused()
+        {
+            var d = Db.Tekiyo.Set(0, "", "空", "", "2", "", "", "", "");
+            Assert.Equal("コードを入力してください。", Db.Tekiyo.CheckCode(d));
+            Assert.Null(Db.Tekiyo.Add(d, null));
+            d.Code = "71";
+            Assert.NotNull(Db.Tekiyo.Add(d, null));
+            var d2 = Db.Tekiyo.Set(0, "71", "重複", "", "2", "", "", "", "");
+            Assert.Contains("既に登録されています", Db.Tekiyo.CheckCode(d2));
+            Assert.Null(Db.Tekiyo.Add(d2, null));
+            Assert.Single(Db.Tekiyo.List(), x => x.Code == "71");
+        }
+
+        [Fact]
+        public void DeleteInTheWindow_NeedsTheDeletePassword()
+        {
+            Db.SaleClass.Add(Db.SaleClass.Set(0, "81", "返品", "2", "", "", "", ""), null);
+            using (var w = new wndSaleClass(0, 0, Db))
+            {
+                w.Show();
+                Pump(300);
+                ListView lv = List(w);
+                lv.Items.Cast<ListViewItem>().First(x => x.Text == "81").Selected = true;
+                WithDialog("wndDeleteChk", f => Press(f, 2), () => Press(w, 3));          // cancelled
+                Assert.Equal("返品", Db.SaleClass.GetName("81"));
+                lv.Items.Cast<ListViewItem>().First(x => x.Text == "81").Selected = true;
+                WithDialog("wndDeleteChk", f => { Find<TextBox>(f, "textBox1").Text = Db.DeletePassword; Press(f, 1); }, () => Press(w, 3));
+                Assert.Equal("", Db.SaleClass.GetName("81"));
+                Assert.DoesNotContain(lv.Items.Cast<ListViewItem>(), x => x.Text == "81");
+            }
+        }
+
+        [Fact]
+        public void NewDatabase_HasDefaultClassesAndCourseSlots()
+        {
+            Assert.Equal("5", Db.PaymentClass.GetBankSetting("5"));                        // 口座振替
+            Assert.Equal("1", Db.PaymentClass.GetDefaultCode());
+            Assert.Equal("1", Db.PaymentClass.GetDefaultCodeWithOroshi());
+            Assert.Equal("売上", Db.SaleClass.GetName("1"));
+            Assert.Equal("1", Db.DeliveryClass.GetDefaultCode());
+            Assert.Equal(_020_db_CourseBase.TYPE.HAITATSU, Db.CourseBase.CourseTypeGet(0));
+            Assert.Equal(_020_db_CourseBase.TYPE.SYUKIN, Db.CourseBase.CourseTypeGet(1));
+            Assert.Equal(_020_db_CourseBase.TYPE.NONE, Db.CourseBase.CourseTypeGet(5));
+        }
+
+        [Fact]
+        public void DefaultCode_IsTheOneSavedLast()
+        {
+            Db.Staff.Add(Db.Staff.Set(0, "51", "旧既定", "", "", true, "1", "", "", "", "", ""), null);
+            Assert.Equal("51", Db.Staff.GetDefaultCode());
+            using (var w = new wndStaff(0, 0, Db))
+            {
+                w.Show();
+                Pump(300);
+                Find<TextBox>(w, "Code").Text = "52";
+                Find<TextBox>(w, "Name").Text = "新既定";
+                Find<TextBox>(w, "Default").Text = "1";
+                Press(w, 5);
+                Pump(200);
+            }
+            Assert.Equal("52", Db.Staff.GetDefaultCode());
+        }
+
+        [Fact]
+        public void CourseSearch_ReturnsTheChosenCode()
+        {
+            Db.Course[2].Add(Db.Course[2].Set(0, "12", "北町コース", "", "北町", "", "", "", "", "", "", "2", "", "", "", "", ""), null);
+            Db.Course[2].Add(Db.Course[2].Set(0, "13", "南町コース", "", "南町", "", "", "", "", "", "", "2", "", "", "", "", ""), null);
+            Assert.Equal("北町", Db.Course[2].GetShortName("12"));
+            using (var w = new wndCourseSearch("", true, 2, Db))
+            {
+                DialogResult r = DialogResult.None;
+                WithDialog("wndCourseSearch", f => { Find<TextBox>(f, "textBox1").Text = "南"; Press(f, 1); }, () => r = w.ShowDialog());
+                Assert.Equal(DialogResult.OK, r);
+                Assert.Equal("13", w.SelectedCode);
+            }
+        }
+
+        [Fact]
+        public void Holidays_AreWeekdaysAndListedDates()
+        {
+            var d = Db.Holiday.Set(1, true, false, false, false, false, false, false, new List<_020_db_Holiday.DATASUB> { Db.Holiday.SetSub(1, "2025/01/01") });
+            Assert.True(Db.Holiday.Put(d, null));
+            using (var con = Db.MySql.Connect()) Db.Holiday.Sync(con);
+            Assert.True(Db.Holiday.chk("2025/01/05"));          // Sunday
+            Assert.True(Db.Holiday.chk("2025/01/01"));          // listed (Wednesday)
+            Assert.False(Db.Holiday.chk("2025/01/02"));
+        }
+
+        [Fact]
+        public void TempCloseAndLongVacation_CoverTheirPeriodAndCourses()
+        {
+            using (var con = Db.MySql.Connect()) { Db.TempClose.Sync(con); Db.LongVacation.Sync(con); }   // not in AutoSync: read first
+            Db.TempClose.Add(Db.TempClose.Set(0, "1", "夏季休業", "2025/08/13", "2025/08/15", "2025/08/12", "2", "4", "1", "", "", "", ""), null);
+            var sub = new List<_020_db_LongVacation.DATASUB> { Db.LongVacation.SetSub(0, 0, "", "", "", "", "", "", "10", "牛乳", "1", "20", "ロングライフ牛乳", "1") };
+            int id;
+            using (var con = Db.MySql.Connect())
+            {
+                id = Db.LongVacation.Add(Db.LongVacation.Set(0, "1", "年末年始", "2025/12/29", "2026/01/03", "2025/12/27", "", "", "", "", "", "", sub), con);
+                Db.TempClose.Sync(con);
+                Db.LongVacation.Sync(con);
+            }
+
+            Assert.Equal("2025/08/12", Db.TempClose.Find("2025/08/14", "3").HDate);
+            Assert.Null(Db.TempClose.Find("2025/08/16", "3"));
+            Assert.Null(Db.TempClose.Find("2025/08/14", "5"));
+            var lv = Db.LongVacation.Find("2026/01/01", "99");                   // blank course bounds: every course
+            Assert.Equal("20", lv.sub.Single().C2);
+            Assert.Equal("2025/12/29", lv.sub.Single().Date1);                   // lines repeat the header
+
+            Assert.NotNull(Db.LongVacation.Remove(lv, null));
+            using (var con = Db.MySql.Connect()) Assert.Empty(Db.LongVacation.ListSub(null, con).Where(x => x.id == id));
+        }
+
+        [Fact]
+        public void RouteOrder_MovedInTheWindow_IsSavedAndReadBack()
+        {
+            Db.Course[0].Add(Db.Course[0].Set(0, "7", "東コース", "", "東", "", "", "", "", "", "", "2", "", "", "", "", ""), null);
+            TestDb.Seed("INSERT INTO Tks (Code,Name,CourseCode01,CourseNum01,COURSESORT01INDEX) VALUES " +
+                "('901','一郎','7','1','0000000700000001'),('902','二郎','7','2','0000000700000002'),('903','三郎','7','3','0000000700000003');");
+            using (var w = new wndJyuro(0, Db))
+            {
+                w.Show();
+                Pump(300);
+                Find<ComboBox>(w, "comboBox2").SelectedIndex = Db.Course[0].List().FindIndex(x => x.Code == "7");
+                Pump(200);
+                ListView lv = Find<ListView>(w, "listView1");
+                Assert.Equal(new[] { "901", "902", "903" }, lv.Items.Cast<ListViewItem>().Select(x => x.SubItems[1].Text));
+                lv.Items[2].Selected = true;
+                Press(w, 1);                                                          // 903 up
+                WithDialog("wndSxMsgBox", CloseOk, () => Press(w, 5));
+            }
+            List<_020_db_Tks.DATA> l = Db.Tks.ListSyncCourse(0, "7", null);
+            Assert.Equal(new[] { "901", "903", "902" }, l.Select(x => x.Code));
+            Assert.Equal(new[] { "1", "2", "3" }, l.Select(x => x.CourseNum[0]));
+        }
+    }
+}
