@@ -298,7 +298,7 @@ namespace telmerel
 		}
 		private DATA Init(string ssid)
 		{
-			string ip = "203.0.113.10";
+			string ip = Environment.GetEnvironmentVariable("QDELI_LICENSESERVER") ?? "203.0.113.10";   // QDELI_LICENSESERVER points the licence server at another host (the stand-in on this machine).
 			string id = "licenseuser";
 			string pw = "DB_PASSWORD_PLACEHOLDER";
 			return Set(0, "QDELI5", "", "", "", ssid, "", "", ip, id, pw, 0, "", v6.timeNow(), v6.timeNow(), "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
@@ -343,7 +343,7 @@ namespace telmerel
 		public bool Open()
 		{
 			bool rt = false;
-			string ip = "203.0.113.10";
+			string ip = Environment.GetEnvironmentVariable("QDELI_LICENSESERVER") ?? "203.0.113.10";   // QDELI_LICENSESERVER points the licence server at another host (the stand-in on this machine).
 			string id = "QDELI5ACCOUNT";
 			string host = "licenseuser";
 			string pw = "DB_PASSWORD_PLACEHOLDER";

@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using Xunit;
+using telmerel;
+
+namespace AppTests
+{
+    // The start (Program.Start + wndMain) against the licence-server stand-in (stubs/setup-mariadb.sh), the licence jobs,
+    // and the main menu.
+    public class StartTests : IDisposable
+    {
+        const string COMMON = @"SOFTWARE\MITEBEX\QDELI5\COMMON";
+        readonly _020_db db = _020_db.Instance();
+        readonly string guid;
+        readonly List<string> shown = new List<string>();
+
+        public StartTests()
+        {
+            if (Environment.GetEnvironmentVariable("QDELI_LICENSESERVER") == null) Environment.SetEnvironmentVariable("QDELI_LICENSESERVER", "127.0.0.1");
+            guid = db.v6._getini(COMMON, "LIC_GUID");
+        }
+
+        public void Dispose()
+        {
+            db.v6._putini(COMMON, "LIC_GUID", guid);
+            // back on the test database of the other tests
+            db.Open(new _001_License.DATA { mysqlip = TestDb.Server, mysqlaccount = TestDb.User, mysqlpassword = TestDb.Password, mysqlconnectid = 90 });
+            db.AutoSyncSub();
+        }
+
+        static void Pump(int ms)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end;) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        // closes each dialog (modal window) but those in keep and the database wait windows as soon as it shows, noting its type
+        System.Windows.Forms.Timer Closer(params Form[] keep)
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal && !keep.Contains(x) && x.GetType().Namespace != "_400_MySql").ToList()) { shown.Add(f.GetType().Name); f.Close(); }
+            };
+            t.Start();
+            return t;
+        }
+
+        static string LicenceValue(string column, string ssid)
+        {
+            using (var con = new MySqlConnection("Server=" + TestDb.Server + ";Database=QDELI5ACCOUNT;Uid=" + TestDb.User + ";Pwd=" + TestDb.Password + ";SslMode=None;CharSet=utf8;"))
+            {
+                con.Open();
+                var cmd = new MySqlCommand("SELECT " + column + " FROM LICENSE WHERE serialnumber=@s", con);
+                cmd.Parameters.AddWithValue("@s", ssid);
+                return Convert.ToString(cmd.ExecuteScalar());
+            }
+        }
+
+        static void CloseMain(wndMain w, _020_db db)
+        {
+            w.Close();
+            for (int i = 0; i < 300 && !db.Canceled; i++) Pump(100);   // the sync task has ended
+        }
+
+        [Fact]
+        public void Start_OnANewMachine_MakesItsRowAndDatabase_CreatesTheTables_AndOpensTheMainWindow()
+        {
+            db.v6._putini(COMMON, "LIC_GUID", "");   // a machine that never started
+            string ssid = null, id = null;
+            try
+            {
+                bool ok;
+                using (Closer()) ok = Program.Start(db);
+                ssid = db.v6._getini(COMMON, "LIC_GUID");
+                id = LicenceValue("id", ssid);
+                Assert.True(ok, string.Join(",", shown));
+                Assert.Equal("127.0.0.1", LicenceValue("mysqlip", ssid));
+                Assert.Equal("", LicenceValue("licensekey", ssid));
+                Assert.Equal("QDELI" + int.Parse(id).ToString("00000000"), db.connectdbname);
+                using (var con = db.MySql.Connect())
+                {
+                    Assert.True(db.MySql.IsExistTable("SystemSetting", con));
+                    Assert.True(db.MySql.IsExistTable("Tks", con));
+                }
+
+                // first start: the invoice notice; answered "課税事業者" + don't show again, it stays away next time
+                var w = new wndMain(db);
+                using (StandIn.OnWindow<wndInformation2>(f => { f.Controls.Find("textBox2", true)[0].Text = "1"; V6Tests.Key(f, Keys.F7); }))
+                {
+                    w.Show();
+                    Pump(1500);
+                }
+                Assert.True(w.Visible);
+                Assert.Empty(Application.OpenForms.OfType<wndInformation2>());
+                CloseMain(w, db);
+                db.AutoSyncSub();
+                Assert.True(db.Tax.InvoiceMode());
+                var w2 = new wndMain(db);
+                using (Closer(w2)) { w2.Show(); Pump(1000); }
+                Assert.DoesNotContain("wndInformation2", shown);
+                CloseMain(w2, db);
+            }
+            finally
+            {
+                if (id != null) TestDb.Sql("DROP DATABASE IF EXISTS QDELI" + int.Parse(id).ToString("00000000") + "; DELETE FROM QDELI5ACCOUNT.LICENSE WHERE id=" + int.Parse(id));
+            }
+        }
+
+        [Fact]
+        public void Licence_TheMachineKeepsOneRow_NoKeyIsAccepted_AndTheKeyOptionsStayOff()
+        {
+            string ssid = "test-" + Guid.NewGuid().ToString("N");
+            try
+            {
+                Assert.True(db.License.Open());
+                _001_License.DATA a = db.License.CheckLicense(ssid), b = db.License.CheckLicense(ssid);
+                Assert.True(a.id > 0);
+                Assert.Equal(a.id, b.id);
+                Assert.Equal(a.id, b.mysqlconnectid);
+                Assert.Equal("", b.licensekey);
+                Assert.False(db.License.appChkLicenseKey("QD5KABCDEFGHIJKLM"));
+                Assert.False(db.License.appChkLicenseKey(""));
+                Assert.False(db.License.CheckLicense("QD5KABCDEFGHIJKLM", "password", null));   // no licence to share
+                Assert.False(db.Tpw.Enabled());
+                Assert.False(db.Yamato.Enabled());
+                Assert.False(db.Md.zalvenoroptEnabled());
+                Assert.False(db.Md.branezaoptEnabled());
+            }
+            finally
+            {
+                TestDb.Sql("DELETE FROM QDELI5ACCOUNT.LICENSE WHERE serialnumber='" + ssid + "'");
+            }
+        }
+
+        [Fact]
+        public void MainMenu_EveryEntryOpensItsWindow()
+        {
+            _020_db d = TestDb.Db;
+            var w = new wndMain(d);
+            var failed = new List<string>();
+            using (Closer(w))
+            {
+                w.Show();
+                Pump(1000);
+                foreach (int p in new[] { 1, 2, 3, 4, 5, 6, 8 })   // 7 ヘルプ opens web pages
+                {
+                    ((Button)w.Controls.Find("button" + p, true)[0]).PerformClick();
+                    foreach (Button b in w.Controls.OfType<Button>().Where(x => x.Visible && x.Name != "button99").ToList())
+                    {
+                        string entry = b.Text.Trim();
+                        var before = Application.OpenForms.Cast<Form>().ToList();
+                        int n = shown.Count;
+                        try
+                        {
+                            b.PerformClick();
+                            Pump(300);
+                        }
+                        catch (Exception ex) { failed.Add(entry + ": " + ex.GetType().Name + " " + ex.Message); }
+                        Func<List<Form>> opened = () => Application.OpenForms.Cast<Form>().Where(x => x.Visible).Except(before).ToList();
+                        if (opened().Count == 0 && shown.Count == n) failed.Add(entry + ": nothing opened");
+                        for (int i = 0; i < 50 && opened().Count > 0; i++) { opened().ForEach(f => f.Close()); Pump(200); }   // a loading view refuses, then closes
+                    }
+                    ((Button)w.Controls.Find("button99", true)[0]).PerformClick();
+                }
+            }
+            Assert.Empty(failed);
+            CloseMain(w, d);
+        }
+    }
+}
