@@ -86,8 +86,20 @@ namespace telmerel
         public string GetAddr2(string code) { return Get(code)?.Addr2 ?? ""; }
         public string GetAddr(string code) { return GetAddr1(code) + GetAddr2(code); }
         public string GetPaymentClass(string code) { return Get(code)?.PaymentCode ?? ""; }
-        public int GetTaxCalc(string code) { return v6.intValue(Get(code)?.TaxCalc); }
-        public int GetTaxHasu(string code) { return v6.intValue(Get(code)?.TaxHasu); }
+        public int GetTaxCalc(string code) { return taxSetting(Get(code)?.TaxCalc, "TAXCALCMODE", 4); }
+        public int GetTaxHasu(string code) { return taxSetting(Get(code)?.TaxHasu, "TAXROUND", 3); }
+
+        /// <summary>
+        /// The customer stores 1 = the shop setting, 2.. = setting 1.. (as _010_module.tksDType_GetData
+        /// reads them); the callers (_017_PrintNHS, _008_Calc) read the shop setting's numbering.
+        /// </summary>
+        int taxSetting(string v, string name, int max)
+        {
+            int c = v6.intValue(v);
+            if (c != 1) return c - 1;
+            int s = v6.intValue(db.Sys.GetValue(@"SOFTWARE\MITEBEX\QDELI5\COMMON", name));
+            return s < 1 || s > max ? 1 : s;
+        }
         public int GetPoint(string code) { return v6.intValue(Get(code)?.Point); }
 
         /// <summary>

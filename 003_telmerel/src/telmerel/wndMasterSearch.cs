@@ -22,7 +22,7 @@ namespace telmerel
         protected TextBox textBox1;
         protected ListView listView1;
         readonly List<Func<D, string>> cols = new List<Func<D, string>>();
-        Func<List<D>> source;
+        List<D> source;
         Func<D, string> key;
 
         protected wndMasterSearch(string title, string regName, string searchStr, _020_db _db)
@@ -47,7 +47,7 @@ namespace telmerel
         /// </summary>
         protected void Start(Func<List<D>> _source, Func<D, string> _key)
         {
-            source = _source;
+            source = _source(); // read once; the filter box narrows this list
             key = _key;
             int t = v6.intValue(v6._getini(H_RegKey, "TOP")), l = v6.intValue(v6._getini(H_RegKey, "LEFT"));
             if (t != 0 || l != 0)
@@ -72,7 +72,7 @@ namespace telmerel
             string w = v6.srTrim(textBox1.Text);
             listView1.BeginUpdate();
             listView1.Items.Clear();
-            foreach (D d in source().Where(x => w.Length == 0 || cols.Any(c => (c(x) ?? "").IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0)))
+            foreach (D d in source.Where(x => w.Length == 0 || cols.Any(c => (c(x) ?? "").IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0)))
             {
                 listView1.Items.Add(new ListViewItem(cols.Select(c => c(d) ?? "").ToArray()) { Tag = d });
             }

@@ -1,8 +1,8 @@
 namespace telmerel
 {
     /// <summary>
-    /// Printer of the bills with a post-office payment slip. Their printing code is not in the
-    /// files, so the values are those every form print reads: PRINTER, TOPMARGIN, LEFTMARGIN.
+    /// Printer of the bills with a post-office payment slip: the values _502_PrnBillPostOffice reads
+    /// (PRINTER, TOPMARGIN, LEFTMARGIN; the shop's account KOUZA, KANYUSYA in SystemSetting).
     /// </summary>
     public class wndOutputPrnSetting_BillPostOffice : wndOutputPrnSettingBase
     {
@@ -12,6 +12,8 @@ namespace telmerel
             Printer();
             Value("TOPMARGIN", "上余白 (mm)");
             Value("LEFTMARGIN", "左余白 (mm)");
+            Value("KOUZA", "口座記号番号", 'S');
+            Value("KANYUSYA", "加入者名", 'S');
             Start();
         }
     }

@@ -97,7 +97,7 @@ namespace telmerel
             {
                 _020_db_Tks.DATA d = db.Tks.Get(r.tksIndex, this);
                 if (d == null) continue;
-                d.PointMode = r.pointEnabled ? "1" : "2";
+                d.PointMode = r.pointEnabled ? "2" : "3"; // 2 する, 3 しない (1 = as the shop setting)
                 d.Point = r.point;
                 db.Tks.Put(d, this);
             }

@@ -149,7 +149,7 @@ namespace AppTests
             w.Close();
 
             _020_db_Tks.DATA d = TksRows().Single(x => x.Code == "9041");
-            Assert.Equal("1", d.PointMode);
+            Assert.Equal("2", d.PointMode);   // する (1 would follow the shop setting)
             Assert.Equal("150", d.Point);
             Assert.Equal("300", db.Point.getConditions().addKingaku);
         }
