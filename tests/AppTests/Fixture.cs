@@ -3,12 +3,15 @@ using telmerel;
 
 namespace AppTests
 {
-    // The program's database object on a fresh test database (QDELI00000090 on the local MariaDB),
+    // The program's database object on a fresh test database (QDELI00000090 on the local MariaDB,
+    // or the number in TESTDB_ID for runs beside another),
     // opened and created the way the start does it.
     public static class TestDb
     {
         public const string Server = "127.0.0.1", User = "licenseuser", Password = "DB_PASSWORD_PLACEHOLDER";
         static _020_db db;
+        public static readonly int Id = int.TryParse(System.Environment.GetEnvironmentVariable("TESTDB_ID"), out int i) ? i : 90;
+        public static readonly string Name = "QDELI" + Id.ToString("00000000");
 
         public static _020_db Db
         {
@@ -16,9 +19,9 @@ namespace AppTests
             {
                 if (db == null)
                 {
-                    Sql("DROP DATABASE IF EXISTS QDELI00000090");
+                    Sql("DROP DATABASE IF EXISTS " + Name);
                     db = _020_db.Instance();
-                    db.Open(new _001_License.DATA { mysqlip = Server, mysqlaccount = User, mysqlpassword = Password, mysqlconnectid = 90 });
+                    db.Open(new _001_License.DATA { mysqlip = Server, mysqlaccount = User, mysqlpassword = Password, mysqlconnectid = Id });
                     db.Create();
                     db.AutoSyncSub();
                 }
@@ -39,7 +42,7 @@ namespace AppTests
         // Runs SQL in the test database, then re-reads the cached tables.
         public static void Seed(string sql)
         {
-            Sql("USE QDELI00000090; " + sql);
+            Sql("USE " + Name + "; " + sql);
             Db.AutoSyncSub();
         }
     }

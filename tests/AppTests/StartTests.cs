@@ -28,7 +28,7 @@ namespace AppTests
         {
             db.v6._putini(COMMON, "LIC_GUID", guid);
             // back on the test database of the other tests
-            db.Open(new _001_License.DATA { mysqlip = TestDb.Server, mysqlaccount = TestDb.User, mysqlpassword = TestDb.Password, mysqlconnectid = 90 });
+            db.Open(new _001_License.DATA { mysqlip = TestDb.Server, mysqlaccount = TestDb.User, mysqlpassword = TestDb.Password, mysqlconnectid = TestDb.Id });
             db.AutoSyncSub();
         }
 
