@@ -1088,20 +1088,16 @@ namespace telmerel
             [MarshalAs(UnmanagedType.LPWStr)] string lpDestStr,
             int cchDest);
         /// <summary>
-        /// Converts with the current culture's LCID, so results follow the user's locale. Output is
-        /// limited to the 4096-character buffer. Null input throws on s.Length inside the try, so
-        /// null and any other failure return "".
+        /// Width or case mapping as LCMapStringW does it, through the VB StrConv (Japanese locale),
+        /// which works under Mono too. Null input and any other failure return "".
         /// </summary>
         private static string strConv(string s, dwMapFlags flags)
         {
             string v = "";
-            string sr = new string('\0', 4096);
             try
             {
-                LCMapStringW(System.Globalization.CultureInfo.CurrentCulture.LCID, (uint)flags, s, s.Length, sr, 4096);
-                v = new string(sr.ToCharArray());
-                // Removes the NUL padding left after the converted text.
-                v = v.TrimEnd('\0');
+                v = Microsoft.VisualBasic.Strings.StrConv(s, flags == dwMapFlags.LCMAP_HALFWIDTH ? Microsoft.VisualBasic.VbStrConv.Narrow : flags == dwMapFlags.LCMAP_FULLWIDTH ? Microsoft.VisualBasic.VbStrConv.Wide
+                    : flags == dwMapFlags.LCMAP_UPPERCASE ? Microsoft.VisualBasic.VbStrConv.Uppercase : Microsoft.VisualBasic.VbStrConv.Lowercase, 0x411) ?? "";
             }
             catch (Exception) { }
             return v;

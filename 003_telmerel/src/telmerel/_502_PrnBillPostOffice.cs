@@ -99,7 +99,8 @@ namespace telmerel
             using (Pen thin = new Pen(Color.Black, 1))
             {
                 Action<string, Font, float, float> str = (t, ft, x, y) => g.DrawString(t ?? "", ft, Brushes.Black, ox + x * u, oy + y * u);
-                Action<string, float, float, float> num = (t, x, y, w) => g.DrawString(t ?? "", f, Brushes.Black, new RectangleF(ox + x * u, oy + y * u, w * u, 6 * u), right);
+                // right-aligned at x + w from a point: Mono's printer graphics drop text laid out in a rectangle
+                Action<string, float, float, float> num = (t, x, y, w) => g.DrawString(t ?? "", f, Brushes.Black, new PointF(ox + (x + w) * u, oy + y * u), right);
                 Action<Pen, float, float, float, float> box = (p, x, y, w, h) => g.DrawRectangle(p, ox + x * u, oy + y * u, w * u, h * u);
                 Action<Pen, float, float, float, float> line = (p, x1, y1, x2, y2) => g.DrawLine(p, ox + x1 * u, oy + y1 * u, ox + x2 * u, oy + y2 * u);
 

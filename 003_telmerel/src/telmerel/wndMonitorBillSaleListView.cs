@@ -239,7 +239,7 @@ namespace telmerel
 
                 // This is a live view of listView1's selection, and its index 0 is treated as the
                 // current row throughout the form.
-                listViewItemSelection = new System.Windows.Forms.ListView.SelectedIndexCollection(listView1);
+                listViewItemSelection = listView1.SelectedIndices;
                 listView1.Visible = true;
 
                 wndResize();

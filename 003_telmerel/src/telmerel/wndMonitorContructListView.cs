@@ -226,7 +226,7 @@ namespace telmerel
 				listView1.Columns.Add("契約パターン", lvWidth(7), HorizontalAlignment.Left);
 				listView1.Columns.Add("単価", lvWidth(8), HorizontalAlignment.Right);
 
-				this.listViewItemSelection = new ListView.SelectedIndexCollection(listView1);
+				this.listViewItemSelection = listView1.SelectedIndices;
 
 				listView1.Visible = true;
 

@@ -243,7 +243,7 @@ namespace telmerel
                 }
                 listView1.Columns.Add("計", lvWidth(nn), HorizontalAlignment.Right);
 
-                this.listViewItemSelection = new ListView.SelectedIndexCollection(listView1);
+                this.listViewItemSelection = listView1.SelectedIndices;
 
                 listView1.Visible = true;
                 wndResize();

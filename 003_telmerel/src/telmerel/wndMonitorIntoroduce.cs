@@ -100,7 +100,7 @@ namespace telmerel
                 listView1.Columns.Add("総件数", lvWidth(5), HorizontalAlignment.Right);
                 listView1.Columns.Add("契約中件数", lvWidth(6), HorizontalAlignment.Right);
                 listView1.Columns.Add("解約中件数", lvWidth(7), HorizontalAlignment.Right);
-                listViewItemSelection = new System.Windows.Forms.ListView.SelectedIndexCollection(listView1);
+                listViewItemSelection = listView1.SelectedIndices;
                 listView1.Visible = true;
                 wndResize();
                 // Records which of the eight course slots are HAITATSU and SYUKIN. If more than

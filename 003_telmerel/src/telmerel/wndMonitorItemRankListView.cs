@@ -139,7 +139,7 @@ namespace telmerel
                 listView1.Columns.Add("売上金額", lvWidth(6), System.Windows.Forms.HorizontalAlignment.Right);
                 // This is a live view of listView1's selection. The rest of the form reads its
                 // first entry as the current row.
-                listViewItemSelection = new System.Windows.Forms.ListView.SelectedIndexCollection(listView1);
+                listViewItemSelection = listView1.SelectedIndices;
                 listView1.Visible = true;
 
                 wndResize();

@@ -240,7 +240,7 @@ namespace telmerel
                     Button1.Visible = true;
                 }
                 // This collection reads the list's current selection each time it is used.
-                listViewItemSelection = new System.Windows.Forms.ListView.SelectedIndexCollection(listView1);
+                listViewItemSelection = listView1.SelectedIndices;
                 listView1.Visible = true;
 
                 wndResize();
