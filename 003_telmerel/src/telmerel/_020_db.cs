@@ -229,8 +229,8 @@ namespace telmerel
             {
                 using (var con = MySql.Connect())
                 {
+                    con.Close();   // Connect gives null when the server refuses
                     ret = true;
-                    con.Close();
                 }
             }
             catch (Exception)

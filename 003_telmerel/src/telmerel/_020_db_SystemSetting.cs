@@ -506,8 +506,8 @@ namespace telmerel
                         v6._putini(rk, "TITLEMAGNIFICATION", "100");
                         v6._putini(rk, "COLOR", "1");
                         wkdata.Add(Set(0, rk, "FORMAT", "1"));
-                        wkdata.Add(Set(0, rk, "RECEIPT", "1"));
-                        wkdata.Add(Set(0, rk, "RECEIPTSTRING", "上記金額、正に領収いたしました。"));
+                        v6._putini(rk, "RECEIPT", "1");
+                        v6._putini(rk, "RECEIPTSTRING", "上記金額、正に領収いたしました。");
                         wkdata.Add(Set(0, rk, "POINT", "2"));
                         v6._putini(rk, "POINT", "2");
                         wkdata.Add(Set(0, rk, "SHOPNAME", "1"));
@@ -528,7 +528,7 @@ namespace telmerel
                         v6._putini(rk, "MINCYO", _500_Prn.fontMincyo);
                         wkdata.Add(Set(0, rk, "ITEM0PRN", "2"));
                         wkdata.Add(Set(0, rk, "WHITEPAPERMODE", "1"));
-                        wkdata.Add(Set(0, rk, "TAXTITLE", "1"));
+                        v6._putini(rk, "TAXTITLE", "1");
 
                         rk = "SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\FUTO";
                         v6._putini(rk, "LANDSCAPE", "2");

@@ -36,6 +36,7 @@ namespace telmerel
             Column("単価", 8, true);
             Key(1, "出力");
             Key(5, "実行");
+            Key(6, "元に戻す");
             Key(7, "得意先台帳");
             Key(8, "表示");
             Key(9, "閉じる");
@@ -91,6 +92,11 @@ namespace telmerel
 
         protected override void functionMenu(int index)
         {
+            if (index == 6)
+            {
+                Undo();
+                return;
+            }
             if (index != 5)
             {
                 base.functionMenu(index);
@@ -110,6 +116,7 @@ namespace telmerel
             }
             if (v6.sxMsgBox(keys.Count + " 件の契約を変更します", 17, Text) != DialogResult.OK) return;
             var run = keys;
+            db.BackUpData.BackUp(this);   // the temporary backup F6 brings back
             var r = db.MySql.Execute("登録中･･･", null, (o, con) =>
             {
                 List<_008_Calc.DBCONTRACT> contracts = db.Calc.ContractDbList(con);
@@ -123,6 +130,20 @@ namespace telmerel
             }, this);
             if (r.Status != _400_MySql.MySql.WNDSQLSTATUS.OK) v6.sxMsgBoxCritical("変更できませんでした。", Text);
             else v6.sxMsgBox(run.Count + " 件の契約を変更しました", 4, Text);
+            Reload();
+        }
+
+        /// <summary>F6: the contracts as they were before the last 実行 (_002_BackUpData's temporary backup, kept until it is restored)</summary>
+        void Undo()
+        {
+            string t = db.BackUpData.BackUpDateTime();
+            if (t.Length == 0)
+            {
+                v6.sxMsgBoxCritical("元に戻せる契約がありません。", Text);
+                return;
+            }
+            if (v6.sxMsgBox(t + " の実行前の契約に戻します", 17, Text) != DialogResult.OK) return;
+            if (!db.BackUpData.Restore(this)) v6.sxMsgBoxCritical("元に戻せませんでした。", Text);
             Reload();
         }
     }
