@@ -20,10 +20,13 @@ namespace AppTests
             string config = Path.GetFileName(Path.GetDirectoryName(bin));
             string exe = Path.GetFullPath(Path.Combine(bin, "../../../../../stubs", name, "bin", config, "net48", name + ".exe"));
             p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
-                { UseShellExecute = false, RedirectStandardOutput = true });
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
             string line = p.StandardOutput.ReadLine();
             if (line == null || !line.Contains("listening")) throw new InvalidOperationException(name + " did not start: " + line);
         }
+
+        /// <summary>A line on the stand-in's stdin (telbevex4server: an incoming caller ID).</summary>
+        public void Input(string line) { p.StandardInput.WriteLine(line); p.StandardInput.Flush(); }
 
         public void Dispose()
         {

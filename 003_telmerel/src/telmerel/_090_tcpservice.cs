@@ -78,7 +78,7 @@ namespace telmerel
                     {
                         string text = DateTime.Now.ToString("yyyy") + array[2].Substring(0, 4) + array[2].Substring(5) + "00" + v6.intValue(array[1]).ToString("000");
                         string text2 = array[3];
-                        if (text2.Length > 0 && !text2.Substring(0, 2).Equals("ON") && !text2.Substring(0, 2).Equals("OF") && !text2.Substring(0, 2).Equals("UR"))
+                        if (text2.Length > 0 && !v6.leftStr(text2, 2).Equals("ON") && !v6.leftStr(text2, 2).Equals("OF") && !v6.leftStr(text2, 2).Equals("UR"))
                         {
                             if (text2.Substring(0, 1).Equals("P") || text2.Substring(0, 1).Equals("O") || text2.Substring(0, 1).Equals("C"))
                             {

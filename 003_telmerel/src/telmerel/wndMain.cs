@@ -1,6 +1,7 @@
 // メインメニュー: 業務ごとのページ (F1-F8) に _005_Functions.functionExec の項目 (F1-F8, S+F1-S+F8) を並べる
 using System;
 using System.Drawing;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using _570_CTIMODULES;
 using _900VB6LIKEMODULES;
@@ -71,6 +72,7 @@ namespace telmerel
             CourseNames();
             ShowPage(0);
             db.SetDelegateFunctons(OpenCtiWindow, OpenCloseCtiWindow, InvalidateCtiWindow, MsgCritical, MsgYesno, OpenContructWindow, PopupContructWindow);
+            Task.Factory.StartNew(db.TcpService.Searchctiserver);   // the CTI server learns this host and sends it its calls (DATA)
             db.AutoSync();
             timer1.Interval = 500;
             timer1.Tick += (s, e) => label2.Text = db.AutoSyncString();

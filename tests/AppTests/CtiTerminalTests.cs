@@ -1,0 +1,371 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using TcpUdp;
+using _570_CTIMODULES;
+using telmerel;
+using Xunit;
+using static AppTests.V6Tests;
+
+namespace AppTests
+{
+    // CTI: the search for the CTI server and its calls (stubs/telbevex4server) through the main window's joins, and the
+    // rules of _090_tcpservice on TCP 58009: which customer a number is, withheld numbers, line states, QUIT1 / QUIT2.
+    public class CtiTests : IDisposable
+    {
+        const string CTI = @"SOFTWARE\MITEBEX\CTI";
+        static _020_db Db { get { return TestDb.Db; } }
+        readonly string popup;
+        readonly List<Form> before;
+        readonly List<string> messages = new List<string>();
+        bool answer;
+
+        public CtiTests()
+        {
+            // As in the app, the test thread is the first WinForms thread, which Mono posts the wait windows' completions to:
+            // the listener's calls read the customers through them.
+            new WindowsFormsSynchronizationContext().Dispose();
+            before = Application.OpenForms.Cast<Form>().ToList();
+            Listen();
+            popup = Db.v6._getini(CTI, "TKSPOPUP");
+            TestDb.Seed("DELETE FROM Tks WHERE Code LIKE '12__';" +
+                "INSERT INTO Tks (Code,Name,Tel,TelNumOnly,Fax,FaxNumOnly,HandyPhone,HandyPhoneNumOnly) VALUES " +
+                "('1201','北 太郎','06-6100-1201','0661001201','','','','')," +
+                "('1202','南 花子','6100-1202','61001202','','','','')," +                  // the number without its area code
+                "('1203','東 次郎','','','06-6100-1203','0661001203','090-7100-1203','09071001203')," +
+                "('1204','西 三郎','1204','1204','','','','')," +                             // 4 digits: too short to tell
+                "('1205','中 一郎','06-6100-1205','0661001205','','','',''),('1206','中 二郎','06-6100-1205','0661001205','','','','');");
+            Db.v6._putini(CTI, "TKSPOPUP", "2");
+        }
+
+        public void Dispose()
+        {
+            Db.v6._putini(CTI, "TKSPOPUP", popup);
+            foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList()) f.Close();
+        }
+
+        // Each test process's _020_db listens on 58009 at its start, so a run beside this one may hold it: then wait for the
+        // port and listen again with the program's listener.
+        static void Listen()
+        {
+            const BindingFlags priv = BindingFlags.Instance | BindingFlags.NonPublic;
+            object tcp = typeof(_090_tcpservice).GetField("tcpservice", priv).GetValue(Db.TcpService);
+            if (((TcpListener)typeof(TcpUdpCommunicator).GetField("tcpReceiveSocket", priv).GetValue(tcp)).Server.IsBound) return;
+            for (DateTime end = DateTime.Now.AddMinutes(10); ; Thread.Sleep(500))
+            {
+                Assert.True(DateTime.Now < end, "TCP 58009 stays held by another process");
+                try { var l = new TcpListener(IPAddress.Any, 58009); l.Start(); l.Stop(); break; } catch (SocketException) { }
+            }
+            Db.TcpService = new _090_tcpservice(Db);
+        }
+
+        static void Pump(Func<bool> done, string what)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(20); !done(); Thread.Sleep(50))
+            {
+                Assert.True(DateTime.Now < end, what);
+                Application.DoEvents();
+            }
+        }
+
+        // as the CTI server or client sends a line to the program's listener
+        static void Send(string line)
+        {
+            using (var c = new TcpClient("127.0.0.1", 58009))
+            {
+                byte[] b = Encoding.UTF8.GetBytes(line + "\r\n");
+                c.GetStream().Write(b, 0, b.Length);
+            }
+        }
+
+        void Delegates()
+        {
+            Db.SetDelegateFunctons(a => { }, (a, b) => { }, () => { }, (m, t) => messages.Add(m), (m, t) => { messages.Add(m); return answer; }, t => { }, t => { });
+        }
+
+        // code|tel of each call logged under the IndexStr this year's "MMdd HHmm" and line give
+        static string[] Calls(string time, int line)
+        {
+            string id = DateTime.Now.ToString("yyyy") + time.Replace(" ", "") + "00" + line.ToString("000");
+            DataTable t = Db.Cti.GetData(null);
+            return Enumerable.Range(0, t.Rows.Count).Where(i => Db.Cti.GetID(i, t) == id).Select(i => Db.Cti.GetCode(i, t) + "|" + Db.Cti.GetTel(i, t)).OrderBy(x => x).ToArray();
+        }
+
+        // a known call sent last: once it is logged, every line before it has been handled (the listener takes one at a time)
+        static void Sentinel(int line)
+        {
+            Send("DATA," + line + ",0102 1000,0661001202");
+            Pump(() => Calls("0102 1000", line).Length > 0, "the last call was not logged");
+        }
+
+        [Fact]
+        public void CallFromTheCtiServer_OpensTheCallList_AndTheCallersContract()
+        {
+            Db.Tax.InvoiceInformation(true);   // the invoice notice was confirmed before
+            Db.v6._putini(CTI, "TKSPOPUP", "1");
+            using (var server = new StandIn("telbevex4server"))
+            {
+                Db.TcpService.Enabled = false;
+                var w = new wndMain(Db);
+                w.Show();
+                Pump(() => Db.TcpService.Enabled, "the start did not find the CTI server");
+                Assert.Equal("2", Db.v6._getini(CTI, "TKSPOPUP"));   // found: the CTI client pops up the customers
+
+                server.Input("0661001201");
+                wndCTI list = null;
+                ListView lv = null;
+                int row = -1;
+                Pump(() =>
+                {
+                    list = Application.OpenForms.OfType<wndCTI>().FirstOrDefault();
+                    lv = (ListView)list?.Controls["listView1"];
+                    row = lv == null ? -1 : Enumerable.Range(0, lv.VirtualListSize).Where(i => lv.Items[i].SubItems[3].Text == "1201").DefaultIfEmpty(-1).First();
+                    return row >= 0;
+                }, "the call list did not show the call");
+                Assert.Equal(new[] { "0661001201", "1201", "北 太郎" }, new[] { lv.Items[row].SubItems[2].Text, lv.Items[row].SubItems[3].Text, lv.Items[row].SubItems[4].Text });
+                Assert.Empty(Application.OpenForms.OfType<wndContruct>());   // no pop-up while the CTI client does it
+
+                lv.Items[row].Selected = true;
+                Click(list, "button1");   // Enter on the call
+                Pump(() => Application.OpenForms.OfType<wndContruct>().Any(), "the caller's contract did not open");
+                Assert.StartsWith("契約  1201 北 太郎", Application.OpenForms.OfType<wndContruct>().Single().Text);
+                w.Close();
+                Pump(() => Db.Canceled, "the main window's sync did not end");
+            }
+        }
+
+        [Fact]
+        public void Number_IsTheCustomersWhoseTelFaxOrMobileItEndsWith()
+        {
+            Delegates();
+            Send("DATA,1,0101 0900,0661001202");    // tel kept without the area code
+            Send("DATA,2,0101 0900,0661001203");    // fax
+            Send("DATA,3,0101 0900,09071001203");   // mobile
+            Send("DATA,4,0101 0900,0661001205");    // two customers share the number: one call each
+            Send("DATA,5,0101 0900,0661001204");    // ends with 1204, but 4 digits tell nobody
+            Send("DATA,6,0101 0900,");              // no number: not a call
+            Sentinel(7);
+            Assert.Equal(new[] { "1202|0661001202" }, Calls("0101 0900", 1));
+            Assert.Equal(new[] { "1203|0661001203" }, Calls("0101 0900", 2));
+            Assert.Equal(new[] { "1203|09071001203" }, Calls("0101 0900", 3));
+            Assert.Equal(new[] { "1205|0661001205", "1206|0661001205" }, Calls("0101 0900", 4));
+            Assert.Equal(new[] { "不明|0661001204" }, Calls("0101 0900", 5));
+            Assert.Empty(Calls("0101 0900", 6));
+            Send("DATA,5,0101 0900,0661001204");    // the same call again is kept once
+            Sentinel(8);
+            Assert.Single(Calls("0101 0900", 5));
+        }
+
+        [Fact]
+        public void WithheldNumbers_AreLoggedAsP_AndLineStatesAreNot()
+        {
+            Delegates();
+            Send("DATA,1,0101 0910,P");   // 非通知
+            Send("DATA,2,0101 0910,O");   // 表示圏外
+            Send("DATA,3,0101 0910,C");   // 公衆電話
+            foreach (string s in new[] { "ON", "OFF", "UR" }) Send("DATA,4,0101 0910," + s);
+            Sentinel(9);
+            Assert.Equal(new[] { "P|P" }, Calls("0101 0910", 1));
+            Assert.Equal(new[] { "P|O" }, Calls("0101 0910", 2));
+            Assert.Equal(new[] { "P|C" }, Calls("0101 0910", 3));
+            Assert.Empty(Calls("0101 0910", 4));
+        }
+
+        [Fact]
+        public void Quit1_ClosesTheCtiClient_Quit2_OnlyWhenTheUserSaysSo()
+        {
+            Delegates();
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "cti-" + Guid.NewGuid().ToString("N"))).FullName;
+            var client = new TcpListener(IPAddress.Any, 58003);   // the CTI client's port, told "QUIT"
+            var quits = new List<string>();
+            Process p = null;
+            try
+            {
+                // no CTI client running: nothing to close, nothing asked
+                Send("QUIT1");
+                Send("QUIT2");
+                Sentinel(10);
+                Assert.Empty(messages);
+
+                // Mono names a process after its executable file, so a copy of sleep is the CTI client telbevex4client.
+                File.Copy("/bin/sleep", Path.Combine(dir, "telbevex4client"));
+                p = Process.Start(new ProcessStartInfo(Path.Combine(dir, "telbevex4client"), "60") { UseShellExecute = false });
+                Poll.Until(() => Process.GetProcessesByName("telbevex4client").Length > 0, "the client process is not seen");
+                client.Start();
+                new Thread(() =>
+                {
+                    try { while (true) using (TcpClient c = client.AcceptTcpClient()) lock (quits) quits.Add(new StreamReader(c.GetStream()).ReadLine()); }
+                    catch (Exception) { }
+                }) { IsBackground = true }.Start();
+
+                Send("QUIT1");
+                Poll.Until(() => { lock (quits) return quits.Count == 1; }, "QUIT1 did not close the client");
+                Assert.Equal(new[] { "CTIサーバーが見つかりませんでした\r\n(CTIクライアントを終了します)" }, messages);
+
+                answer = false;
+                Send("QUIT2");
+                Sentinel(11);
+                answer = true;
+                Send("QUIT2");
+                Poll.Until(() => { lock (quits) return quits.Count == 2; }, "QUIT2 answered yes did not close the client");
+                Assert.Equal(new[] { "QUIT", "QUIT" }, quits);
+                Assert.Equal(2, messages.Count(m => m == "CTIサーバーが見つかりません\r\nCTIクライアントを終了しますか？"));
+            }
+            finally
+            {
+                client.Stop();
+                if (p != null) { p.Kill(); p.WaitForExit(5000); }
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+
+    // A machine of its own for the handheld terminals: its row on the licence-server stand-in, its database, and one
+    // terminal registered to its licence (the DEVICE list that _020_db_Navi and the terminal payment monitor read).
+    public sealed class TerminalMachine : IDisposable
+    {
+        public readonly _020_db Db = TestDb.Db;
+        public readonly string Serial = "QDT-" + Guid.NewGuid().ToString("N"), Password = Guid.NewGuid().ToString("N");
+        public readonly int Id, DeviceId;
+
+        public TerminalMachine()
+        {
+            if (Environment.GetEnvironmentVariable("QDELI_LICENSESERVER") == null) Environment.SetEnvironmentVariable("QDELI_LICENSESERVER", "127.0.0.1");
+            Assert.True(Db.License.Open());
+            _001_License.DATA lic = Db.License.CheckLicense("test-" + Guid.NewGuid().ToString("N"));
+            Id = lic.id;
+            TestDb.Sql("UPDATE QDELI5ACCOUNT.LICENSE SET share_password='" + Password + "' WHERE id=" + Id + ";" +
+                "INSERT INTO QDELI5ACCOUNT.DEVICE (name,serialnumber,share_licensekey,share_password,enabled) VALUES ('配送1号','" + Serial + "','','" + Password + "',1)");
+            DeviceId = Db.License.GetDeviceList(Id).Single().id;
+            Assert.True(Db.Open(lic) && Db.Create());
+            Db.AutoSyncSub();
+        }
+
+        public void Dispose()
+        {
+            TestDb.Sql("DROP DATABASE IF EXISTS QDELI" + Id.ToString("00000000") + "; DELETE FROM QDELI5ACCOUNT.LICENSE WHERE id=" + Id + "; DELETE FROM QDELI5ACCOUNT.DEVICE WHERE share_password='" + Password + "'");
+            Db.Open(new _001_License.DATA { mysqlip = TestDb.Server, mysqlaccount = TestDb.User, mysqlpassword = TestDb.Password, mysqlconnectid = TestDb.Id });
+            Db.AutoSyncSub();
+        }
+
+        public void Seed(string sql)
+        {
+            TestDb.Sql("USE QDELI" + Id.ToString("00000000") + "; " + sql);
+            Db.AutoSyncSub();
+        }
+    }
+
+    // The terminal send (wndJyunroTerminalSendProgress into DELINAVI) for the first delivery course slot, point 91 linked to
+    // the machine's terminal, point 92 to none, on 2026/06/03; the payment monitor of the terminals (wndPaymentMonitor mode 1).
+    public class TerminalTests : IClassFixture<TerminalMachine>
+    {
+        const string DATE = "2026/06/03";
+        readonly TerminalMachine m;
+        readonly _020_db db;
+        readonly int slot;
+
+        public TerminalTests(TerminalMachine machine)
+        {
+            m = machine;
+            db = m.Db;
+            slot = Enumerable.Range(0, 8).First(i => db.CourseBase.CourseTypeGet(i) == _020_db_CourseBase.TYPE.HAITATSU);
+            string n = (slot + 1).ToString("00");
+            m.Seed("DELETE FROM Course" + n + "; DELETE FROM Tks; DELETE FROM Item; DELETE FROM Contract; DELETE FROM DELINAVI; DELETE FROM DELINAVISETTING; DELETE FROM DELINAVISENDLOG; DELETE FROM PaymentSub;" +
+                "INSERT INTO Course" + n + " (Code,Name,ShortName,StaffCode) VALUES ('91','北町','北','5'),('92','南町','南','6');" +
+                "INSERT INTO DELINAVISETTING (hskubun,courseno,coursecode,defaulttanto,tarminalid,tarminalssid,tarminalname) VALUES (1," + slot + ",'91','5'," + m.DeviceId + ",'" + m.Serial + "','配送1号');" +
+                "INSERT INTO TksClass (Code,Name,Seikyu) VALUES ('91','卸先','2');" +
+                "INSERT INTO Tks (Code,Name,ShortName,Tel,Addr1,PaymentCode,TksClassCode1,SystemHoliday,SystemAutoKansan,CourseCode" + n + ",CourseNum" + n + ") VALUES " +
+                "('9101','青木 一郎','青木','011-111-1111','北町1-1','1','','3','3','91','2'),('9102','井上 二郎','井上','','北町2-2','1','','3','3','91','1')," +
+                "('9103','上田 三郎','上田','','北町3-3','1','','3','3','91','3'),('9104','江藤 四郎','江藤','','南町4-4','1','','3','3','92','1')," +
+                "('9105','大野商店','大野','','北町5-5','1','91','3','3','91','4');" +
+                "INSERT INTO Item (Code,Name,ShortName,Tax) VALUES ('9111','日替弁当','日替','1'),('9112','健康弁当','健康','1');");
+            Contract("9101", Line("9111", "2026/06/01", "", "2", "A9101"));
+            Contract("9102", Line("9112", "2026/06/01", "", "1", "A9102"), Line("9111", "2026/06/01", "", "1", "B9102"));
+            Contract("9103", Line("9111", "2026/05/01", "2026/05/31", "1", "A9103"));   // ended before the day
+            Contract("9104", Line("9111", "2026/06/01", "", "1", "A9104"));
+        }
+
+        // a line delivering qty every day (weekly pattern)
+        _008_Calc.K_KEIYAKUTEMPTYPE Line(string item, string d1, string d2, string qty, string baseIndex)
+        {
+            return db.Calc.keiyakuData_Set(0, baseIndex, "", false, item, "", "", d1, d2, _008_Calc.KEIYAKUDATATYPE.DELIVERY_BASE, 500, 0, "", 1, Enumerable.Repeat(qty, 7).ToArray(),
+                _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new _008_Calc.K_KEIYAKUTEMPTYPE());
+        }
+
+        void Contract(string tks, params _008_Calc.K_KEIYAKUTEMPTYPE[] lines)
+        {
+            var data = new _008_Calc.K_KEIYAKUTEMPTYPE[2, 10];
+            for (int i = 0; i < lines.Length; i++) data[0, i] = lines[i];
+            using (var con = db.MySql.Connect()) db.Calc.keiyakuData_save(tks, data, new[] { lines.Length, 0 }, con);
+        }
+
+        DialogResult Send()
+        {
+            using (var w = new wndJyunroTerminalSendProgress("端末送信", db.CourseBase.NameGet(slot), DATE, "", "", "", slot, _020_db_CourseBase.TYPE.HAITATSU, db)) return w.ShowDialog();
+        }
+
+        // tkscode|itemcode|suryo|kanryo of the day's stops, in stored order
+        List<string> Stops(string columns = "tkscode,itemcode,suryo,kanryo")
+        {
+            var r = new List<string>();
+            using (var con = db.MySql.Connect())
+            using (var rd = new MySqlCommand("SELECT " + columns + " FROM DELINAVI WHERE date='" + DATE + "' ORDER BY id", con).ExecuteReader())
+                while (rd.Read()) r.Add(string.Join("|", Enumerable.Range(0, rd.FieldCount).Select(i => Convert.ToString(rd[i]))));
+            return r;
+        }
+
+        [Fact]
+        public void TerminalSend_WritesTheDaysStopsOfThePointsCustomersForItsTerminal()
+        {
+            Assert.Equal(DialogResult.OK, Send());
+            Assert.Equal("9101|青木 一郎|北町1-1|011-111-1111|91|北|2|9111|日替弁当|日替|2|1|2|" + m.Serial,
+                Stops("tkscode,tksname,tksaddr1,tkstel1,coursecode,coursename,coursenum,itemcode,itemname,itemshortname,suryo,syukincode,kanryo,ssid").First(s => s.StartsWith("9101|")));
+            _020_db_Navi.LOG log = db.DeliNavi.GetLog(1).Single();
+            Assert.Equal(new object[] { DATE, slot }, new object[] { log.date, log.courseno });
+        }
+
+        [Fact]
+        public void TerminalSend_KeepsCompletedStops_ReplacesTheRest_AndSkipsPointsWithoutTerminal()
+        {
+            m.Seed("INSERT INTO DELINAVI (date,hskubun,courseno,coursecode,tkscode,itemcode,suryo,kanryo,ssid) VALUES " +
+                "('" + DATE + "',1," + slot + ",'91','9102','9112','1',1,'" + m.Serial + "')," +     // delivered on the terminal
+                "('" + DATE + "',1," + slot + ",'91','9101','9112','5',2,'" + m.Serial + "');");     // sent before, since changed
+            Assert.Equal(DialogResult.OK, Send());
+            Assert.Equal(new[] { "9102|9112|1|1", "9102|9111|1|2", "9101|9111|2|2", "9105|||2" }, Stops());
+            // 9103 has nothing that day, 9104's point 92 has no terminal; 9105 (wholesale class) is listed without items
+            Assert.Equal(DialogResult.OK, Send());
+            Assert.Equal(4, Stops().Count);   // sending again gives the same stops
+        }
+
+        [Fact]
+        public void TerminalPaymentMonitor_ShowsEachPaymentWithItsTerminal()
+        {
+            m.Seed("INSERT INTO PaymentSub (refid,Date,TksCode,PaymentClassCode,Kingaku,Memo,deviceid) VALUES " +
+                "(1,'2026/06/03','9101','1','3000','集金'," + m.DeviceId + "),(2,'2026/06/04','9102','1','1500','',0);");
+            var where = db.Calc.paymentMonitorWhere();
+            where.date1 = "2026/06/01";
+            where.date2 = "2026/06/30";
+            using (var w = new wndPaymentMonitor(where, 1, db))
+            {
+                w.Show();
+                Application.DoEvents();
+                var lv = (ListView)w.Controls.Find("listView1", true)[0];
+                string[][] rows = Enumerable.Range(0, lv.VirtualListSize).Select(i => lv.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
+                Assert.Equal(new[] { "2026/06/03", "9101", "3,000", "配送1号" }, new[] { rows[0][0], rows[0][1], rows[0][4], rows[0][6] });
+                Assert.Equal(new[] { "2026/06/04", "9102", "1,500", "" }, new[] { rows[1][0], rows[1][1], rows[1][4], rows[1][6] });
+                Assert.Equal("4,500", rows[2][4]);
+                w.Close();
+            }
+        }
+    }
+}
