@@ -37,6 +37,7 @@ namespace AppTests
                 "('8206','税 六郎','六郎','1','1','31','1','3','3','7','7','1','2','2'),('8207','税 七郎','七郎','1','1','31','1','3','4','7','7','1','2','2')," +
                 "('8208','税 八郎','八郎','1','1','31','1','5','2','7','7','1','2','2')," +
                 "('8221','卸 二一','二一','1','1','31','1','3','2','7','7','2','2','2'),('8222','卸 二二','二二','1','1','31','1','3','2','8','8','2','2','2');" +
+                "DELETE FROM TksClass WHERE Code='82'; INSERT INTO TksClass (Code,Name,Seikyu) VALUES ('82','卸売','2'); UPDATE Tks SET TksClassCode1='82' WHERE Code IN ('8221','8222');" +
                 "INSERT INTO BillIndex (TksCode,Name,Year,Month,Date1,Date2,S5) VALUES ('8221','卸 二一','2026','10','2026/10/01','2026/10/31','5000');" +
                 "INSERT INTO Item (Code,Name,Tanka1,Tax,UnitCode) VALUES ('8211','テスト弁当','500','2','1'),('8212','テスト牛乳','1235','1','1'),('8213','テスト洗剤','333','2','1');");
             // slip and wholesale-bill settings 7 print on the Windows printer (slip 様式5 with its tax), 8 go to the TCP/IP printer in ESC/P (様式3, the forms of a dot printer; the port is set by the test)
@@ -285,15 +286,13 @@ namespace AppTests
             pay.Code = db.Payment.NewCode();
             pay.sub.Add(db.Payment.SetSub(0, 0, pay.Code, pay.Date, "8221", "", "", "", "", "", "", "", "", "", "", "1", "3000", "", 0, "", db.v6.timeNow()));
             Assert.NotNull(db.Payment.Add(pay, (IWin32Window)null));
-            foreach (string tks in new[] { "8221", "8222" })
-            {
-                Slip(tks, "2026/11/10", "8212", "1", "8213", "1");
-                Bills<wndBill>("button1", tks, "2026/11/30").Close();
-            }
+            foreach (string tks in new[] { "8221", "8222" }) Slip(tks, "2026/11/10", "8212", "1", "8213", "1");
+            // 請求書発行 makes their bills (F5) and prints them (F1) as wholesale bills: their class bills as wholesale
             Action<string> print = tks =>
             {
-                using (var con = db.MySql.Connect())
-                    db.PrintSKS.PrintSKS(db.Calc.seikyu_getData(db.Calc.BillDbList(true, con).Last(x => x.TksCode == tks), con), db.Md, con);
+                wndBill w = Bills<wndBill>("button1", tks, "2026/11/30");
+                using (AnswerOk()) Press(w, "button1");
+                w.Close();
             };
 
             // 様式3 in ESC/P to the TCP/IP printer, the bill and its 控: totals, the lines
@@ -306,7 +305,7 @@ namespace AppTests
             ToFile(Doc(typeof(_018_PrintSKS).GetField("pwb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(db.PrintSKS), "sxPd"), null);
             print("8221");
             string[] t = null;
-            Poll.Until(() => { try { t = Trim(Drawn(ps)); return t.Contains("3,699"); } catch (IOException) { return false; } }, "no wholesale bill");
+            Poll.Until(() => { try { t = Trim(Drawn(ps)); return t.Contains("3,699"); } catch (Exception) { return false; } }, "no wholesale bill");   // not (fully) written yet
             Assert.Contains(t, x => Regex.IsMatch(x, "^5,000 +3,000 +2,000 +1,568 +131$"));   // 前回ご請求額, 今回ご入金額, 差引繰越額, 今回お買上額, 消費税額
             Assert.Contains("3,699", t);                                                       // 今回ご請求額 = 2,000 + 1,568 + 131
             Assert.Equal(new[] { "テスト牛乳", "1", "本", "1235     1,235", "テスト洗剤", "1", "本", "333       333" }, t.SkipWhile(x => x != "テスト牛乳").Take(8));

@@ -11,7 +11,8 @@ namespace telmerel
     /// <summary>
     /// Monthly bills of the customers closing on 請求締日 (date2; "" = the end of last month): F8 lists
     /// them, the stored bill (作成済) or the one _008_Calc would make (未作成); F5 作成 stores the new ones;
-    /// F1 印刷 prints the stored ones through db.PrnBill (PRINTER\BILL; FormatMaxLine bills a sheet) and,
+    /// F1 印刷 prints the stored ones through db.PrnBill (PRINTER\BILL; FormatMaxLine bills a sheet; wholesale customers
+    /// through db.PrintSKS) and,
     /// when flag (L_F_SEIKYU, the 封筒 choice of wndBillSelect1), their envelopes (PRINTER\FUTO).
     /// tksCode: the customer the caller fixes ("" = all).
     /// </summary>
@@ -86,6 +87,14 @@ namespace telmerel
         /// <summary>prints (preview: previews) the stored bills listed</summary>
         protected virtual void Print(List<S> list, bool preview)
         {
+            // customers of a wholesale class (Tks.Oroshi) get the wholesale bill (_018_PrintSKS, their SKS setting)
+            List<S> oroshi = list.Where(x => db.Tks.Oroshi(x.tksCode)).ToList();
+            if (oroshi.Count > 0)
+            {
+                using (MySqlConnection con = db.MySql.Connect()) foreach (S sd in oroshi) db.PrintSKS.PrintSKS(sd, db.Md, con);
+                list = list.Except(oroshi).ToList();
+                if (list.Count == 0) return;
+            }
             db.PrnBill.prnBillinitialize();
             foreach (S sd in list) db.PrnBill.prnBill(sd, true, true);
             db.PrnBill.prnBillFree(true, true);
