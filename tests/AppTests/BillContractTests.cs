@@ -1,19 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
-using K = telmerel._008_Calc.K_KEIYAKUTEMPTYPE;
+using static AppTests.Ui;
 
 namespace AppTests
 {
-    // The contract window, the mass contract changes, bills (make, print, post-office preview, cancel) and the bank transfer data.
+    // The contract window, the mass contract changes, the bill cancel and the bank transfer data.
     public class BillContractTests
     {
         readonly _020_db db = TestDb.Db;
@@ -23,10 +20,10 @@ namespace AppTests
         {
             if (seeded) return;
             seeded = true;
-            // 7701 contract window, 7702 mass changes, 7703 bill cancel, 7704 bank debit, 7705 bill; item 7711 at 500 yen, 10 % added; bank account 77
+            // 7701 contract window, 7702 mass changes, 7703 bill cancel, 7704 bank debit; item 7711 at 500 yen, 10 % added; bank account 77
             TestDb.Seed("DELETE FROM Tks WHERE Code LIKE '77__'; DELETE FROM Item WHERE Code LIKE '77__'; DELETE FROM BillIndex WHERE TksCode LIKE '77__'; DELETE FROM Bank WHERE Code='77';" +
                 "INSERT INTO Tks (Code,Name,ShortName,PaymentCode,UriTanka,Shimebi,weeklyPayment) VALUES ('7701','契約 一郎','一郎','1','1','31','1'),('7702','一括 二郎','二郎','1','1','31','1')," +
-                "('7703','取消 三郎','三郎','1','1','31','1'),('7705','請求 五郎','五郎','1','1','31','1');" +
+                "('7703','取消 三郎','三郎','1','1','31','1');" +
                 "INSERT INTO Tks (Code,Name,ShortName,PaymentCode,UriTanka,Shimebi,weeklyPayment,BankICode,BankCode,BankType,BankNum,BankMeigi,BankTksCode) VALUES " +
                 "('7704','振替 四郎','四郎','5','1','31','1','77','0005123','1','7654321','ﾌﾘｶｴ ｼﾛｳ','7704');" +
                 "INSERT INTO Item (Code,Name,Tanka1,Tax,UnitCode) VALUES ('7711','テスト弁当','500','2','1');" +
@@ -35,49 +32,29 @@ namespace AppTests
                 "('7704','振替 四郎','2026','10','2026/10/01','2026/10/31','3300');");
         }
 
-        static T Find<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
-        static void Type(Form f, string name, string v) => Find<TextBox>(f, name).Text = v;
-        static void Press(Form f, string button) { Find<Button>(f, button).PerformClick(); Application.DoEvents(); }
-        static T Open<T>(T f) where T : Form { f.Show(); Application.DoEvents(); return f; }
-
-        static List<string[]> Rows(Form w)
-        {
-            var lv = Find<ListView>(w, "listView1");
-            return Enumerable.Range(0, lv.VirtualListSize).Select(i => lv.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToList();
-        }
-
         // Answers every dialog while it runs: message boxes OK (their texts kept), the delete check with the password,
         // a print preview rendered again (the dark pixels of its pages kept) and closed.
         sealed class Dialogs : IDisposable
         {
             public readonly List<string> Messages = new List<string>();
             public readonly List<int> Ink = new List<int>();
-            readonly Timer t = new Timer { Interval = 200 };
+            readonly Timer t = new Timer { Interval = 200 }, ok;
 
             public Dialogs(_020_db db)
             {
+                ok = AnswerOk(Messages);
                 t.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible).ToList())
                     {
-                        if (f is wndSxMsgBox)
-                        {
-                            Messages.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
-                            f.DialogResult = DialogResult.OK;
-                            f.Close();
-                        }
-                        else if (f is wndDeleteChk)
+                        if (f is wndDeleteChk)
                         {
                             f.Controls["textBox1"].Text = db.DeletePassword;
                             ((Button)f.Controls["button1"]).PerformClick();
                         }
                         else if (f is wndOutputPrnPreview)
                         {
-                            PrintDocument doc = ((PrintPreviewControl)f.Controls.Find("printPreviewControl1", true)[0]).Document;
-                            var pc = new PreviewPrintController();
-                            doc.PrintController = pc;
-                            doc.Print();
-                            Ink.AddRange(pc.GetPreviewPageInfo().Select(p => PrintTests.Dark((Bitmap)p.Image)));
+                            Ink.AddRange(Ui.Ink(Previewed(f)));
                             f.Close();
                         }
                     }
@@ -85,28 +62,7 @@ namespace AppTests
                 t.Start();
             }
 
-            public void Dispose() { t.Dispose(); }
-        }
-
-        List<_008_Calc.K_KEIYAKUSDATATYPE> Calendar(string tks, string d1, string d2)
-        {
-            K[,] work = null;
-            int[] size = null;
-            _008_Calc.K_KEIYAKUSDATATYPE[] m = null;
-            using (var con = db.MySql.Connect())
-            {
-                int n = db.Calc.takuhaiCalender(tks, d1, d2, false, ref work, ref size, ref m, db.Point.getConditions(), null, null, null, con);
-                return m.Take(n).ToList();
-            }
-        }
-
-        // a weekly contract (Monday and Thursday 1 each) from start, stored through _008_Calc as the conversion does
-        void Contract(string tks, string start)
-        {
-            var data = new K[2, 1];
-            data[0, 0] = db.Calc.keiyakuData_Set(0, "", "", false, "7711", "", "テスト弁当", start, "", _008_Calc.KEIYAKUDATATYPE.DELIVERY_BASE, 500, 0, "", 1,
-                new[] { "", "1", "", "", "1", "", "" }, _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new K());
-            using (var con = db.MySql.Connect()) db.Calc.keiyakuData_save(tks, data, new[] { 1, 0 }, con);
+            public void Dispose() { t.Dispose(); ok.Dispose(); }
         }
 
         [Fact]
@@ -122,7 +78,7 @@ namespace AppTests
             Assert.Equal(new[] { "基本", "7711", "テスト弁当", "2026/09/01", "", "毎週 月1,木1", "500" }, Assert.Single(Rows(w)));
             w.Close();
 
-            _008_Calc.K_KEIYAKUSDATATYPE l = Assert.Single(Calendar("7701", "2026/09/01", "2026/09/30"));
+            _008_Calc.K_KEIYAKUSDATATYPE l = Assert.Single(Contracts.Calendar("7701", "2026/09/01", "2026/09/30"));
             Assert.Equal("7711", l.itemCode);
             Assert.Equal(8m, l.totalCount());              // 4 Mondays and 4 Thursdays in September 2026
             Assert.Equal(1m, l.data[6]);                   // 09/07 Monday
@@ -145,43 +101,10 @@ namespace AppTests
         }
 
         [Fact]
-        public void BillOfTheMonth_IsMade_Printed_AndDrawnOnThePostOfficeSlip()
-        {
-            Contract("7705", "2026/09/01");
-            var w = Open(new wndBill("7705", "2026/09/30", false, db));
-            string[] row = Assert.Single(Rows(w));
-            Assert.Equal(new[] { "7705", "2026/09/30", "4,000", "400", "4,400", "未作成" }, new[] { row[0], row[2].Substring(row[2].Length - 10), row[6], row[7], row[8], row[9] });
-            using (new Dialogs(db)) Press(w, "button5");
-            Assert.Equal("作成済", Rows(w)[0][9]);
-            using (var con = db.MySql.Connect())
-            {
-                _008_Calc.DBBILLINDEX b = db.Calc.BillDbList(true, con).Single(x => x.TksCode == "7705");
-                Assert.Equal(new[] { "2026/09/30", "4000", "4400" }, new[] { b.Date2, Num(b.S3), Num(b.S5) });
-            }
-
-            // F1 prints through db.PrnBill; its private document gets a preview controller
-            var pc = new PreviewPrintController();
-            var doc = (sxPrintDocument)typeof(_501_PrnBill).GetField("pd", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(db.PrnBill);
-            doc.PrintController = pc;
-            using (new Dialogs(db)) Press(w, "button1");
-            doc.PrintController = new StandardPrintController();
-            Assert.True(PrintTests.Dark((Bitmap)Assert.Single(pc.GetPreviewPageInfo()).Image) > 1000);
-            w.Close();
-
-            var p = Open(new wndBillPostOfficePayment("7705", "2026/09/30", db));
-            using (var d = new Dialogs(db))
-            {
-                Press(p, "button2");
-                Assert.True(Assert.Single(d.Ink) > 1000);
-            }
-            p.Close();
-        }
-
-        [Fact]
         public void MassStop_PriceChange_AndCancel_ChangeTheContracts()
         {
-            Contract("7702", "2026/10/01");
-            Assert.Equal(9m, Calendar("7702", "2026/10/01", "2026/10/31").Sum(x => x.totalCount()));   // Mondays 5,12,19,26 + Thursdays 1,8,15,22,29
+            Contracts.Weekly("7702", "7711", "2026/10/01");
+            Assert.Equal(9m, Contracts.Calendar("7702", "2026/10/01", "2026/10/31").Sum(x => x.totalCount()));   // Mondays 5,12,19,26 + Thursdays 1,8,15,22,29
 
             Form Run(Form f, params string[] boxValue)
             {
@@ -197,17 +120,17 @@ namespace AppTests
             }
 
             Run(new wndContruct_MassStop(db), "txtDate1", "2026/10/05", "txtDate2", "2026/10/11");
-            var cal = Calendar("7702", "2026/10/01", "2026/10/31");
+            var cal = Contracts.Calendar("7702", "2026/10/01", "2026/10/31");
             Assert.Equal(7m, cal.Sum(x => x.totalCount()));                                       // 10/05 and 10/08 stopped
             Assert.Equal(_008_Calc.KEIYAKUDATATYPE.STOP, cal[0].edit[4]);
 
             Run(new wndContruct_MassChangeTanka(db), "txtItem", "7711", "txtDate1", "2026/10/15", "txtTanka", "600");
-            cal = Calendar("7702", "2026/10/01", "2026/10/31");
+            cal = Contracts.Calendar("7702", "2026/10/01", "2026/10/31");
             Assert.Equal(2m, cal.Single(x => x.tanka == 500).totalCount());                       // 10/01, 10/12
             Assert.Equal(5m, cal.Single(x => x.tanka == 600).totalCount());                       // 10/15 - 10/29
 
             Run(new wndContruct_MassCancel(db), "txtDate1", "2026/10/26");
-            cal = Calendar("7702", "2026/10/01", "2026/10/31");
+            cal = Contracts.Calendar("7702", "2026/10/01", "2026/10/31");
             Assert.Equal(5m, cal.Sum(x => x.totalCount()));                                       // 10/26 and 10/29 cancelled
             Assert.Equal(_008_Calc.KEIYAKUDATATYPE.STOP_START, cal.Single(x => x.tanka == 600).edit[25]);
         }
@@ -226,7 +149,7 @@ namespace AppTests
                 lv.SelectedIndices.Add(0);
                 Press(w, "button3");
                 Assert.Contains(d.Messages, m => m.Contains("後の請求書があるため"));
-                Assert.Equal(2, Rows(w).Count);
+                Assert.Equal(2, Rows(w).Length);
                 lv.SelectedIndices.Clear();
                 lv.SelectedIndices.Add(1);
                 Press(w, "button3");

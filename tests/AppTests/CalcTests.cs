@@ -9,7 +9,7 @@ using T = telmerel._008_Calc.KEIYAKUDATATYPE;
 
 namespace AppTests
 {
-    // _008_Calc (contracts, delivery calendar, bills, report conditions), _009_Tax and _002_BackUpDb.
+    // _008_Calc (contracts, delivery calendar, bills, the bill sales report), _009_Tax and _002_BackUpDb.
     public class CalcTests
     {
         readonly _020_db db = TestDb.Db;
@@ -31,29 +31,14 @@ namespace AppTests
 
         static string[] Pat(params string[] s) => Enumerable.Range(0, 35).Select(i => i < s.Length ? s[i] : "").ToArray();
 
-        K Base(string key, string item, decimal tanka, string d1, string d2, int p, string[] pd) =>
-            Calc.keiyakuData_Set(0, key, "", false, item, "", "", d1, d2, T.DELIVERY_BASE, tanka, 0, "", p, pd, _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new K());
+        static K Base(string key, string item, decimal tanka, string d1, string d2, int p, string[] pd) => Contracts.Line(item, d1, d2, tanka, p, pd, key);
 
-        K Change(string key, T type, string d1, string d2, bool tankaChange = false, decimal tanka = 0, int p = 0, string[] pd = null) =>
-            Calc.keiyakuData_Set(0, "", key, tankaChange, "", "", "", d1, d2, type, tanka, 0, "", p, pd, _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new K());
+        static K Change(string key, T type, string d1, string d2, bool tankaChange = false, decimal tanka = 0, int p = 0, string[] pd = null) =>
+            Contracts.Line("", d1, d2, tanka, p, pd, refKey: key, type: type, tankaChange: tankaChange);
 
-        void Save(string tks, K[] bases, params K[] changes)
-        {
-            var data = new K[2, 10];
-            for (int i = 0; i < bases.Length; i++) data[0, i] = bases[i];
-            for (int i = 0; i < changes.Length; i++) data[1, i] = changes[i];
-            using (var con = db.MySql.Connect()) Calc.keiyakuData_save(tks, data, new[] { bases.Length, changes.Length }, con);
-        }
-
-        List<_008_Calc.K_KEIYAKUSDATATYPE> Calendar(string tks, string d1, string d2, List<_020_db_Sale.DATASUB> sales = null)
-        {
-            K[,] w = null; int[] ws = null; _008_Calc.K_KEIYAKUSDATATYPE[] m = null;
-            using (var con = db.MySql.Connect())
-            {
-                int n = Calc.takuhaiCalender(tks, d1, d2, false, ref w, ref ws, ref m, db.Point.getConditions(), null, sales ?? new List<_020_db_Sale.DATASUB>(), null, con);
-                return m.Take(n).ToList();
-            }
-        }
+        // the delivery lines, without the stored sales
+        static List<_008_Calc.K_KEIYAKUSDATATYPE> Calendar(string tks, string d1, string d2, List<_020_db_Sale.DATASUB> sales = null) =>
+            Contracts.Calendar(tks, d1, d2, sales ?? new List<_020_db_Sale.DATASUB>());
 
         // day j of a line as "quantity/kind"
         static string Day(_008_Calc.K_KEIYAKUSDATATYPE l, int j) => l.data[j].ToString("0.##") + "/" + l.edit[j];
@@ -62,7 +47,7 @@ namespace AppTests
         public void Calendar_WeekdayQuantities_WithHolidayDayOffAndStop()
         {
             // Mon 1, Tue 3, Wed 2, Sat 1; day off 01/06; stopped 01/08-01/09; 01/01 and Sundays are holidays
-            Save("8801", new[] { Base("A", "8811", 100, "2024/12/30", "", 1, Pat("0", "1", "3", "2", "0", "0", "1")) },
+            Contracts.Save("8801", Base("A", "8811", 100, "2024/12/30", "", 1, Pat("0", "1", "3", "2", "0", "0", "1")),
                 Change("A", T.CANCEL, "2025/01/06", "2025/01/06"), Change("A", T.STOP, "2025/01/08", "2025/01/09"));
             var l = Calendar("8801", "2025/01/01", "2025/01/12").Single();
 
@@ -78,7 +63,7 @@ namespace AppTests
             Assert.Equal("40", l.tax());                  // 8 % added
 
             // a customer who delivers on holidays gets Wednesday 01/01
-            Save("8802", new[] { Base("A", "8811", 100, "2024/12/30", "", 1, Pat("0", "1", "3", "2", "0", "0", "1")) });
+            Contracts.Save("8802", Base("A", "8811", 100, "2024/12/30", "", 1, Pat("0", "1", "3", "2", "0", "0", "1")));
             Assert.Equal("2/DELIVERY_CHANGE", Day(Calendar("8802", "2025/01/01", "2025/01/01").Single(), 0));
         }
 
@@ -87,7 +72,7 @@ namespace AppTests
         {
             // from Mon 2025/01/06: 1st weeks Monday 2, 2nd weeks Thursday 1; from 01/20 the same at 120 yen
             string[] pd = Pat("", "2", "", "", "", "", "", "", "", "", "", "1", "", "");
-            Save("8802", new[] { Base("B", "8811", 100, "2025/01/06", "", 2, pd) }, Change("B", T.DELIVERY_CHANGE, "2025/01/20", "", true, 120, 2, pd));
+            Contracts.Save("8802", Base("B", "8811", 100, "2025/01/06", "", 2, pd), Change("B", T.DELIVERY_CHANGE, "2025/01/20", "", true, 120, 2, pd));
             var lines = Calendar("8802", "2025/01/06", "2025/01/26");
 
             Assert.Equal(new[] { 100m, 120m }, lines.Select(x => x.tanka).ToArray());
@@ -106,7 +91,7 @@ namespace AppTests
                 db.LongVacation.Add(db.LongVacation.Set(0, "88", "長期休暇", "2025/03/10", "2025/03/11", "2025/03/08", "88", "88", "", "", "", "",
                     new List<_020_db_LongVacation.DATASUB> { db.LongVacation.SetSub(0, 0, "88", "", "", "", "", "", "8811", "牛乳", "1", "8812", "ロングライフ", "2") }), con);
             }
-            Save("8802", new[] { Base("C", "8811", 100, "2025/03/01", "", 1, Pat("1", "1", "1", "1", "1", "1", "1")) });
+            Contracts.Save("8802", Base("C", "8811", 100, "2025/03/01", "", 1, Pat("1", "1", "1", "1", "1", "1", "1")));
             var sales = new List<_020_db_Sale.DATASUB> { new _020_db_Sale.DATASUB { TksCode = "8802", Date = "2025/03/03", ItemCode = "8812", ItemName = "ロングライフ", Tanka = "200", Suryo = "1", TaxMode = "4" } };
             var lines = Calendar("8802", "2025/03/01", "2025/03/12", sales);
 
@@ -123,8 +108,8 @@ namespace AppTests
         [Fact]
         public void BillTotal_AddsTaxPerRate()
         {
-            Save("8802", new[] { Base("D", "8811", 100, "2025/02/01", "", 1, Pat("1", "1", "1", "1", "1", "1", "1")),
-                Base("E", "8812", 200, "2025/02/01", "", 1, Pat("", "1")) });
+            Contracts.Save("8802", Base("D", "8811", 100, "2025/02/01", "", 1, Pat("1", "1", "1", "1", "1", "1", "1")),
+                Base("E", "8812", 200, "2025/02/01", "", 1, Pat("", "1")));
             var l = Calendar("8802", "2025/02/01", "2025/02/28").ToArray();   // 28 milk, 4 Mondays of the 10 % contained item
             var total = Calc.makeData_getTotalKingaku(l, l.Length, "8802");
             _008_Calc.MTAX tax;
@@ -141,7 +126,7 @@ namespace AppTests
         [Fact]
         public void Bills_MadeOnClosingDays_CarryTheBalanceAfterPayments_AndCanBeCancelled()
         {
-            Save("8803", new[] { Base("F", "8811", 100, "2025/01/01", "", 1, Pat("1", "1", "1", "1", "1", "1", "1")) });
+            Contracts.Save("8803", Base("F", "8811", 100, "2025/01/01", "", 1, Pat("1", "1", "1", "1", "1", "1", "1")));
             TestDb.Seed("INSERT INTO PaymentSub (refid,Date,TksCode,PaymentClassCode,Kingaku) VALUES (0,'2025/02/10','8803','1','2000');");
             using (var con = db.MySql.Connect())
             {

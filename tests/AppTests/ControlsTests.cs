@@ -5,17 +5,12 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using _900VB6LIKEMODULES;
+using static AppTests.Ui;
 
 namespace AppTests
 {
     public class ControlsTests
     {
-        static void Run(Form f, int ms)
-        {
-            f.Show();
-            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end;) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-        }
-
         [Fact]
         public void ListAndBlinkingLabel_WorkOnAForm()
         {
@@ -27,11 +22,11 @@ namespace AppTests
                 var blink = new LabelBlink { Text = "着信中", Blink = true, Interval = 100, Dock = DockStyle.Top };
                 var colors = new LabelBlink { Text = "未入金", Blink = true, Interval = 100, Mode = LabelBlink.BlinkMode.BLINK, ForeColor = Color.Black, BlinkForeColor = Color.Red, Dock = DockStyle.Bottom };
                 f.Controls.AddRange(new Control[] { lv, blink, colors });
-                Run(f, 0);
+                Open(f);
                 var seen = new List<string>();
                 blink.VisibleChanged += (s, e) => seen.Add("v" + blink.Visible);
                 colors.ForeColorChanged += (s, e) => seen.Add(colors.ForeColor.Name);
-                Run(f, 700);
+                Poll.Until(() => new[] { "vFalse", "vTrue", "Red", "Black" }.All(seen.Contains), "the labels did not blink");
 
                 int rowTop = lv.GetItemRect(lv.TopItem.Index).Top;
                 int fit = Enumerable.Range(0, 100).Count(i => lv.GetItemRect(i).Top >= rowTop && lv.GetItemRect(i).Bottom <= lv.ClientSize.Height);

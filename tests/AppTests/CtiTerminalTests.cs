@@ -7,7 +7,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
@@ -15,12 +14,13 @@ using TcpUdp;
 using _570_CTIMODULES;
 using telmerel;
 using Xunit;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {
     // CTI: the search for the CTI server and its calls (stubs/telbevex4server) through the main window's joins, and the
-    // rules of _090_tcpservice on TCP 58009: which customer a number is, withheld numbers, line states, QUIT1 / QUIT2.
+    // rules of _090_tcpservice on TCP 58009: the call log and its pop-up, which customer a number is, withheld numbers,
+    // line states, QUIT1 / QUIT2.
     public class CtiTests : IDisposable
     {
         const string CTI = @"SOFTWARE\MITEBEX\CTI";
@@ -44,7 +44,8 @@ namespace AppTests
                 "('1202','南 花子','6100-1202','61001202','','','','')," +                  // the number without its area code
                 "('1203','東 次郎','','','06-6100-1203','0661001203','090-7100-1203','09071001203')," +
                 "('1204','西 三郎','1204','1204','','','','')," +                             // 4 digits: too short to tell
-                "('1205','中 一郎','06-6100-1205','0661001205','','','',''),('1206','中 二郎','06-6100-1205','0661001205','','','','');");
+                "('1205','中 一郎','06-6100-1205','0661001205','','','',''),('1206','中 二郎','06-6100-1205','0661001205','','','','')," +
+                "('1207','着信 花子','03-5555-0123','0355550123','03-5555-0123','0355550123','','');");           // tel and fax alike
             Db.v6._putini(CTI, "TKSPOPUP", "2");
         }
 
@@ -69,25 +70,6 @@ namespace AppTests
             Db.TcpService = new _090_tcpservice(Db);
         }
 
-        static void Pump(Func<bool> done, string what)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(20); !done(); Thread.Sleep(50))
-            {
-                Assert.True(DateTime.Now < end, what);
-                Application.DoEvents();
-            }
-        }
-
-        // as the CTI server or client sends a line to the program's listener
-        static void Send(string line)
-        {
-            using (var c = new TcpClient("127.0.0.1", 58009))
-            {
-                byte[] b = Encoding.UTF8.GetBytes(line + "\r\n");
-                c.GetStream().Write(b, 0, b.Length);
-            }
-        }
-
         void Delegates()
         {
             Db.SetDelegateFunctons(a => { }, (a, b) => { }, () => { }, (m, t) => messages.Add(m), (m, t) => { messages.Add(m); return answer; }, t => { }, t => { });
@@ -104,8 +86,8 @@ namespace AppTests
         // a known call sent last: once it is logged, every line before it has been handled (the listener takes one at a time)
         static void Sentinel(int line)
         {
-            Send("DATA," + line + ",0102 1000,0661001202");
-            Pump(() => Calls("0102 1000", line).Length > 0, "the last call was not logged");
+            ToListener("DATA," + line + ",0102 1000,0661001202");
+            Poll.Until(() => Calls("0102 1000", line).Length > 0, "the last call was not logged");
         }
 
         [Fact]
@@ -118,14 +100,14 @@ namespace AppTests
                 Db.TcpService.Enabled = false;
                 var w = new wndMain(Db);
                 w.Show();
-                Pump(() => Db.TcpService.Enabled, "the start did not find the CTI server");
+                Poll.Until(() => Db.TcpService.Enabled, "the start did not find the CTI server");
                 Assert.Equal("2", Db.v6._getini(CTI, "TKSPOPUP"));   // found: the CTI client pops up the customers
 
                 server.Input("0661001201");
                 wndCTI list = null;
                 ListView lv = null;
                 int row = -1;
-                Pump(() =>
+                Poll.Until(() =>
                 {
                     list = Application.OpenForms.OfType<wndCTI>().FirstOrDefault();
                     lv = (ListView)list?.Controls["listView1"];
@@ -137,23 +119,44 @@ namespace AppTests
 
                 lv.Items[row].Selected = true;
                 Click(list, "button1");   // Enter on the call
-                Pump(() => Application.OpenForms.OfType<wndContruct>().Any(), "the caller's contract did not open");
+                Poll.Until(() => Application.OpenForms.OfType<wndContruct>().Any(), "the caller's contract did not open");
                 Assert.StartsWith("契約  1201 北 太郎", Application.OpenForms.OfType<wndContruct>().Single().Text);
-                w.Close();
-                Pump(() => Db.Canceled, "the main window's sync did not end");
+                CloseMain(w);
             }
+        }
+
+        [Fact]
+        public void IncomingCall_IsLoggedWithTheCustomerOfTheNumber_AndPopsUp()
+        {
+            string popped = null;
+            int refreshed = 0;
+            Db.SetDelegateFunctons(c => { }, (c, a) => { }, () => refreshed++, (m, c) => { }, (m, c) => false, c => { }, c => popped = c);
+            Db.v6._putini(CTI, "TKSPOPUP", "1");
+            ToListener("DATA,2,1218 1030,0355550123");   // tel and fax match: still one record for the call
+            ToListener("DATA,3,1218 1031,0120999999");
+            string y = DateTime.Now.ToString("yyyy");
+            DataTable t = Db.Cti.GetData(null);
+            Poll.Until(() => (t = Db.Cti.GetData(t)).Select("IndexStr LIKE '" + y + "1218103%'").Length >= 2, "the calls were not logged");
+            int i = t.Rows.IndexOf(t.Select("IndexStr='" + y + "121810300000" + "2'").Single());
+            Assert.Equal(new object[] { "1207", "着信 花子", "0355550123", y + "/12/18 10:30", true, false },
+                new object[] { Db.Cti.GetCode(i, t), Db.Cti.GetName(i, t), Db.Cti.GetTel(i, t), Db.Cti.GetTime(i, t), Db.Cti.GetPopuped(i, t), Db.Cti.GetFlag(i, t) });
+            Assert.Equal("1207", popped);
+            Assert.Equal(2, refreshed);   // the call window is refreshed once per written call
+            i = t.Rows.IndexOf(t.Select("IndexStr='" + y + "121810310000" + "3'").Single());
+            Assert.Equal("不明", Db.Cti.GetCode(i, t));
+            Assert.False(Db.Cti.GetPopuped(i, t));
         }
 
         [Fact]
         public void Number_IsTheCustomersWhoseTelFaxOrMobileItEndsWith()
         {
             Delegates();
-            Send("DATA,1,0101 0900,0661001202");    // tel kept without the area code
-            Send("DATA,2,0101 0900,0661001203");    // fax
-            Send("DATA,3,0101 0900,09071001203");   // mobile
-            Send("DATA,4,0101 0900,0661001205");    // two customers share the number: one call each
-            Send("DATA,5,0101 0900,0661001204");    // ends with 1204, but 4 digits tell nobody
-            Send("DATA,6,0101 0900,");              // no number: not a call
+            ToListener("DATA,1,0101 0900,0661001202");    // tel kept without the area code
+            ToListener("DATA,2,0101 0900,0661001203");    // fax
+            ToListener("DATA,3,0101 0900,09071001203");   // mobile
+            ToListener("DATA,4,0101 0900,0661001205");    // two customers share the number: one call each
+            ToListener("DATA,5,0101 0900,0661001204");    // ends with 1204, but 4 digits tell nobody
+            ToListener("DATA,6,0101 0900,");              // no number: not a call
             Sentinel(7);
             Assert.Equal(new[] { "1202|0661001202" }, Calls("0101 0900", 1));
             Assert.Equal(new[] { "1203|0661001203" }, Calls("0101 0900", 2));
@@ -161,7 +164,7 @@ namespace AppTests
             Assert.Equal(new[] { "1205|0661001205", "1206|0661001205" }, Calls("0101 0900", 4));
             Assert.Equal(new[] { "不明|0661001204" }, Calls("0101 0900", 5));
             Assert.Empty(Calls("0101 0900", 6));
-            Send("DATA,5,0101 0900,0661001204");    // the same call again is kept once
+            ToListener("DATA,5,0101 0900,0661001204");    // the same call again is kept once
             Sentinel(8);
             Assert.Single(Calls("0101 0900", 5));
         }
@@ -170,10 +173,10 @@ namespace AppTests
         public void WithheldNumbers_AreLoggedAsP_AndLineStatesAreNot()
         {
             Delegates();
-            Send("DATA,1,0101 0910,P");   // 非通知
-            Send("DATA,2,0101 0910,O");   // 表示圏外
-            Send("DATA,3,0101 0910,C");   // 公衆電話
-            foreach (string s in new[] { "ON", "OFF", "UR" }) Send("DATA,4,0101 0910," + s);
+            ToListener("DATA,1,0101 0910,P");   // 非通知
+            ToListener("DATA,2,0101 0910,O");   // 表示圏外
+            ToListener("DATA,3,0101 0910,C");   // 公衆電話
+            foreach (string s in new[] { "ON", "OFF", "UR" }) ToListener("DATA,4,0101 0910," + s);
             Sentinel(9);
             Assert.Equal(new[] { "P|P" }, Calls("0101 0910", 1));
             Assert.Equal(new[] { "P|O" }, Calls("0101 0910", 2));
@@ -192,8 +195,8 @@ namespace AppTests
             try
             {
                 // no CTI client running: nothing to close, nothing asked
-                Send("QUIT1");
-                Send("QUIT2");
+                ToListener("QUIT1");
+                ToListener("QUIT2");
                 Sentinel(10);
                 Assert.Empty(messages);
 
@@ -208,15 +211,15 @@ namespace AppTests
                     catch (Exception) { }
                 }) { IsBackground = true }.Start();
 
-                Send("QUIT1");
+                ToListener("QUIT1");
                 Poll.Until(() => { lock (quits) return quits.Count == 1; }, "QUIT1 did not close the client");
                 Assert.Equal(new[] { "CTIサーバーが見つかりませんでした\r\n(CTIクライアントを終了します)" }, messages);
 
                 answer = false;
-                Send("QUIT2");
+                ToListener("QUIT2");
                 Sentinel(11);
                 answer = true;
-                Send("QUIT2");
+                ToListener("QUIT2");
                 Poll.Until(() => { lock (quits) return quits.Count == 2; }, "QUIT2 answered yes did not close the client");
                 Assert.Equal(new[] { "QUIT", "QUIT" }, quits);
                 Assert.Equal(2, messages.Count(m => m == "CTIサーバーが見つかりません\r\nCTIクライアントを終了しますか？"));
@@ -254,8 +257,7 @@ namespace AppTests
         public void Dispose()
         {
             TestDb.Sql("DROP DATABASE IF EXISTS QDELI" + Id.ToString("00000000") + "; DELETE FROM QDELI5ACCOUNT.LICENSE WHERE id=" + Id + "; DELETE FROM QDELI5ACCOUNT.DEVICE WHERE share_password='" + Password + "'");
-            Db.Open(new _001_License.DATA { mysqlip = TestDb.Server, mysqlaccount = TestDb.User, mysqlpassword = TestDb.Password, mysqlconnectid = TestDb.Id });
-            Db.AutoSyncSub();
+            TestDb.Reopen();
         }
 
         public void Seed(string sql)
@@ -278,7 +280,7 @@ namespace AppTests
         {
             m = machine;
             db = m.Db;
-            slot = Enumerable.Range(0, 8).First(i => db.CourseBase.CourseTypeGet(i) == _020_db_CourseBase.TYPE.HAITATSU);
+            slot = TestDb.DeliverySlot();
             string n = (slot + 1).ToString("00");
             m.Seed("DELETE FROM Course" + n + "; DELETE FROM Tks; DELETE FROM Item; DELETE FROM Contract; DELETE FROM DELINAVI; DELETE FROM DELINAVISETTING; DELETE FROM DELINAVISENDLOG; DELETE FROM PaymentSub;" +
                 "INSERT INTO Course" + n + " (Code,Name,ShortName,StaffCode) VALUES ('91','北町','北','5'),('92','南町','南','6');" +
@@ -289,24 +291,10 @@ namespace AppTests
                 "('9103','上田 三郎','上田','','北町3-3','1','','3','3','91','3'),('9104','江藤 四郎','江藤','','南町4-4','1','','3','3','92','1')," +
                 "('9105','大野商店','大野','','北町5-5','1','91','3','3','91','4');" +
                 "INSERT INTO Item (Code,Name,ShortName,Tax) VALUES ('9111','日替弁当','日替','1'),('9112','健康弁当','健康','1');");
-            Contract("9101", Line("9111", "2026/06/01", "", "2", "A9101"));
-            Contract("9102", Line("9112", "2026/06/01", "", "1", "A9102"), Line("9111", "2026/06/01", "", "1", "B9102"));
-            Contract("9103", Line("9111", "2026/05/01", "2026/05/31", "1", "A9103"));   // ended before the day
-            Contract("9104", Line("9111", "2026/06/01", "", "1", "A9104"));
-        }
-
-        // a line delivering qty every day (weekly pattern)
-        _008_Calc.K_KEIYAKUTEMPTYPE Line(string item, string d1, string d2, string qty, string baseIndex)
-        {
-            return db.Calc.keiyakuData_Set(0, baseIndex, "", false, item, "", "", d1, d2, _008_Calc.KEIYAKUDATATYPE.DELIVERY_BASE, 500, 0, "", 1, Enumerable.Repeat(qty, 7).ToArray(),
-                _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new _008_Calc.K_KEIYAKUTEMPTYPE());
-        }
-
-        void Contract(string tks, params _008_Calc.K_KEIYAKUTEMPTYPE[] lines)
-        {
-            var data = new _008_Calc.K_KEIYAKUTEMPTYPE[2, 10];
-            for (int i = 0; i < lines.Length; i++) data[0, i] = lines[i];
-            using (var con = db.MySql.Connect()) db.Calc.keiyakuData_save(tks, data, new[] { lines.Length, 0 }, con);
+            Contracts.Save("9101", Contracts.Line("9111", "2026/06/01", "", 500, 1, Contracts.Daily("2"), "A9101"));
+            Contracts.Save("9102", Contracts.Line("9112", "2026/06/01", "", 500, 1, Contracts.Daily("1"), "A9102"), Contracts.Line("9111", "2026/06/01", "", 500, 1, Contracts.Daily("1"), "B9102"));
+            Contracts.Save("9103", Contracts.Line("9111", "2026/05/01", "2026/05/31", 500, 1, Contracts.Daily("1"), "A9103"));   // ended before the day
+            Contracts.Save("9104", Contracts.Line("9111", "2026/06/01", "", 500, 1, Contracts.Daily("1"), "A9104"));
         }
 
         DialogResult Send()
@@ -355,12 +343,9 @@ namespace AppTests
             var where = db.Calc.paymentMonitorWhere();
             where.date1 = "2026/06/01";
             where.date2 = "2026/06/30";
-            using (var w = new wndPaymentMonitor(where, 1, db))
+            using (var w = Open(new wndPaymentMonitor(where, 1, db)))
             {
-                w.Show();
-                Application.DoEvents();
-                var lv = (ListView)w.Controls.Find("listView1", true)[0];
-                string[][] rows = Enumerable.Range(0, lv.VirtualListSize).Select(i => lv.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
+                string[][] rows = Rows(w);
                 Assert.Equal(new[] { "2026/06/03", "9101", "3,000", "配送1号" }, new[] { rows[0][0], rows[0][1], rows[0][4], rows[0][6] });
                 Assert.Equal(new[] { "2026/06/04", "9102", "1,500", "" }, new[] { rows[1][0], rows[1][1], rows[1][4], rows[1][6] });
                 Assert.Equal("4,500", rows[2][4]);

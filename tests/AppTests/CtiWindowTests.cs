@@ -7,7 +7,7 @@ using Microsoft.Win32;
 using Xunit;
 using _570_CTIMODULES;
 using _900VB6LIKEMODULES;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -35,10 +35,6 @@ namespace AppTests
                 (id, tel, code, popuped, flag, v, w) => opened.Add(id + "," + tel + "," + code + "," + popuped), v6);
         }
 
-        static ListView List(Form f) { return (ListView)f.Controls["listView1"]; }
-
-        static string Row(ListView lv, int i) { return string.Join("|", lv.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text)); }
-
         [Fact]
         public void CallList_ShowsTheCallsAndOpensTheChosenOne()
         {
@@ -46,9 +42,9 @@ namespace AppTests
             Answer(() => Open().ShowDialog(),
                 f =>
                 {
-                    ListView lv = List(f);
-                    rows = lv.VirtualListSize + ":" + Row(lv, 0) + ":" + Row(lv, 1);
-                    lv.Items[1].Selected = true;
+                    string[][] r = Rows(f, 1);
+                    rows = r.Length + ":" + string.Join("|", r[0]) + ":" + string.Join("|", r[1]);
+                    Find<ListView>(f, "listView1").Items[1].Selected = true;
                     Click(f, "button1");                               // Enter on the list
                 },
                 f => f.Close());
@@ -75,7 +71,7 @@ namespace AppTests
             Assert.Equal("1", v6._getini(KEY, "LBLSTATUS2"));
             Assert.Equal("0", v6._getini(KEY, "LBLSTATUS1"));
             Assert.Equal("9", v6._getini(KEY, "FONTSIZE"));
-            Answer(() => Open().ShowDialog(), f => { codeWidth = List(f).Columns[3].Width; f.Close(); });
+            Answer(() => Open().ShowDialog(), f => { codeWidth = Find<ListView>(f, "listView1").Columns[3].Width; f.Close(); });
             Assert.Equal(0, codeWidth);
         }
     }

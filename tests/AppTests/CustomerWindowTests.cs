@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -13,20 +14,11 @@ namespace AppTests
     {
         readonly _020_db db = TestDb.Db;
 
-        static T Find<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
-        static void Type(Form f, string name, string v) => Find<TextBox>(f, name).Text = v;
-        static void Press(Form f, string button) { Find<Button>(f, button).PerformClick(); Application.DoEvents(); }
-        static T Open<T>(T f) where T : Form { f.Show(); Application.DoEvents(); return f; }
-
         // the Tks table as the program reads it
         List<_020_db_Tks.DATA> TksRows()
         {
             using (var con = db.MySql.Connect()) return db.Tks.ListSub(null, con);
         }
-
-        // answers the delete-password box with pw (OK) and counts the message boxes closed meanwhile
-        static void Password(string pw) => StandIn.OnWindow<wndDeleteChk>(f => { f.Controls["textBox1"].Text = pw; ((Button)f.Controls["button1"]).PerformClick(); });
-        static Timer CloseMessage(Action counted) => StandIn.OnWindow<wndSxMsgBox>(f => { counted(); f.Close(); });
 
         [Fact]
         public void Ledger_StoresNewCustomer_AndItsChanges()
@@ -91,7 +83,7 @@ namespace AppTests
             Type(w, "txtCode", "9021");
             Press(w, "button5");
 
-            StandIn.OnWindow<wndDeleteChk>(f => ((Button)f.Controls["button2"]).PerformClick());
+            Answer<wndDeleteChk>("button2");
             Press(w, "button3");
             Assert.Contains(TksRows(), x => x.Code == "9021");
 
@@ -117,7 +109,7 @@ namespace AppTests
             w.Close();
 
             var s = new wndTksSearch("ｻｶﾞｼﾆ", true, "", "", "", "", db);
-            StandIn.OnWindow<wndTksSearch>(f => ((Button)f.Controls.Find("button1", true)[0]).PerformClick());
+            Answer<wndTksSearch>("button1");
             Assert.Equal(DialogResult.OK, s.ShowDialog());
             Assert.Equal("9032", s.SelectedCode);
 
@@ -139,7 +131,7 @@ namespace AppTests
             t.Close();
 
             var w = Open(new wndTksPoint(db));
-            var list = w.Controls.OfType<ListView>().First();
+            var list = List(w);
             list.Items.Cast<ListViewItem>().Single(i => i.Text == "9041").Selected = true;
             Application.DoEvents();
             Find<CheckBox>(w, "checkBox1").Checked = true;
@@ -154,44 +146,20 @@ namespace AppTests
             Assert.Equal("300", db.Point.getConditions().addKingaku);
         }
 
-        public static IEnumerable<object[]> Masters()
+        // The small masters share wndMasterTable: the customer class window for them all.
+        [Fact]
+        public void Master_AddsListsAndDeletesBehindPassword()
         {
-            yield return new object[] { "TksClass" };
-            yield return new object[] { "TksKeisyo" };
-            yield return new object[] { "Section" };
-            yield return new object[] { "Introduce" };
-            yield return new object[] { "IntroduceSection" };
-        }
-
-        // (window, the codes stored in its table)
-        Tuple<Form, Func<List<string>>> Master(string name)
-        {
-            switch (name)
+            List<string> Codes()
             {
-                case "TksClass": return Tuple.Create<Form, Func<List<string>>>(new wndTksClass(0, 0, db), () => Codes(con => db.TksClass.ListSub(null, con).Select(x => x.Code)));
-                case "TksKeisyo": return Tuple.Create<Form, Func<List<string>>>(new wndTksKeisyo(0, 0, db), () => Codes(con => db.TksKeisyo.ListSub(null, con).Select(x => x.Code)));
-                case "Section": return Tuple.Create<Form, Func<List<string>>>(new wndSection(0, 0, db), () => Codes(con => db.Section.ListSub(null, con).Select(x => x.Code)));
-                case "Introduce": return Tuple.Create<Form, Func<List<string>>>(new wndIntoroduce(0, 0, db), () => Codes(con => db.Introduce.ListSub(null, con).Select(x => x.Code)));
-                default: return Tuple.Create<Form, Func<List<string>>>(new wndIntroduceSection(0, 0, db), () => Codes(con => db.IntroduceSection.ListSub(null, con).Select(x => x.Code)));
+                using (var con = db.MySql.Connect()) return db.TksClass.ListSub(null, con).Select(x => x.Code).ToList();
             }
-        }
-
-        List<string> Codes(Func<MySql.Data.MySqlClient.MySqlConnection, IEnumerable<string>> read)
-        {
-            using (var con = db.MySql.Connect()) return read(con).ToList();
-        }
-
-        [Theory]
-        [MemberData(nameof(Masters))]
-        public void Master_AddsListsAndDeletesBehindPassword(string name)
-        {
-            var m = Master(name);
-            Form w = Open(m.Item1);
-            ListView list = w.Controls.OfType<ListView>().First();
+            Form w = Open(new wndTksClass(0, 0, db));
+            ListView list = List(w);
             Type(w, "Code", "91");
-            Type(w, "Name", name + "テスト");
+            Type(w, "Name", "TksClassテスト");
             Press(w, "button5");
-            Assert.Contains("91", m.Item2());
+            Assert.Contains("91", Codes());
             Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Text == "91");
 
             int messages = 0;
@@ -203,18 +171,18 @@ namespace AppTests
             CloseMessage(() => messages++);
             Press(w, "button5");
             Assert.Equal(2, messages);
-            Assert.Single(m.Item2(), c => c == "91");
+            Assert.Single(Codes(), c => c == "91");
 
             list.Items.Cast<ListViewItem>().Single(i => i.Text == "91").Selected = true;
             Application.DoEvents();
-            StandIn.OnWindow<wndDeleteChk>(f => ((Button)f.Controls["button2"]).PerformClick());
+            Answer<wndDeleteChk>("button2");
             Press(w, "button3");
-            Assert.Contains("91", m.Item2());
+            Assert.Contains("91", Codes());
             list.Items.Cast<ListViewItem>().Single(i => i.Text == "91").Selected = true;
             Application.DoEvents();
             Password(db.DeletePassword);
             Press(w, "button3");
-            Assert.DoesNotContain("91", m.Item2());
+            Assert.DoesNotContain("91", Codes());
             w.Close();
         }
 

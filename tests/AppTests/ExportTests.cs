@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using ClosedXML.Excel;
 using Xunit;
 using _900VB6LIKEMODULES;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {

@@ -5,19 +5,15 @@ using System.Windows.Forms;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
+using static AppTests.Ui;
 
 namespace AppTests
 {
-    // Items and their small masters (maker, class, unit, price files, patterns, bottles), through the windows and the table classes.
+    // Items and their masters (units, price files, patterns, bottles), through the windows and the table classes.
     public class ItemTests
     {
         readonly _020_db db = TestDb.Db;
 
-        static T Find<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
-        static void Type(Form f, string name, string v) => Find<TextBox>(f, name).Text = v;
-        static void Press(Form f, string button) { Find<Button>(f, button).PerformClick(); Application.DoEvents(); }
-        static T Open<T>(T f) where T : Form { f.Show(); Application.DoEvents(); return f; }
-        static ListView List(Form f) => f.Controls.OfType<ListView>().First();
         static void Select(Form f, string code) { List(f).Items.Cast<ListViewItem>().Single(i => i.Text == code).Selected = true; Application.DoEvents(); }
 
         // the Item table as stored
@@ -62,49 +58,6 @@ namespace AppTests
         }
 
         [Fact]
-        public void Item_EmptyOrDuplicateCode_IsRefused()
-        {
-            Assert.NotNull(db.Item.Add(NewItem("8111", "一つ目"), null));
-            Assert.Null(db.Item.Add(NewItem("", "コードなし"), null));
-            Assert.Null(db.Item.Add(NewItem("8111", "二つ目"), null));
-            int before = Items().Count, messages = 0;
-
-            var w = Open(new wndItem(0, 0, false, db));
-            Press(w, "button1");
-            Type(w, "Code", "8111");
-            Type(w, "Name", "二つ目");
-            StandIn.OnWindow<wndSxMsgBox>(f => { messages++; f.Close(); });
-            Press(w, "button5");
-            Type(w, "Code", "");
-            StandIn.OnWindow<wndSxMsgBox>(f => { messages++; f.Close(); });
-            Press(w, "button5");
-            w.Close();
-
-            Assert.Equal(2, messages);
-            Assert.Equal(before, Items().Count);
-            Assert.Equal("一つ目", db.Item.GetName("8111"));
-        }
-
-        [Fact]
-        public void Item_IsDeletedOnlyBehindThePassword()
-        {
-            Assert.NotNull(db.Item.Add(NewItem("8121", "消す商品"), null));
-            var w = Open(new wndItem(0, 0, false, db));
-            Select(w, "8121");
-
-            StandIn.OnWindow<wndDeleteChk>(f => ((Button)f.Controls["button2"]).PerformClick());
-            Press(w, "button3");
-            Assert.Contains(Items(), x => x.Code == "8121");
-
-            StandIn.OnWindow<wndDeleteChk>(f => { f.Controls["textBox1"].Text = db.DeletePassword; ((Button)f.Controls["button1"]).PerformClick(); });
-            Press(w, "button3");
-            Assert.DoesNotContain(Items(), x => x.Code == "8121");
-            Assert.Equal("", db.Item.GetName("8121"));
-            Assert.DoesNotContain(List(w).Items.Cast<ListViewItem>(), i => i.Text == "8121");
-            w.Close();
-        }
-
-        [Fact]
         public void ItemSearch_ReturnsTheChosenCode_BasicColumnOnlyMonthlyItems()
         {
             var m = NewItem("8131", "月極ヨーグルト");
@@ -126,7 +79,7 @@ namespace AppTests
             Assert.Equal("8131", k.SelectedCode);
 
             var c = new wndItemSearch("", true, false, wndItemSearch.SEARCHMODE.OTHER, db);
-            StandIn.OnWindow<wndItemSearch>(f => ((Button)f.Controls.Find("button99", true)[0]).PerformClick());
+            Answer<wndItemSearch>("button99");
             Assert.Equal(DialogResult.Cancel, c.ShowDialog());
             Assert.Equal("", c.SelectedCode);
         }
@@ -181,53 +134,17 @@ namespace AppTests
             Assert.False(db.Item.TsukiGime("8141"));
         }
 
-        public static IEnumerable<object[]> Masters()
+        [Fact]
+        public void Unit_AddedAsNoDefault_LeavesTheSeededDefault()
         {
-            yield return new object[] { "Maker" };
-            yield return new object[] { "ItemClass" };
-            yield return new object[] { "Unit" };
-            yield return new object[] { "AsItemTanka" };
-        }
-
-        Form Master(string name)
-        {
-            switch (name)
-            {
-                case "Maker": return new wndMaker(0, 0, db);
-                case "ItemClass": return new wndItemClass(0, 0, db);
-                case "Unit": return new wndUnit(0, 0, db);
-                default: return new wndAsItemTanka(0, 0, db);
-            }
-        }
-
-        [Theory]
-        [MemberData(nameof(Masters))]
-        public void Master_AddsAndListsARecordTheProgramReads(string name)
-        {
-            var w = Open(Master(name));
+            var w = Open(new wndUnit(0, 0, db));
             Type(w, "Code", "81");
-            Type(w, "Name", name + "テスト");
-            if (name == "Maker" || name == "ItemClass") Type(w, "ShortName", "略" + name);
-            if (name == "Unit") Type(w, "Default", "2");
+            Type(w, "Name", "Unitテスト");
+            Type(w, "Default", "2");
             Press(w, "button5");
             Assert.Contains(List(w).Items.Cast<ListViewItem>(), i => i.Text == "81");
             w.Close();
-
-            if (name == "Maker") Assert.Equal("略Maker", db.Maker.GetShortName("81"));
-            if (name == "ItemClass") Assert.Equal("略ItemClass", db.ItemClass.GetShortName("81"));
-            if (name == "Unit") Assert.Equal("本", db.Unit.GetDefault());   // the seeded default stays
-            if (name == "AsItemTanka") using (var con = db.MySql.Connect()) Assert.Contains(db.AsItemTanka.ListSub(null, con), x => x.Code == "81");
-        }
-
-        [Fact]
-        public void Unit_DefaultIsSeededOnlyIntoAnEmptyTable()
-        {
-            using (var con = db.MySql.Connect())
-            {
-                db.Unit.Initialize(con);
-                Assert.Equal(1, db.Unit.ListSub(null, con).Count(x => x.Name == "本"));
-            }
-            Assert.Equal("本", db.Unit.GetDefault());
+            Assert.Equal("本", db.Unit.GetDefault());   // the seeded default stays
         }
 
         [Fact]

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -9,7 +7,7 @@ using Microsoft.Win32;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -149,7 +147,7 @@ namespace AppTests
                 "INSERT INTO PaymentSub (refid,Date,TksCode,Kingaku) VALUES (0,'2024/01/20','6101','9999'),(0,'2024/02/10','6101','3000');");
             var w = Open("61");
             ((CheckBox)At(w, -1, "CheckBox1")).Checked = true;
-            for (int i = 0; i < 100 && At(w, -1, "label337").Visible; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+            Poll.Until(() => !At(w, -1, "label337").Visible, "the money boxes did not load", 10);
             Assert.False(At(w, -1, "label337").Visible);
             Assert.Equal("5,000", At(w, 0, "Label19").Text);
             Assert.Equal("2,000", At(w, 0, "Label20").Text);   // payments after the bill's closing only
@@ -166,18 +164,7 @@ namespace AppTests
             var w = Open("61");
             foreach (Keys choice in new[] { Keys.F2, Keys.F5 })
             {
-                var ink = new List<int>();
-                using (StandIn.OnWindow<wndJyunro_Tpw_OutputSel>(f => Key(f, choice)))
-                using (StandIn.OnWindow<wndOutputPrnPreview>(f =>
-                {
-                    PrintDocument doc = ((PrintPreviewControl)f.Controls.Find("printPreviewControl1", true)[0]).Document;
-                    var pc = new PreviewPrintController();
-                    doc.PrintController = pc;
-                    doc.Print();
-                    ink.AddRange(pc.GetPreviewPageInfo().Select(p => PrintTests.Dark((Bitmap)p.Image)));
-                    f.Close();
-                }))
-                    Key(w, Keys.F1);
+                List<int> ink = Preview<wndJyunro_Tpw_OutputSel>(w, choice);
                 Assert.Single(ink);
                 Assert.True(ink[0] > 0);
             }

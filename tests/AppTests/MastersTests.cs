@@ -1,10 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using telmerel;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -13,48 +12,23 @@ namespace AppTests
     {
         static _020_db Db { get { return TestDb.Db; } }
 
-        static void Pump(int ms)
-        {
-            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end;) { Application.DoEvents(); Thread.Sleep(10); }
-        }
-
-        static T Find<T>(Control f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
-        static ListView List(Form f) { return f.Controls.OfType<ListView>().First(); }
-        static void Press(Form f, int n) { Find<Button>(f, "button" + n).PerformClick(); }
-
-        // act runs on the first modal window of that type that opens while run executes
-        static void WithDialog(string type, Action<Form> act, Action run)
-        {
-            using (var t = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                t.Tick += (s, e) =>
-                {
-                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == type && x.Visible);
-                    if (f != null) { t.Stop(); act(f); }
-                };
-                t.Start();
-                run();
-            }
-        }
-
-        static void CloseOk(Form f) { f.DialogResult = DialogResult.OK; f.Close(); }
-
         [Fact]
-        public void StaffAddedInTheWindow_IsListedAndNamedForThePrints()
+        public void StaffAddedInTheWindow_IsListedAndNamedForThePrints_AndTheDefaultIsTheOneSavedLast()
         {
-            using (var w = new wndStaff(0, 0, Db))
+            Db.Staff.Add(Db.Staff.Set(0, "51", "旧既定", "", "", true, "1", "", "", "", "", ""), null);
+            Assert.Equal("51", Db.Staff.GetDefaultCode());
+            using (var w = Open(new wndStaff(0, 0, Db)))
             {
-                w.Show();
-                Pump(300);
                 string code = Find<TextBox>(w, "Code").Text;
-                Find<TextBox>(w, "Name").Text = "配達 太郎";
-                Find<TextBox>(w, "ShortName").Text = "太郎";
-                Press(w, 5);
-                Pump(200);
+                Type(w, "Name", "配達 太郎");
+                Type(w, "ShortName", "太郎");
+                Type(w, "Default", "1");
+                Press(w, "button5");
                 Assert.Contains(List(w).Items.Cast<ListViewItem>(), x => x.SubItems[0].Text == code && x.SubItems[1].Text == "配達 太郎");
                 Assert.Equal("配達 太郎", Db.Staff.GetName(code));
                 Assert.Equal("太郎", Db.Staff.GetShortName(code));
                 Assert.True(Db.Staff.EnabledCheck(code));
+                Assert.Equal(code, Db.Staff.GetDefaultCode());
             }
         }
 
@@ -73,25 +47,6 @@ namespace AppTests
         }
 
         [Fact]
-        public void DeleteInTheWindow_NeedsTheDeletePassword()
-        {
-            Db.SaleClass.Add(Db.SaleClass.Set(0, "81", "返品", "2", "", "", "", ""), null);
-            using (var w = new wndSaleClass(0, 0, Db))
-            {
-                w.Show();
-                Pump(300);
-                ListView lv = List(w);
-                lv.Items.Cast<ListViewItem>().First(x => x.Text == "81").Selected = true;
-                WithDialog("wndDeleteChk", f => Press(f, 2), () => Press(w, 3));          // cancelled
-                Assert.Equal("返品", Db.SaleClass.GetName("81"));
-                lv.Items.Cast<ListViewItem>().First(x => x.Text == "81").Selected = true;
-                WithDialog("wndDeleteChk", f => { Find<TextBox>(f, "textBox1").Text = Db.DeletePassword; Press(f, 1); }, () => Press(w, 3));
-                Assert.Equal("", Db.SaleClass.GetName("81"));
-                Assert.DoesNotContain(lv.Items.Cast<ListViewItem>(), x => x.Text == "81");
-            }
-        }
-
-        [Fact]
         public void NewDatabase_HasDefaultClassesAndCourseSlots()
         {
             Assert.Equal("5", Db.PaymentClass.GetBankSetting("5"));                        // 口座振替
@@ -105,24 +60,6 @@ namespace AppTests
         }
 
         [Fact]
-        public void DefaultCode_IsTheOneSavedLast()
-        {
-            Db.Staff.Add(Db.Staff.Set(0, "51", "旧既定", "", "", true, "1", "", "", "", "", ""), null);
-            Assert.Equal("51", Db.Staff.GetDefaultCode());
-            using (var w = new wndStaff(0, 0, Db))
-            {
-                w.Show();
-                Pump(300);
-                Find<TextBox>(w, "Code").Text = "52";
-                Find<TextBox>(w, "Name").Text = "新既定";
-                Find<TextBox>(w, "Default").Text = "1";
-                Press(w, 5);
-                Pump(200);
-            }
-            Assert.Equal("52", Db.Staff.GetDefaultCode());
-        }
-
-        [Fact]
         public void CourseSearch_ReturnsTheChosenCode()
         {
             Db.Course[2].Add(Db.Course[2].Set(0, "12", "北町コース", "", "北町", "", "", "", "", "", "", "2", "", "", "", "", ""), null);
@@ -130,8 +67,8 @@ namespace AppTests
             Assert.Equal("北町", Db.Course[2].GetShortName("12"));
             using (var w = new wndCourseSearch("", true, 2, Db))
             {
-                DialogResult r = DialogResult.None;
-                WithDialog("wndCourseSearch", f => { Find<TextBox>(f, "textBox1").Text = "南"; Press(f, 1); }, () => r = w.ShowDialog());
+                DialogResult r;
+                using (StandIn.OnWindow<wndCourseSearch>(f => { Find<TextBox>(f, "textBox1").Text = "南"; Find<Button>(f, "button1").PerformClick(); })) r = w.ShowDialog();
                 Assert.Equal(DialogResult.OK, r);
                 Assert.Equal("13", w.SelectedCode);
             }
@@ -179,17 +116,14 @@ namespace AppTests
             Db.Course[0].Add(Db.Course[0].Set(0, "7", "東コース", "", "東", "", "", "", "", "", "", "2", "", "", "", "", ""), null);
             TestDb.Seed("INSERT INTO Tks (Code,Name,CourseCode01,CourseNum01,COURSESORT01INDEX) VALUES " +
                 "('901','一郎','7','1','0000000700000001'),('902','二郎','7','2','0000000700000002'),('903','三郎','7','3','0000000700000003');");
-            using (var w = new wndJyuro(0, Db))
+            using (var w = Open(new wndJyuro(0, Db)))
             {
-                w.Show();
-                Pump(300);
-                Find<ComboBox>(w, "comboBox2").SelectedIndex = Db.Course[0].List().FindIndex(x => x.Code == "7");
-                Pump(200);
+                Pick(w, "comboBox2", Db.Course[0].List().FindIndex(x => x.Code == "7"));
                 ListView lv = Find<ListView>(w, "listView1");
                 Assert.Equal(new[] { "901", "902", "903" }, lv.Items.Cast<ListViewItem>().Select(x => x.SubItems[1].Text));
                 lv.Items[2].Selected = true;
-                Press(w, 1);                                                          // 903 up
-                WithDialog("wndSxMsgBox", CloseOk, () => Press(w, 5));
+                Press(w, "button1");                                                  // 903 up
+                using (AnswerOk()) Press(w, "button5");
             }
             List<_020_db_Tks.DATA> l = Db.Tks.ListSyncCourse(0, "7", null);
             Assert.Equal(new[] { "901", "903", "902" }, l.Select(x => x.Code));

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -22,7 +22,7 @@ namespace AppTests
 
         public MonitorTests()
         {
-            slot = Enumerable.Range(0, 8).First(i => db.CourseBase.CourseTypeGet(i) == _020_db_CourseBase.TYPE.HAITATSU);
+            slot = TestDb.DeliverySlot();
             string n = (slot + 1).ToString("00");
             db.v6._putini(@"SOFTWARE\MITEBEX\QDELI5\WNDMONTIORDELIVERY", "COURSE1", "");
             db.v6._putini(@"SOFTWARE\MITEBEX\QDELI5\WNDMONTIORDELIVERY", "COURSE2", "");
@@ -36,9 +36,10 @@ namespace AppTests
                 "INSERT INTO Item (Code,Name,ShortName,Tax,HonsuPrn,HaitatsuPrn) VALUES ('8311','日替弁当','日替','1','1','1'),('8312','健康弁当','健康','1','1','1'),('8313','お茶','茶','1','2','1');" +
                 "INSERT INTO Sale (id,Code,Date,TksCode) VALUES (8301,'8301','2026/05/12','8304');" +
                 "INSERT INTO SaleSub (refid,Code,Date,TksCode,ItemCode,ItemName,TaxMode,Tanka,Suryo,Kingaku) VALUES (8301,'8301','2026/05/12','8304','8313','お茶','1','100','3','300');");
-            Contract("8301", Line("8311", "2026/05/10", "", 500, "1", "A8301"));
-            Contract("8302", Line("8312", "2026/04/01", "", 600, "2", "A8302"), Line("", "2026/05/15", "2026/05/20", 0, "", "", _008_Calc.KEIYAKUDATATYPE.STOP, "A8302"));
-            Contract("8303", Line("8311", "2026/04/01", "2026/05/25", 500, "1", "A8303"));
+            Contracts.Save("8301", Contracts.Line("8311", "2026/05/10", "", 500, 1, Contracts.Daily("1"), "A8301"));
+            Contracts.Save("8302", Contracts.Line("8312", "2026/04/01", "", 600, 1, Contracts.Daily("2"), "A8302"),
+                Contracts.Line("", "2026/05/15", "2026/05/20", 0, 1, Contracts.Daily(""), refKey: "A8302", type: _008_Calc.KEIYAKUDATATYPE.STOP));
+            Contracts.Save("8303", Contracts.Line("8311", "2026/04/01", "2026/05/25", 500, 1, Contracts.Daily("1"), "A8303"));
         }
 
         public void Dispose()
@@ -46,67 +47,15 @@ namespace AppTests
             foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList()) f.Close();
         }
 
-        // a line delivering qty every day (weekly pattern); a change line when refIndex is given
-        _008_Calc.K_KEIYAKUTEMPTYPE Line(string item, string d1, string d2, decimal tanka, string qty, string baseIndex,
-            _008_Calc.KEIYAKUDATATYPE type = _008_Calc.KEIYAKUDATATYPE.DELIVERY_BASE, string refIndex = "")
-        {
-            return db.Calc.keiyakuData_Set(0, baseIndex, refIndex, false, item, "", "", d1, d2, type, tanka, 0, "", 1, Enumerable.Repeat(qty, 7).ToArray(),
-                _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new _008_Calc.K_KEIYAKUTEMPTYPE());
-        }
-
-        void Contract(string tks, params _008_Calc.K_KEIYAKUTEMPTYPE[] lines)
-        {
-            var data = new _008_Calc.K_KEIYAKUTEMPTYPE[2, 10];
-            int[] size = new int[2];
-            foreach (var l in lines)
-            {
-                int r = l.refIndexStr.Length > 0 ? 1 : 0;
-                data[r, size[r]++] = l;
-            }
-            using (var con = db.MySql.Connect()) db.Calc.keiyakuData_save(tks, data, size, con);
-        }
-
-        static T Open<T>(T f) where T : Form { f.Show(); for (int i = 0; i < 5; i++) Application.DoEvents(); return f; }
         static T Last<T>() where T : Form { Application.DoEvents(); return Application.OpenForms.OfType<T>().Last(); }
-        static void Type(Form f, string name, string v) => f.Controls.Find(name, true)[0].Text = v;
         static string Text(Form f, string name) => f.Controls.Find(name, true)[0].Text;
-        static void Pick(Form f, string name, int choice) => ((ComboBox)f.Controls.Find(name, true)[0]).SelectedIndex = choice - 1;
         static T Record<T>(Form view) => (T)view.GetType().GetField("dSet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-
-        // the shown rows of a list (column 0 of the views and of the monitors is a hidden one)
-        static string[][] Rows(Form f)
-        {
-            var lv = (ListView)f.Controls.Find("listView1", true)[0];
-            return Enumerable.Range(0, lv.VirtualMode ? lv.VirtualListSize : lv.Items.Count)
-                .Select(i => lv.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text).ToArray()).ToArray();
-        }
-
-        // F1 → the output menu's choice → preview: the dark pixels of each page
-        static List<int> Preview<TMenu>(Form w, Keys choice) where TMenu : Form
-        {
-            var ink = new List<int>();
-            using (StandIn.OnWindow<TMenu>(f => Key(f, choice)))
-            using (StandIn.OnWindow<wndOutputPrnPreview>(f =>
-            {
-                var doc = ((PrintPreviewControl)f.Controls.Find("printPreviewControl1", true)[0]).Document;
-                var pc = new System.Drawing.Printing.PreviewPrintController();
-                doc.PrintController = pc;
-                doc.Print();
-                ink.AddRange(pc.GetPreviewPageInfo().Select(p => PrintTests.Dark((System.Drawing.Bitmap)p.Image)));
-                f.Close();
-            }))
-                Key(w, Keys.F1);
-            return ink;
-        }
 
         // F1 → the output menu's choice → CSV file: its lines
         static string[] Csv<TMenu>(Form w, Keys choice) where TMenu : Form
         {
             string path = Path.Combine(Path.GetTempPath(), "monitor" + Guid.NewGuid().ToString("N") + ".csv");
-            using (StandIn.OnWindow<TMenu>(f => Key(f, choice)))
-            using (StandIn.OnWindow<wndEXCELCSVOut>(f => { f.Controls["textBox1"].Text = path; Key(f, Keys.F1); }))
-            using (StandIn.OnWindow<wndSxMsgBox>(f => f.Close()))
-                Key(w, Keys.F1);
+            Export<TMenu>(w, choice, path);
             string[] lines = File.ReadAllLines(path, Encoding.GetEncoding(932));
             File.Delete(path);
             return lines;
@@ -132,7 +81,7 @@ namespace AppTests
 
             var b = Open(new wndMonitorBillSaleList(db.Calc.monitorBillSaleList_conditions("2026/05/10"), db));
             Type(b, "txtMonth1", "4");
-            Pick(b, "cmbSort", 3);
+            Pick(b, "cmbSort", 2);
             Type(b, "txtSCourse1", "2");
             Key(b, Keys.F7);
             var bv = Last<wndMonitorBillSaleListView>();
@@ -155,7 +104,7 @@ namespace AppTests
             Assert.Equal(new[] { "2026/05/12", "84", "8311" }, new[] { "txtStartDate", "txtCourse1", "txtItem1" }.Select(x => Text(Last<wndMonitorContructList>(), x)));
 
             var r = Open(new wndMonitorItemRankList(slot, db.Calc.monitorItemRankList_conditions("2026/05/12"), db));
-            Pick(r, "cmbSort", 2);
+            Pick(r, "cmbSort", 1);
             Key(r, Keys.F7);
             var rv = Last<wndMonitorItemRankListView>();
             var rr = Record<_008_Calc.MONITORITEMRANKLISTCONDITIONS>(rv);
@@ -179,7 +128,7 @@ namespace AppTests
             var s = Open(new wndMonitorItemSaleList(slot, db.Calc.monitorItemSaleList_conditions("2026/05/12"), db));
             Type(s, "txtStartDate", "2026/13/01");
             int views = Application.OpenForms.OfType<wndMonitorItemSaleListView>().Count(), messages = 0;
-            using (StandIn.OnWindow<wndSxMsgBox>(f => { messages++; f.Close(); })) Key(s, Keys.F7);
+            using (CloseMessage(() => messages++)) Key(s, Keys.F7);
             Assert.Equal(1, messages);
             Assert.False(s.IsDisposed);
             Assert.Equal(views, Application.OpenForms.OfType<wndMonitorItemSaleListView>().Count());
@@ -192,7 +141,7 @@ namespace AppTests
             Type(d, "txtCourse1", "83");
             Type(d, "txtCourse2", "83");
             Key(d, Keys.F7);
-            string[][] rows = Rows(Last<wndMonitorDeliveryView>());
+            string[][] rows = Rows(Last<wndMonitorDeliveryView>(), 1);
             Assert.Equal(new[] { "8302", "8301" }, rows.Select(x => x[0]).Where(x => x.StartsWith("83")));
             Assert.Contains(rows, x => x[0] == "8301" && x[4] == "日替弁当");
             Assert.DoesNotContain(rows, x => x[0] == "8303");
@@ -207,9 +156,9 @@ namespace AppTests
             Type(s, "txtCourse2", "84");
             Type(s, "txtItem1", "8311");
             Type(s, "txtItem2", "8312");
-            Pick(s, "cmbMeisai", 1);
+            Pick(s, "cmbMeisai", 0);
             Key(s, Keys.F7);
-            string[][] rows = Rows(Last<wndMonitorItemSaleListView>());
+            string[][] rows = Rows(Last<wndMonitorItemSaleListView>(), 1);
             Assert.Contains(rows, x => x[2] == "8301" && x[4] == "22" && x[5] == "11,000");   // 05/10-05/31
             Assert.Contains(rows, x => x[2] == "8303" && x[4] == "25");                        // until 05/25
             Assert.Contains(rows, x => x[2] == "8302" && x[4] == "50");                        // 2 a day, stopped 05/15-05/20
@@ -222,7 +171,7 @@ namespace AppTests
             c.course1 = "83";
             c.course2 = "85";
             var w = Open(new wndMonitorItemTksList(slot, c, db));
-            string[][] rows = Rows(w);
+            string[][] rows = Rows(w, 1);
             Assert.Equal(new[] { "8311", "日替弁当", "8301", "青木 一郎", "22", "22", "11,000" }, rows[0]);
             Assert.Equal(new[] { "8303", "25", "25", "12,500" }, rows[1].Skip(2).Where((x, i) => i != 1));
             Assert.Equal(new[] { "", "[8311]日替", "", "【 2 件】", "47", "47", "23,500" }, rows[2]);
@@ -237,7 +186,7 @@ namespace AppTests
             Type(w, "txtCourse1", "84");   // F8 reads the list again with the conditions shown
             Type(w, "txtCourse2", "84");
             Key(w, Keys.F8);
-            Assert.Equal(new[] { "8303" }, Rows(w).Select(x => x[2]).Where(x => x.Length > 0));
+            Assert.Equal(new[] { "8303" }, Rows(w, 1).Select(x => x[2]).Where(x => x.Length > 0));
         }
 
         [Fact]
@@ -246,21 +195,21 @@ namespace AppTests
             var c = db.Calc.monitorItemStart_conditions("2026/05/01");
             c.course1 = "83";
             c.course2 = "85";
-            string[][] start = Rows(Open(new wndMonitorItemStart(slot, c, db)));
+            string[][] start = Rows(Open(new wndMonitorItemStart(slot, c, db)), 1);
             Assert.Equal(new[] { "8311", "日替弁当", "8301", "青木 一郎", "開始", "2026/05/10", "" }, start[0].Take(7));
             Assert.Equal(3, start.Length);   // the line, its item's subtotal, the total
 
             var s = db.Calc.monitorContructStop_conditions("2026/05/01");
             s.course1 = "83";
             s.course2 = "85";
-            string[][] stop = Rows(Open(new wndMonitorContructStop(slot, s, db)));
+            string[][] stop = Rows(Open(new wndMonitorContructStop(slot, s, db)), 1);
             Assert.Equal(new[] { "8302|8312|停止|2026/05/15|2026/05/20", "8303|8311|終了|2026/04/01|2026/05/25" },
                 stop.Where(x => x[0].Length > 0).Select(x => string.Join("|", x[0], x[2], x[4], x[5], x[6])));
 
             var g = db.Calc.monitorContructChange_conditions("2026/05/01");
             g.course1 = "83";
             g.course2 = "85";
-            string[][] change = Rows(Open(new wndMonitorContructChange(slot, g, db)));
+            string[][] change = Rows(Open(new wndMonitorContructChange(slot, g, db)), 1);
             Assert.Equal(new[] { "8311", "日替弁当", "1", "1", "1", "1", "0" }, change[0]);   // 8303 in force on 05/01, 8301 on 05/31
             Assert.Equal(new[] { "8312", "健康弁当", "1", "0", "1", "1", "0" }, change[1]);
         }
@@ -271,13 +220,13 @@ namespace AppTests
             TestDb.Seed("INSERT INTO BillIndex (TksCode,Year,Month,Date1,Date2,HCourseCode,S0,S1,S2,S3,S4,S5) VALUES ('8301','2026','4','2026/04/01','2026/04/30','83','0','0','0','5000','400','5400');");
             T Range<T>(T c) where T : _008_Calc.MONITORRANGECONDITIONS { c.course1 = "83"; c.course2 = "85"; return c; }
 
-            string[][] cross = Rows(Open(new wndMonitorItemCrossList(slot, Range(db.Calc.monitorItemCrossList_conditions("2026/05/01")), db)));
+            string[][] cross = Rows(Open(new wndMonitorItemCrossList(slot, Range(db.Calc.monitorItemCrossList_conditions("2026/05/01")), db)), 1);
             Assert.Equal(new[] { "8311", "日替弁当", "22", "25", "", "47" }, cross[0]);   // courses 83, 84, 85
             Assert.Equal(new[] { "", "** 合計 **", "72", "25", "3", "100" }, cross.Last());
 
-            string[][] stop = Rows(Open(new wndMonitorItemStop(slot, Range(db.Calc.monitorItemStop_conditions("2026/05/01")), db)));
+            string[][] stop = Rows(Open(new wndMonitorItemStop(slot, Range(db.Calc.monitorItemStop_conditions("2026/05/01")), db)), 1);
             Assert.Equal(new[] { "8311|8303|終了", "8312|8302|停止" }, stop.Where(x => x[0].Length > 0).Select(x => x[0] + "|" + x[2] + "|" + x[4]));
-            string[][] start = Rows(Open(new wndMonitorContructStart(slot, Range(db.Calc.monitorContructStart_conditions("2026/05/01")), db)));
+            string[][] start = Rows(Open(new wndMonitorContructStart(slot, Range(db.Calc.monitorContructStart_conditions("2026/05/01")), db)), 1);
             Assert.Equal(new[] { "8301|8311|開始" }, start.Where(x => x[0].Length > 0).Select(x => x[0] + "|" + x[2] + "|" + x[4]));
 
             var cal = db.Calc.monitorCalenderConditions();
@@ -285,7 +234,7 @@ namespace AppTests
             cal.endDate = "2026/05/31";
             cal.course1 = "83";
             cal.course2 = "85";
-            string[][] week = Rows(Open(new wndMonitorCalender(cal, db)));
+            string[][] week = Rows(Open(new wndMonitorCalender(cal, db)), 1);
             Assert.Equal(new[] { "04/26～", "", "", "", "", "", "01日 1,700", "02日 1,700", "3,400" }, week[0]);   // 05/01 is a Friday
             Assert.Equal("53,800", week.Last()[8]);
 
@@ -294,16 +243,16 @@ namespace AppTests
             ext.course2 = "85";
             var e1 = Open(new wndMontiorExtDelivery(slot, ext, db));
             Assert.Equal("配食実績表", e1.Text);
-            Assert.Equal(new[] { "8302|25|50|30,000", "8301|22|22|11,000", "8303|25|25|12,500" }, Rows(e1).Where(x => x[1].Length > 0).Select(x => string.Join("|", x.Skip(1).Where((v, i) => i != 1))));
+            Assert.Equal(new[] { "8302|25|50|30,000", "8301|22|22|11,000", "8303|25|25|12,500" }, Rows(e1, 1).Where(x => x[1].Length > 0).Select(x => string.Join("|", x.Skip(1).Where((v, i) => i != 1))));
             ext.takuhai = true;
-            Assert.Equal(new[] { "8304|1|3|300" }, Rows(Open(new wndMontiorExtDelivery(slot, ext, db))).Where(x => x[1].Length > 0).Select(x => string.Join("|", x.Skip(1).Where((v, i) => i != 1))));
+            Assert.Equal(new[] { "8304|1|3|300" }, Rows(Open(new wndMontiorExtDelivery(slot, ext, db)), 1).Where(x => x[1].Length > 0).Select(x => string.Join("|", x.Skip(1).Where((v, i) => i != 1))));
 
             var sc = db.Calc.monitorSale_conditions(_008_Calc.MONITORSALETYPE.MONITOR);
             sc.date1 = "2026/05/01";
             sc.date2 = "2026/05/31";
             sc.tksCode = "8304";
             var sale = Open(new wndMonitorSale(sc, db));
-            Assert.Equal(new[] { "2026/05/12", "8301", "8304", "江藤 四郎", "お茶", "3", "300" }, Rows(sale)[0]);
+            Assert.Equal(new[] { "2026/05/12", "8301", "8304", "江藤 四郎", "お茶", "3", "300" }, Rows(sale, 1)[0]);
             ((ListView)sale.Controls.Find("listView1", true)[0]).SelectedIndices.Add(0);
             Key(sale, Keys.F5);
             Assert.NotEmpty(Application.OpenForms.OfType<wndSale2>());
@@ -311,7 +260,7 @@ namespace AppTests
             var bs = db.Calc.monitorBillSaleList2_conditions("2026/04/01");
             bs.hCourse1 = "83";
             bs.hCourse2 = "83";
-            string[][] bills = Rows(Open(new wndMonitorBillSaleList2(bs, db)));
+            string[][] bills = Rows(Open(new wndMonitorBillSaleList2(bs, db)), 1);
             Assert.Equal(new[] { "26年04月度", "[83]", "8301", "青木 一郎", "0", "0", "0", "5,000", "400", "5,400" }, bills[0]);
 
             var a = Open(new wndAs(0, 0, db));
@@ -319,7 +268,7 @@ namespace AppTests
             Type(a, "txtDate2", "2026/05/31");
             Type(a, "txtBaseDate", "2026/05/31");
             Key(a, Keys.F8);
-            Assert.Equal(new[] { "2026/04|2|1|1|50.0", "2026/05|2|2|0|100.0" }, Rows(a).Where(x => x[0].StartsWith("2026/0")).Select(x => string.Join("|", x)));
+            Assert.Equal(new[] { "2026/04|2|1|1|50.0", "2026/05|2|2|0|100.0" }, Rows(a, 1).Where(x => x[0].StartsWith("2026/0")).Select(x => string.Join("|", x)));
         }
 
         [Fact]
@@ -329,7 +278,7 @@ namespace AppTests
             c.course1 = "83";
             c.course2 = "84";
             var w = Open(new wndMonitorCount(slot, c, db));
-            string[][] rows = Rows(w);
+            string[][] rows = Rows(w, 1);
             Assert.Equal(new[] { "8311", "日替弁当", "2", "2", "2", "2", "2", "2", "2", "14" }, rows[0]);
             Assert.Equal(new[] { "8312", "健康弁当", "2", "", "", "", "", "", "", "2" }, rows[1]);   // stopped from 05/15
             Assert.Equal(3, rows.Length);
@@ -347,19 +296,19 @@ namespace AppTests
             var c = Open(new wndTksDMList(where, _010_Module.intTKSDMLISTFlags.INIT_START, db));
             Type(c, "txtCode1", "8301");
             Type(c, "txtCode2", "8309");
-            Pick(c, "cmbKFlag", 2);   // 契約中
+            Pick(c, "cmbKFlag", 1);   // 契約中
             Key(c, Keys.F7);
             var v = Last<wndTksDMListView>();
-            Assert.Equal(new[] { "8301", "8302" }, Rows(v).Select(x => x[1]));   // 8303 cancelled, 8304 is sent no DM
+            Assert.Equal(new[] { "8301", "8302" }, Rows(v, 1).Select(x => x[1]));   // 8303 cancelled, 8304 is sent no DM
 
-            using (StandIn.OnWindow<wndTksDMList>(f => { Type(f, "txtCode1", "8304"); Type(f, "txtCode2", "8304"); Pick(f, "cmbDM", 1); Key(f, Keys.F7); })) Key(v, Keys.F5);
-            Assert.Equal(new[] { "8301", "8302", "8304" }, Rows(v).Select(x => x[1]));
-            using (StandIn.OnWindow<wndTksDMList>(f => { Type(f, "txtKana1", "ｲ"); Pick(f, "cmbDM", 1); Key(f, Keys.F7); })) Key(v, Keys.F6);
-            Assert.Equal(new[] { "8302", "8304" }, Rows(v).Select(x => x[1]));
+            using (StandIn.OnWindow<wndTksDMList>(f => { Type(f, "txtCode1", "8304"); Type(f, "txtCode2", "8304"); Pick(f, "cmbDM", 0); Key(f, Keys.F7); })) Key(v, Keys.F5);
+            Assert.Equal(new[] { "8301", "8302", "8304" }, Rows(v, 1).Select(x => x[1]));
+            using (StandIn.OnWindow<wndTksDMList>(f => { Type(f, "txtKana1", "ｲ"); Pick(f, "cmbDM", 0); Key(f, Keys.F7); })) Key(v, Keys.F6);
+            Assert.Equal(new[] { "8302", "8304" }, Rows(v, 1).Select(x => x[1]));
 
             var given = Open(new wndTksDMListView(where, _010_Module.intTKSDMLISTFlags.INIT_START, 1, new[] { "8304", "8303", "8304" }, db));
-            Assert.Equal(new[] { "8303", "8304" }, Rows(given).Select(x => x[1]));   // in code order
-            Assert.Equal("解約中", Rows(given)[0][11]);
+            Assert.Equal(new[] { "8303", "8304" }, Rows(given, 1).Select(x => x[1]));   // in code order
+            Assert.Equal("解約中", Rows(given, 1)[0][11]);
         }
 
         [Fact]
@@ -371,7 +320,7 @@ namespace AppTests
             lv.SelectedIndices.Add(1);
             lv.Focus();
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lv, new object[] { new KeyEventArgs(Keys.Space) });
-            Assert.Equal("○", Rows(v)[1][0]);
+            Assert.Equal("○", Rows(v, 1)[1][0]);
             string head = null;
             using (StandIn.OnWindow<wndTksDMListOutputLabelPrn>(f => { head = f.Controls["Label1"].Text; f.Close(); })) Key(v, Keys.F2);
             Assert.Equal("1件の宛名ラベル", head);   // the marked row only
@@ -385,7 +334,7 @@ namespace AppTests
             var b = db.Calc.monitorBill_Conditions();
             b.date = "2026/05/31";
             var w = Open(new wndMonitorBill(b, db));
-            string[][] rows = Rows(w).Where(x => x[0].StartsWith("83")).ToArray();
+            string[][] rows = Rows(w, 1).Where(x => x[0].StartsWith("83")).ToArray();
             Assert.Equal(new[] { "8301", "青木 一郎", "83", "", "2026/04/30", "5,000", "2,000", "3,000", "2026/05/03" }, Assert.Single(rows));
         }
     }

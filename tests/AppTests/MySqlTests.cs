@@ -7,7 +7,7 @@ using MySql.Data.MySqlClient;
 using Xunit;
 using _400_MySql;
 using Db = _400_MySql.MySql;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {

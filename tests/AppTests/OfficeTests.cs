@@ -5,14 +5,12 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
-using K = telmerel._008_Calc.K_KEIYAKUTEMPTYPE;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -56,48 +54,7 @@ namespace AppTests
             undo.Add(() => Environment.SetEnvironmentVariable(variable, old));
         }
 
-        static T Find<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
-        static void Type(Form f, string name, string v) => Find<TextBox>(f, name).Text = v;
-        static void Press(Form f, string button) { Find<Button>(f, button).PerformClick(); Application.DoEvents(); }
-        static T Open<T>(T f) where T : Form { f.Show(); Application.DoEvents(); return f; }
-
-        static void Pump(int ms)
-        {
-            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end;) { Application.DoEvents(); Thread.Sleep(10); }
-        }
-
-        // answers every message box OK, keeping its text
-        System.Windows.Forms.Timer Messages()
-        {
-            var t = new System.Windows.Forms.Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                foreach (wndSxMsgBox f in Application.OpenForms.OfType<wndSxMsgBox>().Where(x => x.Visible).ToList())
-                {
-                    messages.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
-                    f.DialogResult = DialogResult.OK;
-                    f.Close();
-                }
-            };
-            t.Start();
-            return t;
-        }
-
-        static string LicenceDb(string sql)
-        {
-            using (var con = new MySqlConnection("Server=" + TestDb.Server + ";Database=QDELI5ACCOUNT;Uid=" + TestDb.User + ";Pwd=" + TestDb.Password + ";SslMode=None;CharSet=utf8;"))
-            {
-                con.Open();
-                return Convert.ToString(new MySqlCommand(sql, con).ExecuteScalar());
-            }
-        }
-
-        // back on the test database of the other tests
-        void Reopen()
-        {
-            db.Open(new _001_License.DATA { mysqlip = TestDb.Server, mysqlaccount = TestDb.User, mysqlpassword = TestDb.Password, mysqlconnectid = TestDb.Id });
-            db.AutoSyncSub();
-        }
+        static string LicenceDb(string sql) => TestDb.Sql("USE QDELI5ACCOUNT; " + sql);
 
         [Fact]
         public void WholesaleDefaults_GoToANewCustomer_AndToItsSalesSlip()
@@ -172,14 +129,18 @@ namespace AppTests
 
                 // F8 設定 → F2 お店情報設定 of the main menu
                 var w = new wndMain(db);
-                using (StandIn.OnWindow<wndInformation2>(f => f.Close())) { w.Show(); Pump(1000); }
+                bool noticed = false;
+                using (StandIn.OnWindow<wndInformation2>(f => { f.Close(); noticed = true; }))
+                {
+                    w.Show();
+                    Poll.Until(() => noticed, "the invoice notice did not show");
+                }
                 using (StandIn.OnWindow<wndPreference_Shop>(f => { f.Controls["TAXPAR1"].Text = "10.0"; Key(f, Keys.F5); }))
                 {
                     Key(w, Keys.F8);
                     Key(w, Keys.F2);
                 }
-                w.Close();
-                for (int i = 0; i < 300 && !db.Canceled; i++) Pump(100);
+                CloseMain(w);
                 Assert.Equal(10m, db.Tax.Tax1("2026/11/01"));
 
                 Assert.True(db.Create());   // the next start
@@ -191,17 +152,8 @@ namespace AppTests
             finally
             {
                 TestDb.Sql("DROP DATABASE IF EXISTS QDELI" + id.ToString("00000000"));
-                Reopen();
+                TestDb.Reopen();
             }
-        }
-
-        // a weekly contract (Monday and Thursday 1 each) from start, stored through _008_Calc
-        void Contract(string tks, string start)
-        {
-            var data = new K[2, 1];
-            data[0, 0] = db.Calc.keiyakuData_Set(0, "", "", false, "8411", "", "テスト弁当", start, "", _008_Calc.KEIYAKUDATATYPE.DELIVERY_BASE, 500, 0, "", 1,
-                new[] { "", "1", "", "", "1", "", "" }, _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new K());
-            using (var con = db.MySql.Connect()) db.Calc.keiyakuData_save(tks, data, new[] { 1, 0 }, con);
         }
 
         List<string> Lines(string tks)
@@ -213,14 +165,14 @@ namespace AppTests
         public void MassChange_KeepsABackup_ThatF6BringsBackOnce()
         {
             TestDb.Seed("DELETE FROM Tks WHERE Code='8411'; INSERT INTO Tks (Code,Name,ShortName) VALUES ('8411','契約 戻子','戻子');");
-            Contract("8411", "2026/10/01");
+            Contracts.Weekly("8411", "8411", "2026/10/01");
             db.Sys.Add(db.Sys.Set(0, COMMON, "TMPBACKUPDATETIME", ""));
             List<string> before = Lines("8411");
             var w = Open(new wndContruct_MassCancel(db));
             Type(w, "txtTks1", "8411");
             Type(w, "txtTks2", "8411");
             Type(w, "txtDate1", "2026/10/26");
-            using (Messages())
+            using (AnswerOk(messages))
             {
                 Press(w, "button6");                                          // no backup yet: nothing to bring back
                 Assert.Contains(messages, m => m.Contains("元に戻せる契約がありません"));
@@ -275,12 +227,12 @@ namespace AppTests
                 var owner = (PrintDialog)f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
                 var pc = new PreviewPrintController();
                 owner.Document.PrintController = pc;
-                owner.Document.EndPrint += (a, b) => ink.AddRange(pc.GetPreviewPageInfo().Select(p => PrintTests.Dark((Bitmap)p.Image)));
+                owner.Document.EndPrint += (a, b) => ink.AddRange(pc.GetPreviewPageInfo().Select(p => Dark((Bitmap)p.Image)));
                 ((Button)f.AcceptButton).PerformClick();
             };
             dialog.Start();
             using (dialog)
-            using (Messages())
+            using (AnswerOk(messages))
             {
                 Key(w, Keys.F1);
                 Key(w, Keys.F2);
@@ -361,7 +313,7 @@ namespace AppTests
                 LicenceDb("UPDATE LICENSE SET mysqlpassword='wrong' WHERE id=" + lic.id);   // its database refuses the password
                 v6._putini(COMMON, "LIC_GUID", ssid);
                 bool ok;
-                using (Messages()) ok = Program.Start(db);
+                using (AnswerOk(messages)) ok = Program.Start(db);
                 Assert.False(ok);
                 Assert.Contains(messages, m => m.Contains("データベースに接続できませんでした"));
 
@@ -374,7 +326,7 @@ namespace AppTests
             finally
             {
                 LicenceDb("DELETE FROM LICENSE WHERE serialnumber='" + ssid + "'");
-                Reopen();
+                TestDb.Reopen();
             }
         }
     }

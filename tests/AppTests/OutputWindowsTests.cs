@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,7 +9,7 @@ using _500PRNMODULES;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -44,25 +43,11 @@ namespace AppTests
             });
         }
 
-        static T Open<T>(T f) where T : Form { f.Show(); Application.DoEvents(); return f; }
-        static void Pick(Form f, string name, int index) => ((ComboBox)f.Controls[name]).SelectedIndex = index;
-
         static List<_010_Module.TKSLISTDType> TwoCustomers() => new List<_010_Module.TKSLISTDType>
         {
             new _010_Module.TKSLISTDType { code = "101", name = "山田太郎", kana = "ﾔﾏﾀﾞﾀﾛｳ", keisyo = "様", postCode = "100-0001", addr1 = "東京都千代田区千代田1-1", addr2 = "" },
             new _010_Module.TKSLISTDType { code = "102", name = "鈴木花子", kana = "ｽｽﾞｷﾊﾅｺ", keisyo = "様", postCode = "530-0001", addr1 = "大阪府大阪市北区梅田2-2", addr2 = "梅田ビル3階" },
         };
-
-        // Answers the preview window: renders its document again and keeps the dark pixels of each page.
-        static Timer PreviewPages(List<int> ink) => StandIn.OnWindow<wndOutputPrnPreview>(f =>
-        {
-            PrintDocument doc = ((PrintPreviewControl)f.Controls["printPreviewControl1"]).Document;
-            var pc = new PreviewPrintController();
-            doc.PrintController = pc;
-            doc.Print();
-            ink.AddRange(pc.GetPreviewPageInfo().Select(p => PrintTests.Dark((Bitmap)p.Image)));
-            f.Close();
-        });
 
         [Fact]
         public void OutputMenus_ReturnTheChoiceOfTheirFunctionKey()
@@ -219,7 +204,7 @@ namespace AppTests
             Assert.Equal(5, db.Md.prnSetting_label_preference_get(path, ref t, 10));
 
             var ink = new List<int>();
-            PreviewPages(ink);
+            OnPreview(ink);
             var p = Open(new wndTksDMListOutputLabelPrn(TwoCustomers(), 2, label, path, db));
             Key(p, Keys.F2);
             Assert.Equal(2, ink.Count);
@@ -243,7 +228,7 @@ namespace AppTests
             Assert.Equal("1", v6._getini(hagaki, "INITIALIZE"));
 
             var ink = new List<int>();
-            PreviewPages(ink);
+            OnPreview(ink);
             var p = Open(new wndTksDMListOutputHagakiPrn(TwoCustomers(), 2, hagaki, path, KEY + @"\COMMON", "SHOPZIPCODE", "SHOPADDR1", "SHOPADDR2", "SHOPNAME", "SHOPTEL", "SHOPFAX", db));
             Key(p, Keys.F2);
             Assert.Equal(2, ink.Count);

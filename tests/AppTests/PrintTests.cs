@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
@@ -10,7 +9,7 @@ using Microsoft.Win32;
 using Xunit;
 using _500PRNMODULES;
 using _900VB6LIKEMODULES;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -34,27 +33,12 @@ namespace AppTests
             }
         }
 
-        internal static int Dark(Bitmap b)
-        {
-            BitmapData d = b.LockBits(new Rectangle(0, 0, b.Width, b.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-            var px = new int[b.Width * b.Height];
-            System.Runtime.InteropServices.Marshal.Copy(d.Scan0, px, 0, px.Length);
-            b.UnlockBits(d);
-            return px.Count(c => (c >> 24 & 0xff) > 128 && (c >> 16 & 0xff) + (c >> 8 & 0xff) + (c & 0xff) < 300);
-        }
-
         // The slip printers print through their own private document; the test puts a preview controller on it.
         static InkCounter Preview(object printer)
         {
             var ink = new InkCounter();
             ((sxPrintDocument)printer.GetType().GetField("sxPd", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(printer)).PrintController = ink;
             return ink;
-        }
-
-        static void Wait(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < end;) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-            Assert.True(done());
         }
 
         [Fact]
@@ -97,7 +81,7 @@ namespace AppTests
             var bill = new _504_PrnWholeSaleBill(v6);
             InkCounter bills = Preview(bill);
             bill.Print(bill.ndSamle(1, "本", 1), bill.settingGet(KEY + @"\SKS1", ""));
-            Wait(() => { lock (bills.Ink) return bills.Ink.Count == 2; });
+            Poll.Until(() => { lock (bills.Ink) return bills.Ink.Count == 2; }, "the bill and its copy were not printed", 60);
             Assert.All(bills.Ink, n => Assert.True(n > 5000, n.ToString()));
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -9,7 +8,7 @@ using ClosedXML.Excel;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
-using static AppTests.V6Tests;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -27,7 +26,7 @@ namespace AppTests
 
         public ReportViewTests()
         {
-            slot = Enumerable.Range(0, 8).First(i => db.CourseBase.CourseTypeGet(i) == _020_db_CourseBase.TYPE.HAITATSU);
+            slot = TestDb.DeliverySlot();
             string n = (slot + 1).ToString("00");
             TestDb.Seed(CLEAN + "INSERT INTO Tks (Code,Name,Kana,KFlag,KDate,KaiyakuDate,DMResign,SystemHoliday,SystemAutoKansan,Addr1,Tel,IntroduceSectionCode,IntroduceCode,CourseCode" + n + ",CourseNum" + n + ") VALUES " +
                 "('8601','佐々木 花子','ｻｻｷ','1','2026/04/01','','1','3','3','札幌市北区一条','011-222-3333','86','86','86','1')," +
@@ -39,8 +38,8 @@ namespace AppTests
                 "INSERT INTO BillIndex (TksCode,Year,Month,Date1,Date2,HCourseCode,SCourseCode,S0,S1,S2,S3,S4,S5) VALUES " +
                 "('8601','2026','4','2026/04/01','2026/04/30','86','','0','0','0','15000','1200','16200')," +
                 "('8602','2026','4','2026/04/01','2026/04/30','87','','0','0','0','9000','720','9720');");
-            Contract("8601", "8611", 500, "1");
-            Contract("8602", "8612", 600, "2");
+            Contracts.Save("8601", Contracts.Line("8611", "2026/05/01", "", 500, 1, Contracts.Daily("1"), "A8601"));   // every day from 05/01
+            Contracts.Save("8602", Contracts.Line("8612", "2026/05/01", "", 600, 1, Contracts.Daily("2"), "A8602"));
         }
 
         public void Dispose()
@@ -48,15 +47,6 @@ namespace AppTests
             foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList()) f.Close();
             Directory.Delete(dir, true);
             TestDb.Seed(CLEAN);   // the other classes' lists of all customers and items
-        }
-
-        // one line delivering qty every day from 05/01
-        void Contract(string tks, string item, decimal tanka, string qty)
-        {
-            var data = new _008_Calc.K_KEIYAKUTEMPTYPE[2, 10];
-            data[0, 0] = db.Calc.keiyakuData_Set(0, "A" + tks, "", false, item, "", "", "2026/05/01", "", _008_Calc.KEIYAKUDATATYPE.DELIVERY_BASE, tanka, 0, "", 1,
-                Enumerable.Repeat(qty, 7).ToArray(), _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new _008_Calc.K_KEIYAKUTEMPTYPE());
-            using (var con = db.MySql.Connect()) db.Calc.keiyakuData_save(tks, data, new[] { 1, 0 }, con);
         }
 
         // the menu entry's window (txt* typed, cmb* the n-th choice), F7 on it: the view it opens, read
@@ -74,42 +64,11 @@ namespace AppTests
             return Application.OpenForms.OfType<TView>().Last();
         }
 
-        // the shown rows (column 0 is a hidden one)
-        static string[][] Rows(Form f)
-        {
-            var lv = (ListView)f.Controls.Find("listView1", true)[0];
-            return Enumerable.Range(0, lv.VirtualMode ? lv.VirtualListSize : lv.Items.Count)
-                .Select(i => lv.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text).ToArray()).ToArray();
-        }
-
-        PrintDocument previewed;
-
-        // F1 → F2 プレビュー on the output menu: the pages drawn
-        List<PreviewPageInfo> Preview<TMenu>(Form view) where TMenu : Form
-        {
-            var pages = new List<PreviewPageInfo>();
-            using (StandIn.OnWindow<TMenu>(f => Key(f, Keys.F2)))
-            using (StandIn.OnWindow<wndOutputPrnPreview>(f =>
-            {
-                previewed = ((PrintPreviewControl)f.Controls.Find("printPreviewControl1", true)[0]).Document;
-                var pc = new PreviewPrintController();
-                previewed.PrintController = pc;
-                previewed.Print();
-                pages.AddRange(pc.GetPreviewPageInfo());
-                f.Close();
-            }))
-                Key(view, Keys.F1);
-            return pages;
-        }
-
         // F1 → F3 CSV出力 / F4 EXCEL出力 on the output menu: the rows of the file written (without trailing empty cells)
         List<string[]> Export<TMenu>(Form view, bool excel) where TMenu : Form
         {
             string path = Path.Combine(dir, Guid.NewGuid().ToString("N") + (excel ? ".xlsx" : ".csv"));
-            using (StandIn.OnWindow<TMenu>(f => Key(f, excel ? Keys.F4 : Keys.F3)))
-            using (StandIn.OnWindow<wndEXCELCSVOut>(f => { f.Controls["textBox1"].Text = path; Key(f, Keys.F1); }))
-            using (StandIn.OnWindow<wndSxMsgBox>(f => f.Close()))
-                Key(view, Keys.F1);
+            Ui.Export<TMenu>(view, excel ? Keys.F4 : Keys.F3, path);
             if (!excel)
             {
                 var csv = new Csv();
@@ -128,9 +87,9 @@ namespace AppTests
         // preview, CSV and Excel of a view: each previewed page has ink, the Excel file holds the CSV's rows; the CSV rows
         List<string[]> Outputs<TMenu>(Form view, int pages) where TMenu : Form
         {
-            List<PreviewPageInfo> drawn = Preview<TMenu>(view);
+            List<int> drawn = Preview<TMenu>(view, Keys.F2);
             Assert.Equal(pages, drawn.Count);
-            Assert.All(drawn, p => Assert.True(PrintTests.Dark((Bitmap)p.Image) > 1000));
+            Assert.All(drawn, p => Assert.True(p > 1000));
             List<string[]> csv = Export<TMenu>(view, false);
             Assert.Equal(csv, Export<TMenu>(view, true));
             return csv;
@@ -148,15 +107,15 @@ namespace AppTests
             Assert.Contains("8602|高橋 次郎|札幌市南区二条||減塩弁当|2|2|2|6", csv.Select(Row));
 
             using (StandIn.OnWindow<wndMonitorDeliveriOutputSel>(f => Key(f, Keys.F5))) Key(v, Keys.F1);   // the course range's customers
-            Assert.Equal(new[] { "8601", "8602", "8603" }, Rows(Application.OpenForms.OfType<wndTksDMListView>().Last()).Select(x => x[1]));
+            Assert.Equal(new[] { "8601", "8602", "8603" }, Rows(Application.OpenForms.OfType<wndTksDMListView>().Last(), 1).Select(x => x[1]));
         }
 
         [Fact]
         public void DeliverySheet_OverAWeek_IsTheLandscapeCalendar()
         {
             var v = View<wndMontiorDelivery, wndMonitorDeliveryView>(_000_qdeli.MC_Delivery, "txtStartDate", "2026/05/11", "txtDays", "10", "txtCourse1", "86", "txtCourse2", "86");
-            Image page = Assert.Single(Preview<wndMonitorDeliveriOutputSel>(v)).Image;
-            Assert.True(PrintTests.Dark((Bitmap)page) > 1000);
+            PrintDocument previewed = null;
+            Assert.True(Assert.Single(Preview<wndMonitorDeliveriOutputSel>(v, Keys.F2, d => previewed = d)) > 1000);
             Assert.True(previewed.DefaultPageSettings.Landscape);   // Mono's preview draws every page upright
             Assert.Contains("8601|佐々木 花子|札幌市北区一条|011-222-3333|幕の内弁当|1|1|1|1|1|1|1|1|1|1|10", Export<wndMonitorDeliveriOutputSel>(v, false).Select(Row));
         }
@@ -220,9 +179,9 @@ namespace AppTests
             Assert.Contains("北野ケアセンター|北野 紹介|011-999-0000|3|2|1", csv.Select(Row));   // 8603 is cancelled
 
             var lv = (ListView)v.Controls.Find("listView1", true)[0];
-            lv.SelectedIndices.Add(Rows(v).ToList().FindIndex(x => x[0] == "北野ケアセンター"));
+            lv.SelectedIndices.Add(Rows(v, 1).ToList().FindIndex(x => x[0] == "北野ケアセンター"));
             Key(v, Keys.F7);
-            Assert.Equal(new[] { "8601", "8602", "8603" }, Rows(Application.OpenForms.OfType<wndTksDMListView>().Last()).Select(x => x[1]));
+            Assert.Equal(new[] { "8601", "8602", "8603" }, Rows(Application.OpenForms.OfType<wndTksDMListView>().Last(), 1).Select(x => x[1]));
         }
 
         [Fact]

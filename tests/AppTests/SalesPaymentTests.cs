@@ -6,6 +6,7 @@ using MySql.Data.MySqlClient;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -28,24 +29,11 @@ namespace AppTests
                 "INSERT INTO BillIndex (TksCode,Year,Month,Date1,Date2,S5) VALUES ('7503','2026','10','2026/10/01','2026/10/31','5000');");
         }
 
-        static T Find<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
-        static void Type(Form f, string name, string v) => Find<TextBox>(f, name).Text = v;
-        static void Press(Form f, string button) { Find<Button>(f, button).PerformClick(); Application.DoEvents(); }
-        static T Open<T>(T f) where T : Form { f.Show(); Application.DoEvents(); return f; }
-        static Timer Answer<T>(string button) where T : Form => StandIn.OnWindow<T>(f => Find<Button>(f, button).PerformClick());
-        static Timer CloseMessage(Action counted) => StandIn.OnWindow<wndSxMsgBox>(f => { counted(); f.Close(); });
-
         static void Line(Form w, params string[] colValue)
         {
             var g = Find<DataGridView>(w, "grid");
             int i = g.Rows.Add();
             for (int j = 0; j < colValue.Length; j += 2) g.Rows[i].Cells[colValue[j]].Value = colValue[j + 1];
-        }
-
-        static List<string[]> Rows(Form w)
-        {
-            var lv = Find<ListView>(w, "listView1");
-            return Enumerable.Range(0, lv.VirtualListSize).Select(i => lv.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToList();
         }
 
         List<_020_db_Payment.DATASUB> Payments(string tks)
@@ -72,11 +60,7 @@ namespace AppTests
                 Assert.Empty(db.Payment.ListSub("7501", "", "", con));   // 掛売: no payment
 
                 // the item-sale report counts it through _008_Calc.takuhaiCalender, as wndMonitorItemSaleListView calls it
-                _008_Calc.K_KEIYAKUTEMPTYPE[,] work = null;
-                int[] size = null;
-                _008_Calc.K_KEIYAKUSDATATYPE[] m = null;
-                int n = db.Calc.takuhaiCalender("7501", "2026/11/05", "2026/11/05", false, ref work, ref size, ref m, db.Point.getConditions(), null, db.Sale.GetSubList(con), null, con);
-                Assert.Contains(m.Take(n), x => x.itemCode == "7511" && x.data[0] == 3);
+                Assert.Contains(Contracts.Calendar("7501", "2026/11/05", "2026/11/05", db.Sale.GetSubList(con)), x => x.itemCode == "7511" && x.data[0] == 3);
             }
             w.Close();
         }
@@ -190,7 +174,7 @@ namespace AppTests
             Assert.Equal(new[] { "", "2026/11/12", "7504", "1,200" }, new[] { r[0], r[1], r[2], r[6] });
 
             Press(c, "button2");   // mark all
-            StandIn.OnWindow<wndDeleteChk>(f => { f.Controls["textBox1"].Text = db.DeletePassword; ((Button)f.Controls["button1"]).PerformClick(); });
+            Password(db.DeletePassword);
             int messages = 0;
             using (CloseMessage(() => messages++)) Press(c, "button3");
             Assert.Empty(Payments("7504"));

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using _900VB6LIKEMODULES;
 using telmerel;
 using Xunit;
-using K = telmerel._008_Calc.K_KEIYAKUTEMPTYPE;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -54,21 +54,6 @@ namespace AppTests
                 d.PrintController = new StandardPrintController();
             }
             File.Delete(ps);
-        }
-
-        static T Find<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
-        static void Press(Form f, string button) { Find<Button>(f, button).PerformClick(); Application.DoEvents(); }
-
-        // Answers the message boxes (OK) while it runs.
-        static Timer AnswerOk()
-        {
-            var t = new Timer { Interval = 200 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.OfType<wndSxMsgBox>().Where(x => x.Visible).ToList()) { f.DialogResult = DialogResult.OK; f.Close(); }
-            };
-            t.Start();
-            return t;
         }
 
         // Mono's printer graphics take Display units as points (1/72 in, the bitmap of a preview as 1/100 in) and have an empty
@@ -154,17 +139,8 @@ namespace AppTests
             return r;
         }
 
-        // a weekly contract (Monday and Thursday 1 each) of item 8211 from start
-        void Contract(string tks, string start)
-        {
-            var data = new K[2, 1];
-            data[0, 0] = db.Calc.keiyakuData_Set(0, "", "", false, "8211", "", "テスト弁当", start, "", _008_Calc.KEIYAKUDATATYPE.DELIVERY_BASE, 500, 0, "", 1,
-                new[] { "", "1", "", "", "1", "", "" }, _008_Calc.KEIYAKUDATAMODE.BASE, -1, 0, 0, false, "", false, true, new K());
-            using (var con = db.MySql.Connect()) db.Calc.keiyakuData_save(tks, data, new[] { 1, 0 }, con);
-        }
-
-        // 請求・入金 → 請求書発行 → choice button (F1 請求書, F3 郵便振替請求書): the bills of tks closing on date2 listed and made (F5)
-        T Bills<T>(string choice, string tks, string date2) where T : wndBill
+        // 請求・入金 → 請求書発行 → choice button (F1 請求書, F3 郵便振替請求書): the bills of tks closing on date2 listed (seen by listed) and made (F5)
+        T Bills<T>(string choice, string tks, string date2, Action<T> listed = null) where T : wndBill
         {
             using (StandIn.OnWindow<wndBillSelect1>(f => Press(f, choice)))
                 db.Fn.functionExec(_000_qdeli.M_SEIKYU, 0);
@@ -173,6 +149,7 @@ namespace AppTests
             Find<TextBox>(w, "txtTks1").Text = tks;
             Find<TextBox>(w, "txtTks2").Text = tks;
             Press(w, "button8");
+            listed?.Invoke(w);
             using (AnswerOk()) Press(w, "button5");
             return w;
         }
@@ -228,9 +205,18 @@ namespace AppTests
         [Fact]
         public void MonthsBill_IsDrawnWithItsTotal_InEachLayout_AndOnThePostOfficeSlip()
         {
-            Contract("8201", "2026/10/01");   // October 2026: Mondays 5,12,19,26, Thursdays 1,8,15,22,29 = 9 x 500 = 4,500 + 10 % = 4,950
-            wndBill w = Bills<wndBill>("button1", "8201", "2026/10/31");
+            Contracts.Weekly("8201", "8211", "2026/10/01");   // October 2026: Mondays 5,12,19,26, Thursdays 1,8,15,22,29 = 9 x 500 = 4,500 + 10 % = 4,950
+            wndBill w = Bills<wndBill>("button1", "8201", "2026/10/31", l =>
+            {
+                string[] row = Assert.Single(Rows(l));
+                Assert.Equal(new[] { "8201", "2026/10/31", "4,500", "450", "4,950", "未作成" }, new[] { row[0], row[2].Substring(row[2].Length - 10), row[6], row[7], row[8], row[9] });
+            });
             Assert.Equal("作成済", Find<ListView>(w, "listView1").Items[0].SubItems[9].Text);
+            using (var con = db.MySql.Connect())
+            {
+                _008_Calc.DBBILLINDEX b = db.Calc.BillDbList(true, con).Single(x => x.TksCode == "8201");
+                Assert.Equal(new[] { "2026/10/31", "4500", "4950" }, new[] { b.Date2, db.v6.decimalValue(b.S3).ToString("0"), db.v6.decimalValue(b.S5).ToString("0") });
+            }
             PrintDocument doc = Doc(db.PrnBill, "pd");
             // 様式1/2 A4横2面, 3/4 A4縦3面, 5/6 A4横2面 (払込票・領収証・請求書), 7/8 A4縦3面; 5 with the BRANEZA licence key is its own layout
             foreach (string format in new[] { "1", "3", "5", "7" })
@@ -249,7 +235,7 @@ namespace AppTests
             wndBillPostOfficePayment p = Bills<wndBillPostOfficePayment>("button3", "8201", "2026/10/31");
             using (StandIn.OnWindow<wndOutputPrnPreview>(f =>
             {
-                PrintDocument d = ((PrintPreviewControl)f.Controls.Find("printPreviewControl1", true)[0]).Document;
+                PrintDocument d = Previewed(f);
                 ToFile(d, false);
                 d.Print();
                 f.Close();
@@ -337,8 +323,11 @@ namespace AppTests
             var msgs = new List<string>();
             wndBill w = Bills<wndBill>("button1", "8203", "2026/09/15");   // not its closing day (month end)
             Assert.Equal(0, Find<ListView>(w, "listView1").VirtualListSize);
-            using (StandIn.OnWindow<wndSxMsgBox>(f => { msgs.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))); f.Close(); })) Press(w, "button5");
-            using (StandIn.OnWindow<wndSxMsgBox>(f => { msgs.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))); f.Close(); })) Press(w, "button1");
+            using (AnswerOk(msgs))
+            {
+                Press(w, "button5");
+                Press(w, "button1");
+            }
             Assert.Contains("作成する請求書がありません", msgs[0]);
             Assert.Contains("作成済の請求書がありません", msgs[1]);
             w.Close();

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using MySql.Data.MySqlClient;
 using Xunit;
 using telmerel;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -27,9 +27,7 @@ namespace AppTests
         public void Dispose()
         {
             db.v6._putini(COMMON, "LIC_GUID", guid);
-            // back on the test database of the other tests
-            db.Open(new _001_License.DATA { mysqlip = TestDb.Server, mysqlaccount = TestDb.User, mysqlpassword = TestDb.Password, mysqlconnectid = TestDb.Id });
-            db.AutoSyncSub();
+            TestDb.Reopen();
         }
 
         static void Pump(int ms)
@@ -49,22 +47,7 @@ namespace AppTests
             return t;
         }
 
-        static string LicenceValue(string column, string ssid)
-        {
-            using (var con = new MySqlConnection("Server=" + TestDb.Server + ";Database=QDELI5ACCOUNT;Uid=" + TestDb.User + ";Pwd=" + TestDb.Password + ";SslMode=None;CharSet=utf8;"))
-            {
-                con.Open();
-                var cmd = new MySqlCommand("SELECT " + column + " FROM LICENSE WHERE serialnumber=@s", con);
-                cmd.Parameters.AddWithValue("@s", ssid);
-                return Convert.ToString(cmd.ExecuteScalar());
-            }
-        }
-
-        static void CloseMain(wndMain w, _020_db db)
-        {
-            w.Close();
-            for (int i = 0; i < 300 && !db.Canceled; i++) Pump(100);   // the sync task has ended
-        }
+        static string LicenceValue(string column, string ssid) => TestDb.Sql("SELECT " + column + " FROM QDELI5ACCOUNT.LICENSE WHERE serialnumber=@0", ssid);
 
         [Fact]
         public void Start_OnANewMachine_MakesItsRowAndDatabase_CreatesTheTables_AndOpensTheMainWindow()
@@ -89,20 +72,21 @@ namespace AppTests
 
                 // first start: the invoice notice; answered "課税事業者" + don't show again, it stays away next time
                 var w = new wndMain(db);
-                using (StandIn.OnWindow<wndInformation2>(f => { f.Controls.Find("textBox2", true)[0].Text = "1"; V6Tests.Key(f, Keys.F7); }))
+                bool answered = false;
+                using (StandIn.OnWindow<wndInformation2>(f => { f.Controls.Find("textBox2", true)[0].Text = "1"; Key(f, Keys.F7); answered = true; }))
                 {
                     w.Show();
-                    Pump(1500);
+                    Poll.Until(() => answered, "the invoice notice did not show");
                 }
                 Assert.True(w.Visible);
                 Assert.Empty(Application.OpenForms.OfType<wndInformation2>());
-                CloseMain(w, db);
+                CloseMain(w);
                 db.AutoSyncSub();
                 Assert.True(db.Tax.InvoiceMode());
                 var w2 = new wndMain(db);
-                using (Closer(w2)) { w2.Show(); Pump(1000); }
+                using (Closer(w2)) Open(w2);   // the notice would show while the window opens (Shown)
                 Assert.DoesNotContain("wndInformation2", shown);
-                CloseMain(w2, db);
+                CloseMain(w2);
             }
             finally
             {
@@ -144,8 +128,7 @@ namespace AppTests
             var failed = new List<string>();
             using (Closer(w))
             {
-                w.Show();
-                Pump(1000);
+                Open(w);
                 foreach (int p in new[] { 1, 2, 3, 4, 5, 6, 8 })   // 7 ヘルプ opens web pages
                 {
                     ((Button)w.Controls.Find("button" + p, true)[0]).PerformClick();
@@ -154,21 +137,20 @@ namespace AppTests
                         string entry = b.Text.Trim();
                         var before = Application.OpenForms.Cast<Form>().ToList();
                         int n = shown.Count;
+                        Func<List<Form>> opened = () => Application.OpenForms.Cast<Form>().Where(x => x.Visible).Except(before).ToList();
                         try
                         {
                             b.PerformClick();
-                            Pump(300);
+                            Poll.Until(() => opened().Count > 0 || shown.Count > n, "nothing opened", 5);
                         }
                         catch (Exception ex) { failed.Add(entry + ": " + ex.GetType().Name + " " + ex.Message); }
-                        Func<List<Form>> opened = () => Application.OpenForms.Cast<Form>().Where(x => x.Visible).Except(before).ToList();
-                        if (opened().Count == 0 && shown.Count == n) failed.Add(entry + ": nothing opened");
                         for (int i = 0; i < 50 && opened().Count > 0; i++) { opened().ForEach(f => f.Close()); Pump(200); }   // a loading view refuses, then closes
                     }
                     ((Button)w.Controls.Find("button99", true)[0]).PerformClick();
                 }
             }
             Assert.Empty(failed);
-            CloseMain(w, d);
+            CloseMain(w);
         }
     }
 }

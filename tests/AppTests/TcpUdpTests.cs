@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using TcpUdp;
 using Xunit;
 
@@ -60,19 +59,6 @@ namespace AppTests
                 Poll.Until(() => got != null, "no UDP datagram arrived");
                 Assert.Equal("APFOUND", got);
                 Assert.Equal(tx.UDPSendPort, from.Port);
-            }
-        }
-    }
-
-    static class Poll
-    {
-        public static void Until(Func<bool> ok, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!ok())
-            {
-                Assert.True(DateTime.Now < end, what);
-                Thread.Sleep(100);
             }
         }
     }

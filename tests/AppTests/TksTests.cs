@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using telmerel;
@@ -12,12 +8,12 @@ using Xunit;
 
 namespace AppTests
 {
-    // Customers (_020_db_Tks) as the program stores and reads them, the call log (_020_db_CTI via _090_tcpservice),
-    // payment slips' lines and sale link (_020_db_Payment), the operation history import (_020_db_Ts2Read).
+    // Customers (_020_db_Tks) as the program stores and reads them, payment slips' lines and sale link (_020_db_Payment),
+    // the operation history import (_020_db_Ts2Read).
     public class TksTests
     {
         static _020_db Db { get { return TestDb.Db; } }
-        const string COMMON = @"SOFTWARE\MITEBEX\QDELI5\COMMON", CTI = @"SOFTWARE\MITEBEX\CTI";
+        const string COMMON = @"SOFTWARE\MITEBEX\QDELI5\COMMON";
         static readonly IWin32Window W = null;   // no owner for the wait windows
 
         // a new customer as the ledger makes it (Init: defaults and the next code), stored with Add;
@@ -100,6 +96,8 @@ namespace AppTests
             Assert.Equal(0, Count("TksLog"));
             Assert.Empty(Db.Tks.List());
             Assert.Equal("1", Db.Tks.NewCode());
+            // as the import goes on: the contracts go too, or customers made later under the ids given out again would take them
+            TestDb.Seed("DELETE FROM Contract");
         }
 
         [Fact]
@@ -171,53 +169,6 @@ namespace AppTests
             Assert.Equal(new[] { "3", "12", "5", "7" }, new[] { Db.Tks.GetHaitatsuCourse(a.Code, "2024/01/15", j, bills, null),
                 Db.Tks.GetHaitatsuCourseCount(a.Code, "", j, bills, null), Db.Tks.GetSyukinCourse(a.Code, "", j, bills, null),
                 Db.Tks.GetSyukinCourseCount(a.Code, "", j, bills, null) });
-        }
-
-        static void Send(string line)
-        {
-            using (var c = new TcpClient("127.0.0.1", 58009))
-            {
-                byte[] b = Encoding.UTF8.GetBytes(line);
-                c.GetStream().Write(b, 0, b.Length);
-            }
-        }
-
-        [Fact]
-        public void IncomingCall_IsLoggedWithTheCustomerOfTheNumber_AndPopsUp()
-        {
-            _020_db_Tks.DATA a = NewCustomer("着信 花子", "03-5555-0123");
-            a.FaxNumOnly = a.TelNumOnly;   // tel and fax match: still one record for the call
-            Db.Tks.Put(a, W);
-            string popped = null;
-            int refreshed = 0;
-            Db.SetDelegateFunctons(x => { }, (x, y) => { }, () => refreshed++, (m, t) => { }, (m, t) => false, t => { }, t => popped = t);
-            string keep = Db.v6._getini(CTI, "TKSPOPUP");
-            Db.v6._putini(CTI, "TKSPOPUP", "1");
-            try
-            {
-                Send("DATA,2,1218 1030,0355550123\r\n");
-                Send("DATA,3,1218 1031,0120999999\r\n");
-                string y = DateTime.Now.ToString("yyyy");
-                DataTable t = Db.Cti.GetData(null);
-                for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && t.Select("IndexStr LIKE '" + y + "1218103%'").Length < 2;)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(100);
-                    t = Db.Cti.GetData(t);
-                }
-                int i = t.Rows.IndexOf(t.Select("IndexStr='" + y + "121810300000" + "2'").Single());
-                Assert.Equal(new object[] { a.Code, "着信 花子", "0355550123", y + "/12/18 10:30", true, false },
-                    new object[] { Db.Cti.GetCode(i, t), Db.Cti.GetName(i, t), Db.Cti.GetTel(i, t), Db.Cti.GetTime(i, t), Db.Cti.GetPopuped(i, t), Db.Cti.GetFlag(i, t) });
-                Assert.Equal(a.Code, popped);
-                Assert.Equal(2, refreshed);   // the call window is refreshed once per written call
-                i = t.Rows.IndexOf(t.Select("IndexStr='" + y + "121810310000" + "3'").Single());
-                Assert.Equal("不明", Db.Cti.GetCode(i, t));
-                Assert.False(Db.Cti.GetPopuped(i, t));
-            }
-            finally
-            {
-                Db.v6._putini(CTI, "TKSPOPUP", keep);
-            }
         }
 
         [Fact]

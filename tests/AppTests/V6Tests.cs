@@ -1,10 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 using _900VB6LIKEMODULES;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -106,30 +106,6 @@ namespace AppTests
                 f => Click(f, "Button1"),                 // the "wrong password" box
                 f => { f.Controls["textBox1"].Text = "1234"; Key(f, Keys.Return); }));
             Assert.False(Answer(() => v6.deleteCheck("", "TEST"), f => Key(f, Keys.F9)));
-        }
-
-        // Runs each step on the topmost visible form, one step per tick, while open() is modal.
-        internal static T Answer<T>(Func<T> open, params Action<Form>[] steps)
-        {
-            var q = new Queue<Action<Form>>(steps);
-            using (var t = new Timer { Interval = 300 })
-            {
-                t.Tick += (s, e) =>
-                {
-                    var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible);
-                    if (f != null && q.Count > 0) { var step = q.Dequeue(); f.BeginInvoke((Action)(() => step(f))); }
-                };
-                t.Start();
-                return open();
-            }
-        }
-
-        internal static void Click(Form f, string name) { ((Button)f.Controls[name]).PerformClick(); }
-
-        internal static void Key(Form f, Keys k)
-        {
-            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(f, new object[] { new KeyEventArgs(k) });
         }
     }
 }

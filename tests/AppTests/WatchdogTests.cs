@@ -32,7 +32,7 @@ namespace AppTests
             {
                 w.Show();
                 string hostip = null;
-                Poll.Until(() => { Application.DoEvents(); return (hostip = (string)Field(w, "hostip")) != null; }, "Shown set no hostip (first IPv4 of the host)");
+                Poll.Until(() => (hostip = (string)Field(w, "hostip")) != null, "Shown set no hostip (first IPv4 of the host)");
                 var tcp = new TcpUdpCommunicator { Enc = Encoding.UTF8 };
                 Assert.Equal("", tcp.tcpSendWithResponce(hostip, 58001, "CHK\r\n"));
                 Directory.SetCurrentDirectory(dir);

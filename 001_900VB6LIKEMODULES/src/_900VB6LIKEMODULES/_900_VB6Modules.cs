@@ -79,11 +79,11 @@ namespace _900VB6LIKEMODULES
 
         public int intValue(object s)
         {
-            string t = getNumStr(s);
+            string t = numText(s);
             int i;
             if (int.TryParse(t, NumberStyles.AllowLeadingSign, inv, out i)) return i;
             double d;
-            if (t.Contains(".") && double.TryParse(t + "0", NumberStyles.Float, inv, out d)) return (int)Math.Floor(d);
+            if (t.Contains(".") && double.TryParse(t, NumberStyles.Float, inv, out d)) return (int)Math.Floor(d);
             return 0;
         }
 

@@ -153,6 +153,9 @@ namespace _900VB6LIKEMODULES {
             string savefolder = System.IO.Path.GetTempPath() + appKey + "upd";
             string uppath = savefolder + ".zip";
             v6.kill(uppath);
+            // As in FormShown: this pool thread may still hold the WinForms context of earlier work, which would post
+            // the completion to the UI thread that waits for this window.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             downloadClient.DownloadFileAsync(new Uri(url), uppath);
             while (true) {
                 if (downloadComplete) { break; } else {

@@ -310,24 +310,13 @@ namespace telmerel
         /// </summary>
         public void makeData_convert_seikyu(ref K_KEIYAKUSDATATYPE[] mData, int mDataSize)
         {
-            string kyu = db.Sys.GetValue(@"SOFTWARE\MITEBEX\QDELI5\COMMON", "STR_KYUHAI");
-            string kai = db.Sys.GetValue(@"SOFTWARE\MITEBEX\QDELI5\COMMON", "STR_KAIYAKU");
-            if (kyu.Length == 0) kyu = "休";
-            if (kai.Length == 0) kai = "解";
+            string[] t = stopTexts();
             for (int i = 0; i < mDataSize; i++)
             {
                 if (mData[i].date == null || mData[i].date.Length < mData[i].dateCount) mData[i].date = new string[mData[i].dateCount];
                 for (int j = 0; j < mData[i].dateCount; j++)
                 {
-                    decimal v = mData[i].data[j];
-                    switch (mData[i].edit[j])
-                    {
-                        case KEIYAKUDATATYPE.CANCEL: mData[i].date[j] = v != 0 ? kyu : ""; break;
-                        case KEIYAKUDATATYPE.STOP_START: mData[i].date[j] = kai; break;
-                        case KEIYAKUDATATYPE.STOP: mData[i].date[j] = ""; break;
-                        case KEIYAKUDATATYPE.BILL: break;
-                        default: mData[i].date[j] = v != 0 ? v.ToString("0.##") : ""; break;
-                    }
+                    if (mData[i].edit[j] != KEIYAKUDATATYPE.BILL) mData[i].date[j] = dayText(mData[i], j, t[0], t[1]);
                 }
             }
         }

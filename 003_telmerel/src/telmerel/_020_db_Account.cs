@@ -1,5 +1,4 @@
 // Webアカウント
-using System.Data;
 using MySql.Data.MySqlClient;
 
 namespace telmerel
@@ -12,13 +11,8 @@ namespace telmerel
         public enum ACCOUNTLEVEL { PUBLIC }
 
         public const string TABLE = "Account";
-        _020_db db;
-        DataTable data = new DataTable();
 
-        public _020_db_Account(_020_db _db)
-        {
-            db = _db;
-        }
+        public _020_db_Account(_020_db _db) { }
 
         /// <summary>
         /// One row per web account, the fields the login keeps (_020_db.LoginGet/LoginPut) but the password.
@@ -29,12 +23,8 @@ namespace telmerel
                 "ADDCL varchar(10),ADDTIME varchar(30),EDITCL varchar(10),EDITTIME varchar(30),PRIMARY KEY(id));";
         }
 
-        public void Sync(MySqlConnection con)
-        {
-            DataTable dt = new DataTable();
-            using (MySqlDataAdapter da = new MySqlDataAdapter("SELECT * FROM " + TABLE, con)) da.Fill(dt);
-            data = dt;
-        }
+        // nothing reads these rows, so AutoSync has nothing to keep
+        public void Sync(MySqlConnection con) { }
 
         // アカウントはWebログインで決まる: no default account is seeded
         public void Initialize(MySqlConnection con) { }

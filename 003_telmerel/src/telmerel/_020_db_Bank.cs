@@ -59,7 +59,6 @@ namespace telmerel
             return d;
         }
 
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
         public string GetHikiotoshiBi(string code) { return Get(code)?.HikiotoshiBi ?? ""; }
         public string GetTypeFlag(string code) { return Get(code)?.TypeFlag ?? ""; }
         public string GetBankCode(string code) { return Get(code)?.BankCode ?? ""; }

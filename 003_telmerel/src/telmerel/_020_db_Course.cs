@@ -50,15 +50,6 @@ namespace telmerel
             return d;
         }
 
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
-
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
-        public string GetShortName(string code) { return Get(code)?.ShortName ?? ""; }
         public string GetStaff(string code) { return Get(code)?.StaffCode ?? ""; }
     }
 }

@@ -1,5 +1,4 @@
 // 配達メール
-using System.Data;
 using MySql.Data.MySqlClient;
 
 namespace telmerel
@@ -8,7 +7,6 @@ namespace telmerel
     {
         public const string TABLE = "DeliMail";
         _020_db db;
-        DataTable data = new DataTable();
 
         public _020_db_DeliMail(_020_db _db)
         {
@@ -21,11 +19,7 @@ namespace telmerel
                 "ADDCL varchar(10),ADDTIME varchar(30),EDITCL varchar(10),EDITTIME varchar(30),PRIMARY KEY(id));", con);
         }
 
-        public void Sync(MySqlConnection con)
-        {
-            DataTable dt = new DataTable();
-            using (MySqlDataAdapter da = new MySqlDataAdapter("SELECT * FROM " + TABLE, con)) da.Fill(dt);
-            data = dt;
-        }
+        // nothing reads these rows, so AutoSync has nothing to keep
+        public void Sync(MySqlConnection con) { }
     }
 }

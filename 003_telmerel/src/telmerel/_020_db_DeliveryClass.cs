@@ -26,13 +26,6 @@ namespace telmerel
             return new DATA { id = id, Code = Code, Name = Name, ShortName = ShortName, Default = Default, ADDCL = ADDCL, ADDTIME = ADDTIME, EDITCL = EDITCL, EDITTIME = EDITTIME };
         }
 
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
-
         /// <summary>
         /// A new database starts with one default class (new customers get GetDefaultCode).
         /// </summary>
@@ -42,7 +35,7 @@ namespace telmerel
         }
 
         /// <summary>short name of the class, "" for an unknown code</summary>
-        public string GetShortNameAsDefaultEmpty(string code) { return Get(code)?.ShortName ?? ""; }
+        public string GetShortNameAsDefaultEmpty(string code) { return GetShortName(code); }
         // several marked "1" (the window does not unmark the others): the one saved last
         public string GetDefaultCode() { return List().Where(x => x.Default == "1").OrderByDescending(x => x.EDITTIME).ThenByDescending(x => x.id).FirstOrDefault()?.Code ?? ""; }
     }

@@ -23,19 +23,6 @@ namespace telmerel
             public string EDITTIME { get; set; }
         }
 
-        public DATA Set(int id, string Code, string Name, string Kana, string Tel, string Default, string ADDCL, string ADDTIME, string EDITCL, string EDITTIME)
-        {
-            return new DATA { id = id, Code = Code, Name = Name, Kana = Kana, Tel = Tel, Default = Default, ADDCL = ADDCL, ADDTIME = ADDTIME, EDITCL = EDITCL, EDITTIME = EDITTIME };
-        }
-
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
-
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
         public string GetTel(string code) { return Get(code)?.Tel ?? ""; }
 
         public string GetDefaultCode()

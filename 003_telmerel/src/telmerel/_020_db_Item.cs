@@ -114,8 +114,6 @@ namespace telmerel
         /// </summary>
         public void Initialize(MySqlConnection con) { }
 
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
-        public string GetShortName(string code) { return Get(code)?.ShortName ?? ""; }
         public string GetMaker(string code) { return Get(code)?.MakerCode ?? ""; }
         public string GetItemClass(string code) { return Get(code)?.ItemClassCode ?? ""; }
 

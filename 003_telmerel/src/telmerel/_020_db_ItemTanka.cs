@@ -29,8 +29,6 @@ namespace telmerel
             return base.CreateQuery() + "CREATE TABLE IF NOT EXISTS " + TABLESUB + " (id int AUTO_INCREMENT,refid int,ItemCode varchar(255),Tanka varchar(255),PRIMARY KEY(id));";
         }
 
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
-
         /// <summary>
         /// Price of the item in price file code, "" when none.
         /// </summary>

@@ -24,14 +24,5 @@ namespace telmerel
         {
             return new DATA { id = id, Code = Code, Name = Name, Kana = Kana, ShortName = ShortName, Default = Default, ADDCL = ADDCL, ADDTIME = ADDTIME, EDITCL = EDITCL, EDITTIME = EDITTIME };
         }
-
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
-
-        public string GetShortName(string code) { return Get(code)?.ShortName ?? ""; }
     }
 }

@@ -38,12 +38,12 @@ namespace telmerel
         public string Code(D d) { return (string)pcode.GetValue(d) ?? ""; }
 
         /// <summary>
-        /// Blank record (strings "").
+        /// Blank record (strings "", Default "2" = not the default record).
         /// </summary>
         public virtual D Init()
         {
             D d = new D();
-            foreach (PropertyInfo p in props.Where(x => x.PropertyType == typeof(string))) p.SetValue(d, "");
+            foreach (PropertyInfo p in props.Where(x => x.PropertyType == typeof(string))) p.SetValue(d, p.Name == "Default" ? "2" : "");
             return d;
         }
 
@@ -158,6 +158,12 @@ namespace telmerel
         }
 
         public bool EnabledCheck(string code) { return Get(code) != null; }
+
+        static readonly PropertyInfo pname = typeof(D).GetProperty("Name"), pshort = typeof(D).GetProperty("ShortName");
+        /// <summary>Name / ShortName of the record of the code, "" when there is none.</summary>
+        public string GetName(string code) { return Text(pname, Get(code)); }
+        public string GetShortName(string code) { return Text(pshort, Get(code)); }
+        static string Text(PropertyInfo p, D d) { return d == null ? "" : (string)p.GetValue(d) ?? ""; }
 
         /// <summary>
         /// Seeds the given records into an empty table (Initialize of the tables with defaults).

@@ -21,12 +21,5 @@ namespace telmerel
             public string EDITCL { get; set; }
             public string EDITTIME { get; set; }
         }
-
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
     }
 }

@@ -47,7 +47,6 @@ namespace telmerel
         {
             DATA d = base.Init();
             d.P = "1";
-            d.Default = "2";
             d.D = Enumerable.Repeat("", DSIZE).ToArray();
             return d;
         }

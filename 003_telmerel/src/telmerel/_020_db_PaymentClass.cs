@@ -36,7 +36,6 @@ namespace telmerel
         {
             DATA d = base.Init();
             d.BankSetting = "1";
-            d.Default = "2";
             d.OroshiDefault = "2";
             return d;
         }
@@ -51,7 +50,6 @@ namespace telmerel
             Seed(con, Enumerable.Range(1, 5).Select(i => Set(0, i.ToString(), BANKSETTING[i - 1], i.ToString(), i == 1 ? "1" : "2", "2", cl, now, cl, now)).ToArray());
         }
 
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
         public string GetBankSetting(string code) { return Get(code)?.BankSetting ?? ""; }
         // several marked "1" (the window does not unmark the others): the one saved last
         public string GetDefaultCode() { return List().Where(x => x.Default == "1").OrderByDescending(x => x.EDITTIME).ThenByDescending(x => x.id).FirstOrDefault()?.Code ?? ""; }

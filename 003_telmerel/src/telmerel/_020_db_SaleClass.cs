@@ -24,13 +24,6 @@ namespace telmerel
             return new DATA { id = id, Code = Code, Name = Name, Default = Default, ADDCL = ADDCL, ADDTIME = ADDTIME, EDITCL = EDITCL, EDITTIME = EDITTIME };
         }
 
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
-
         /// <summary>
         /// A new database starts with class 1 売上 (the conversion files its sales under "1").
         /// </summary>
@@ -38,7 +31,5 @@ namespace telmerel
         {
             Seed(con, Set(0, "1", "売上", "1", db.ClientNo.ToString(), v6.timeNow(), db.ClientNo.ToString(), v6.timeNow()));
         }
-
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
     }
 }

@@ -23,12 +23,5 @@ namespace telmerel
         {
             return new DATA { id = id, Code = Code, Name = Name, Kana = Kana, Default = Default, ADDCL = ADDCL, ADDTIME = ADDTIME, EDITCL = EDITCL, EDITTIME = EDITTIME };
         }
-
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
     }
 }

@@ -34,12 +34,9 @@ namespace telmerel
         {
             DATA d = base.Init();
             d.Enabled = true;
-            d.Default = "2";
             return d;
         }
 
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
-        public string GetShortName(string code) { return Get(code)?.ShortName ?? ""; }
         // several marked "1" (the window does not unmark the others): the one saved last
         public string GetDefaultCode() { return List().Where(x => x.Default == "1").OrderByDescending(x => x.EDITTIME).ThenByDescending(x => x.id).FirstOrDefault()?.Code ?? ""; }
     }

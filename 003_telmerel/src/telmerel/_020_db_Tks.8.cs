@@ -180,8 +180,8 @@ namespace telmerel
             bool h = type == _020_db_CourseBase.TYPE.HAITATSU;
             if (mode == HMODE.UNCHECK)
             {
-                _008_Calc.DBBILLINDEX b = (index ?? db.Calc.BillDbList(con))
-                    .Where(x => x.TksCode == c && (dt.Length == 0 || (string.CompareOrdinal(x.Date1, dt) <= 0 && string.CompareOrdinal(dt, x.Date2) <= 0)))
+                _008_Calc.DBBILLINDEX b = db.Calc.bills(c, index, con)
+                    .Where(x => dt.Length == 0 || (string.CompareOrdinal(x.Date1, dt) <= 0 && string.CompareOrdinal(dt, x.Date2) <= 0))
                     .OrderByDescending(x => x.Date2, System.StringComparer.Ordinal).FirstOrDefault();
                 if (b != null) return h ? (count ? b.HCourseCount : b.HCourseCode) : (count ? b.SCourseCount : b.SCourseCode);
             }

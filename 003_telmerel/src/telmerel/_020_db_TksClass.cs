@@ -30,13 +30,6 @@ namespace telmerel
             return new DATA { id = id, Code = Code, Name = Name, Kana = Kana, ShortName = ShortName, DefKeisyo = DefKeisyo, Seikyu = Seikyu, Default = Default, ADDCL = ADDCL, ADDTIME = ADDTIME, EDITCL = EDITCL, EDITTIME = EDITTIME };
         }
 
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
-
         /// <summary>
         /// A new database starts with the class 一般 as default.
         /// </summary>
@@ -45,7 +38,7 @@ namespace telmerel
             Seed(con, Set(0, "1", "一般", "", "一般", "様", "1", "1", db.ClientNo.ToString(), v6.timeNow(), db.ClientNo.ToString(), v6.timeNow()));
         }
 
-        public string GetShortNameAsDefaultEmpty(string code) { return Get(code)?.ShortName ?? ""; }
+        public string GetShortNameAsDefaultEmpty(string code) { return GetShortName(code); }
 
         public string GetDefaultCode()
         {

@@ -1,5 +1,4 @@
 // Trs
-using System.Data;
 using MySql.Data.MySqlClient;
 
 namespace telmerel
@@ -8,7 +7,6 @@ namespace telmerel
     {
         public const string TABLE = "Trs";
         _020_db db;
-        DataTable data = new DataTable();
 
         public _020_db_Trs(_020_db _db)
         {
@@ -29,12 +27,8 @@ namespace telmerel
             db.MySql.ExecuteNonQuery(CreateQuery(), con);
         }
 
-        public void Sync(MySqlConnection con)
-        {
-            DataTable dt = new DataTable();
-            using (MySqlDataAdapter da = new MySqlDataAdapter("SELECT * FROM " + TABLE, con)) da.Fill(dt);
-            data = dt;
-        }
+        // nothing reads these rows, so AutoSync has nothing to keep
+        public void Sync(MySqlConnection con) { }
 
         // 初期データなし (nothing to seed)
         public void Initialize(MySqlConnection con) { }

@@ -27,13 +27,6 @@ namespace telmerel
             return new DATA { id = id, Code = Code, Name = Name, Kana = Kana, Default = Default, ADDCL = ADDCL, ADDTIME = ADDTIME, EDITCL = EDITCL, EDITTIME = EDITTIME };
         }
 
-        public override DATA Init()
-        {
-            DATA d = base.Init();
-            d.Default = "2";
-            return d;
-        }
-
         /// <summary>
         /// A new database starts with the unit 本 as default (the printers fall back to 本 too).
         /// </summary>
@@ -41,8 +34,6 @@ namespace telmerel
         {
             Seed(con, Set(0, "1", "本", "", "1", db.ClientNo.ToString(), v6.timeNow(), db.ClientNo.ToString(), v6.timeNow()));
         }
-
-        public string GetName(string code) { return Get(code)?.Name ?? ""; }
 
         /// <summary>
         /// Name of the default unit, "" when none is marked.

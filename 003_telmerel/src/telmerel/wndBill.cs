@@ -51,12 +51,6 @@ namespace telmerel
             Key(9, "閉じる");
         }
 
-        /// <summary>code v within v1..v2 ("" = open), as numbers</summary>
-        internal static bool InRange(_900VB6LIKEMODULES._900_VB6Modules v6, string v, string v1, string v2)
-        {
-            return (v1.Length == 0 || v6.intValue(v) >= v6.intValue(v1)) && (v2.Length == 0 || v6.intValue(v) <= v6.intValue(v2));
-        }
-
         protected override void Reload()
         {
             string d2 = Val("txtDate2");

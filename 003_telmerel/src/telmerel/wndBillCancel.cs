@@ -37,7 +37,7 @@ namespace telmerel
         {
             string t1 = Val("txtTks1"), t2 = Val("txtTks2"), d1 = Val("txtDate1"), d2 = Val("txtDate2");
             using (MySqlConnection con = db.MySql.Connect()) all = db.Calc.BillDbList(true, con);
-            list = all.Where(x => wndBill.InRange(v6, x.TksCode, t1, t2)
+            list = all.Where(x => InRange(v6, x.TksCode, t1, t2)
                 && (d1.Length == 0 || string.CompareOrdinal(x.Date2, d1) >= 0) && (d2.Length == 0 || string.CompareOrdinal(x.Date2, d2) <= 0)).ToList();
             ShowRows(list.Select(x => new[] { x.TksCode, x.Name, x.Date2, x.Date1 + "～" + x.Date2, v6.setNumStringTxt(v6.decimalValue(x.S5)) }).ToList(), list.Select(x => x.TksCode).ToList());
         }

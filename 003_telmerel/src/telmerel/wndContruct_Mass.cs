@@ -76,9 +76,9 @@ namespace telmerel
                 List<_008_Calc.DBCONTRACT> contracts = db.Calc.ContractDbList(con);
                 List<_008_Calc.DBBILLINDEX> index = db.Calc.BillDbList(con);
                 HashSet<int> has = new HashSet<int>(contracts.Select(x => x.TksIndex));
-                foreach (_020_db_Tks.DATA t in db.Tks.List().Where(x => has.Contains(x.id) && wndBill.InRange(v6, x.Code, Val("txtTks1"), Val("txtTks2"))).OrderBy(x => v6.getINDEXKETA(x.Code)))
+                foreach (_020_db_Tks.DATA t in db.Tks.List().Where(x => has.Contains(x.id) && InRange(v6, x.Code, Val("txtTks1"), Val("txtTks2"))).OrderBy(x => v6.getINDEXKETA(x.Code)))
                 {
-                    if (!wndBill.InRange(v6, db.Tks.GetHaitatsuCourse(t.Code, date, _020_db_Tks.HMODE.UNCHECK, index, con), Val("txtHCourse1"), Val("txtHCourse2"))) continue;
+                    if (!InRange(v6, db.Tks.GetHaitatsuCourse(t.Code, date, _020_db_Tks.HMODE.UNCHECK, index, con), Val("txtHCourse1"), Val("txtHCourse2"))) continue;
                     foreach (K k in wndContruct.Load(db, t.Code, contracts, con)[0].Where(x => (item.Length == 0 || x.itemCode == item)
                         && (!v6.isDate(date) || (x.date2 ?? "").Length == 0 || string.CompareOrdinal(date, x.date2) <= 0)))
                     {

@@ -193,7 +193,7 @@ namespace telmerel
         internal static List<string> Customers(_020_db db, int slot, string course1, string course2)
         {
             _900_VB6Modules v6 = db.v6;
-            return db.Tks.List().Where(x => (course1.Length == 0 || v6.intValue(x.CourseCode[slot]) >= v6.intValue(course1)) && (course2.Length == 0 || v6.intValue(x.CourseCode[slot]) <= v6.intValue(course2)))
+            return db.Tks.List().Where(x => wndPaymentListBase.InRange(v6, x.CourseCode[slot], course1, course2))
                 .OrderBy(x => v6.getINDEXKETA(x.CourseCode[slot]) + v6.getINDEXKETA(x.CourseNum[slot]) + v6.getINDEXKETA(x.Code), StringComparer.Ordinal).Select(x => x.Code).ToList();
         }
 

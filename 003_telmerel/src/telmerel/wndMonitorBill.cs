@@ -32,7 +32,6 @@ namespace telmerel
         {
             if (!DateOk("txtDate")) return;
             string date = Val("txtDate"), tks1 = Val("txtTksCode");
-            Func<string, string, string, bool> within = (v, a, b) => (a.Length == 0 || v6.intValue(v) >= v6.intValue(a)) && (b.Length == 0 || v6.intValue(v) <= v6.intValue(b));
             List<Tuple<string, string[]>> list = new List<Tuple<string, string[]>>();
             decimal[] all = new decimal[3];
             List<_020_db_Tks.DATA> customers = db.Tks.List().Where(x => tks1.Length == 0 || x.Code == tks1).ToList();
@@ -47,7 +46,7 @@ namespace telmerel
                     string last = db.Calc.seikyu_getLastDate(t.Code, date, index, con);
                     if (last.Length == 0) continue;
                     string h = db.Tks.GetHaitatsuCourse(t.Code, last, _020_db_Tks.HMODE.UNCHECK, index, con), s = db.Tks.GetSyukinCourse(t.Code, last, _020_db_Tks.HMODE.UNCHECK, index, con);
-                    if (!within(h, Val("txtHCourse1"), Val("txtHCourse2")) || !within(s, Val("txtSCourse1"), Val("txtSCourse2"))) continue;
+                    if (!wndPaymentListBase.InRange(v6, h, Val("txtHCourse1"), Val("txtHCourse2")) || !wndPaymentListBase.InRange(v6, s, Val("txtSCourse1"), Val("txtSCourse2"))) continue;
                     var after = paid[t.Code].Where(x => string.CompareOrdinal(x.Date, last) > 0).ToList();
                     decimal[] v = { db.Calc.seikyu_getSeikyugaku_x(t.Code, last, index, null, con), after.Sum(x => v6.decimalValue(x.Kingaku)), 0 };
                     v[2] = v[0] - v[1];

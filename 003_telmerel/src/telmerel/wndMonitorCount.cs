@@ -101,19 +101,19 @@ namespace telmerel
             {
                 case 1:
                 case 2:
-                    if (rows.Count > 0) Print(w.result == 2, Text, PRNKEY, cols, rows, rowTotal);
+                    if (rows.Count > 0) Print(this, v6, prnSetting, w.result == 2, Text, PRNKEY, cols, rows, rowTotal);
                     break;
                 case 3:
                 case 4:
-                    if (rows.Count > 0) Export(w.result == 4, Text, cols, rows);
+                    if (rows.Count > 0) Export(this, v6, w.result == 4, Text, cols, rows);
                     break;
                 case 5:
                 case 6:
-                    if (bRows.Count > 0) Print(w.result == 6, "誕生日リスト", PRNKEY, bCols, bRows, bRows.Select(x => false).ToList());
+                    if (bRows.Count > 0) Print(this, v6, prnSetting, w.result == 6, "誕生日リスト", PRNKEY, bCols, bRows, bRows.Select(x => false).ToList());
                     break;
                 case 7:
                 case 8:
-                    if (bRows.Count > 0) Export(w.result == 8, "誕生日リスト", bCols, bRows);
+                    if (bRows.Count > 0) Export(this, v6, w.result == 8, "誕生日リスト", bCols, bRows);
                     break;
                 case 10:
                     if (bTks.Count > 0) db.Fn.functionExec(_000_qdeli.M_TAKUHAI2, -1, 1, bTks.Distinct().ToArray());

@@ -27,7 +27,7 @@ namespace telmerel
         readonly ProgressBar panelPB = new ProgressBar();
         bool busy, stopFlag;
 
-        protected class COLUMN { public string Caption; public int Chars; public bool Right; }
+        protected internal class COLUMN { public string Caption; public int Chars; public bool Right; }
         protected List<COLUMN> cols = new List<COLUMN>();
         protected List<string[]> rows = new List<string[]>();
         /// <summary>customer of each row ("" = none)</summary>
@@ -150,10 +150,16 @@ namespace telmerel
         /// <summary>the output menu (F1); S+F1 edits the printer setting (prnSetting)</summary>
         protected virtual void Output()
         {
-            wndOutputPrnSel w = new wndOutputPrnSel(Left, Top, Width, Height, Text, color, new wndOutputPrnSel.prnSetting(prnSetting), db);
-            if (w.ShowDialog(this) != DialogResult.OK || rows.Count == 0) return;
-            if (w.result == 1 || w.result == 2) Print(w.result == 2, prnTitle ?? Text, @"SOFTWARE\MITEBEX\QDELI5\PRINTER\PUBLIC", cols, rows, rowTotal);
-            if (w.result == 3 || w.result == 4) Export(w.result == 4, Text, cols, rows);
+            Output(this, db, color, prnSetting, prnTitle ?? Text, cols, rows, rowTotal);
+        }
+
+        /// <summary>the output menu of a list window (also wndPaymentListBase's): print / preview on PRINTER\PUBLIC with the heading title, CSV / EXCEL; S+F1 runs px</summary>
+        internal static void Output(Form owner, _020_db db, Color color, Action px, string title, List<COLUMN> c, List<string[]> r, List<bool> total)
+        {
+            wndOutputPrnSel w = new wndOutputPrnSel(owner.Left, owner.Top, owner.Width, owner.Height, owner.Text, color, new wndOutputPrnSel.prnSetting(px), db);
+            if (w.ShowDialog(owner) != DialogResult.OK || r.Count == 0) return;
+            if (w.result == 1 || w.result == 2) Print(owner, db.v6, px, w.result == 2, title, @"SOFTWARE\MITEBEX\QDELI5\PRINTER\PUBLIC", c, r, total);
+            if (w.result == 3 || w.result == 4) Export(owner, db.v6, w.result == 4, owner.Text, c, r);
         }
 
         protected virtual void prnSetting()
@@ -161,26 +167,26 @@ namespace telmerel
             db.Md.prnSetting_public();
         }
 
-        protected void Export(bool excel, string title, List<COLUMN> c, List<string[]> r)
+        internal static void Export(Form owner, _900_VB6Modules v6, bool excel, string title, List<COLUMN> c, List<string[]> r)
         {
-            new wndEXCELCSVOut(title, title, excel, (IWin32Window owner, ref string[,] data, int count, int fields, object PB1) =>
+            new wndEXCELCSVOut(title, title, excel, (IWin32Window w, ref string[,] data, int count, int fields, object PB1) =>
                 {
                     for (int j = 0; j < fields; j++) data[0, j] = c[j].Caption;
-                    for (int i = 0; i < count && !((wndEXCELCSVOut)owner).STOP; i++)
+                    for (int i = 0; i < count && !((wndEXCELCSVOut)w).STOP; i++)
                     {
                         for (int j = 0; j < fields; j++) data[i + 1, j] = r[i][j];
                     }
                     return false;
                 }, () => r.Count, () => c.Count, () => { }, v6.intValue(v6._getini(@"SOFTWARE\MITEBEX\QDELI5\COMMON", "XLFORMAT")) != 2,
                 Properties.Resources.qdeliicon, Properties.Resources.Ba, Properties.Resources.Bb, Properties.Resources.Bc,
-                Properties.Resources.info1, Properties.Resources.info2, Properties.Resources.info3, Properties.Resources.info4).ShowDialog(this);
+                Properties.Resources.info1, Properties.Resources.info2, Properties.Resources.info3, Properties.Resources.info4).ShowDialog(owner);
         }
 
         /// <summary>
         /// The table on A4 with the printer, margins, font size and lines of reg (portrait up to 94 half-width
         /// characters a line, else landscape; wider tables get a smaller font); total rows shaded.
         /// </summary>
-        protected void Print(bool preview, string title, string reg, List<COLUMN> c, List<string[]> r, List<bool> total)
+        internal static void Print(Form owner, _900_VB6Modules v6, Action px, bool preview, string title, string reg, List<COLUMN> c, List<string[]> r, List<bool> total)
         {
             if (!preview && v6.sxMsgBox(title + "を印刷します", 17, title) != DialogResult.OK) return;
             _500_Prn pb = new _500_Prn();
@@ -224,8 +230,8 @@ namespace telmerel
             };
             if (preview)
             {
-                new wndOutputPrnPreview(title, @"SOFTWARE\MITEBEX\QDELI5\PRNPREVIEW", pd, new wndOutputPrnPreview.printerSetting(prnSetting), Properties.Resources.qdeliicon,
-                    Properties.Resources.Ba, Properties.Resources.Bb, Properties.Resources.Bc, Properties.Resources.info1, Properties.Resources.info2, Properties.Resources.info3, Properties.Resources.info4).ShowDialog(this);
+                new wndOutputPrnPreview(title, @"SOFTWARE\MITEBEX\QDELI5\PRNPREVIEW", pd, new wndOutputPrnPreview.printerSetting(px), Properties.Resources.qdeliicon,
+                    Properties.Resources.Ba, Properties.Resources.Bb, Properties.Resources.Bc, Properties.Resources.info1, Properties.Resources.info2, Properties.Resources.info3, Properties.Resources.info4).ShowDialog(owner);
             }
             else
             {

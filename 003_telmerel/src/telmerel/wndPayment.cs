@@ -99,7 +99,7 @@ namespace telmerel
                 v6.sxMsgBoxCritical("入金日を正しく入力してください。", Text);
                 return;
             }
-            string defClass = Slip(db, "", date, tks, "", 0, "").sub[0].PaymentClassCode;
+            string defClass = ClassOf(db, tks);
             var sub = Lines().Where(r => v6.decimalValue(Cell(r, "Kingaku")) != 0).Select(r => db.Payment.SetSub(0, cur.id, cur.Code, date, tks, v6.srTrim(box["StaffCode"].Text),
                 "", "", "", "", "", "", "", "", "", Cell(r, "PaymentClassCode").Length > 0 ? Cell(r, "PaymentClassCode") : defClass,
                 v6.decimalValue(Cell(r, "Kingaku")).ToString(), Cell(r, "Memo"), cur.deviceid, cur.devicessid, v6.timeNow())).ToList();
@@ -138,11 +138,17 @@ namespace telmerel
         /// </summary>
         internal static _020_db_Payment.DATA Slip(_020_db db, string code, string date, string tks, string cls, decimal kingaku, string memo)
         {
-            if (cls.Length == 0) cls = db.PaymentClass.EnabledCheck(db.Tks.GetPaymentClass(tks)) ? db.Tks.GetPaymentClass(tks) : db.PaymentClass.GetDefaultCode();
+            if (cls.Length == 0) cls = ClassOf(db, tks);
             _020_db_Payment.DATA d = db.Payment.Init(date, tks);
             d.Code = code;
             d.sub.Add(db.Payment.SetSub(0, 0, code, date, tks, "", "", "", "", "", "", "", "", "", "", cls, kingaku.ToString("0.##"), memo, 0, "", db.v6.timeNow()));
             return d;
+        }
+
+        /// <summary>the customer's payment class, else the default one</summary>
+        internal static string ClassOf(_020_db db, string tks)
+        {
+            return db.PaymentClass.EnabledCheck(db.Tks.GetPaymentClass(tks)) ? db.Tks.GetPaymentClass(tks) : db.PaymentClass.GetDefaultCode();
         }
 
         void Move(_020_db_Payment.DATA d)

@@ -40,7 +40,7 @@ namespace telmerel
             foreach (string c in codes)
             {
                 int id = v6.intValue(c.Substring(1, 5));
-                string tks = db.Tks.List().First(x => x.id == id).Code, cls = wndPayment.Slip(db, "", "", tks, "", 0, "").sub[0].PaymentClassCode;
+                string tks = db.Tks.List().First(x => x.id == id).Code, cls = wndPayment.ClassOf(db, tks);
                 r.Add(new[] { tks, db.Tks.GetShortName(tks), cls + " " + db.PaymentClass.GetName(cls), v6.setNumStringTxt(c.Substring(6, 6)), c });
             }
             ShowRows(r, r.Select(x => x[0]).ToList());

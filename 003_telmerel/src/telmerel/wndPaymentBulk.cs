@@ -39,11 +39,6 @@ namespace telmerel
             Key(9, "閉じる");
         }
 
-        static bool InRange(_900VB6LIKEMODULES._900_VB6Modules v6, string v, string v1, string v2)
-        {
-            return (v1.Length == 0 || v6.intValue(v) >= v6.intValue(v1)) && (v2.Length == 0 || v6.intValue(v) <= v6.intValue(v2));
-        }
-
         protected override void Reload()
         {
             string close = Val("txtCloseDate"), cls = Val("txtPaymentClassCode");

@@ -35,11 +35,6 @@ namespace telmerel
             Key(9, "閉じる");
         }
 
-        bool InRange(string course, string c1, string c2)
-        {
-            return (c1.Length == 0 || v6.intValue(course) >= v6.intValue(c1)) && (c2.Length == 0 || v6.intValue(course) <= v6.intValue(c2));
-        }
-
         protected override void Reload()
         {
             string h1 = Val("txtHCourse1"), h2 = Val("txtHCourse2"), s1 = Val("txtSCourse1"), s2 = Val("txtSCourse2");
@@ -49,8 +44,8 @@ namespace telmerel
                 using (MySqlConnection con = db.MySql.Connect())
                 {
                     List<_008_Calc.DBBILLINDEX> index = db.Calc.BillDbList(con);
-                    d = d.Where(x => InRange(db.Tks.GetHaitatsuCourse(x.TksCode, x.Date, _020_db_Tks.HMODE.UNCHECK, index, con), h1, h2)
-                        && InRange(db.Tks.GetSyukinCourse(x.TksCode, x.Date, _020_db_Tks.HMODE.UNCHECK, index, con), s1, s2)).ToList();
+                    d = d.Where(x => InRange(v6, db.Tks.GetHaitatsuCourse(x.TksCode, x.Date, _020_db_Tks.HMODE.UNCHECK, index, con), h1, h2)
+                        && InRange(v6, db.Tks.GetSyukinCourse(x.TksCode, x.Date, _020_db_Tks.HMODE.UNCHECK, index, con), s1, s2)).ToList();
                 }
             }
             List<string[]> r = new List<string[]>();

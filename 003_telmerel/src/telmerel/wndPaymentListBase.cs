@@ -2,16 +2,14 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
-using _500PRNMODULES;
 using _900VB6LIKEMODULES;
 
 namespace telmerel
 {
     /// <summary>
-    /// Condition boxes over a list (pattern of the wndMonitor*View lists): F1 出力 (wndOutputPrnSel:
+    /// Condition boxes over a list (pattern of the wndMonitor*View lists): F1 出力 (wndMonitorListBase.Output:
     /// print / preview on PRINTER\PUBLIC, CSV / EXCEL), F7 得意先台帳 of the row's customer, F8 表示
     /// (reads the list again with the conditions), F9 閉じる; the window keeps its place under H_RegKey.
     /// </summary>
@@ -25,7 +23,7 @@ namespace telmerel
         protected LVSearch listView1 = new LVSearch();
         protected Label label1 = new Label();
         readonly Panel panel2 = new Panel();
-        readonly List<Tuple<string, int, bool>> cols = new List<Tuple<string, int, bool>>();
+        readonly List<wndMonitorListBase.COLUMN> cols = new List<wndMonitorListBase.COLUMN>();
         protected List<string[]> rows = new List<string[]>();
         /// <summary>customer code of each row ("" = no customer, e.g. a total line)</summary>
         protected List<string> rowTks = new List<string>();
@@ -97,6 +95,12 @@ namespace telmerel
             return v6.srTrim(panel1.Controls[name]?.Text);
         }
 
+        /// <summary>code v within v1..v2 ("" = open), as numbers</summary>
+        internal static bool InRange(_900_VB6Modules v6, string v, string v1, string v2)
+        {
+            return (v1.Length == 0 || v6.intValue(v) >= v6.intValue(v1)) && (v2.Length == 0 || v6.intValue(v) <= v6.intValue(v2));
+        }
+
         /// <summary>
         /// Boxes of a PAYMENTMONITORWHERE: dates, customer, (courses,) the six settlement kinds
         /// (PaymentClass.BANKSETTING), (sort).
@@ -133,7 +137,7 @@ namespace telmerel
         /// <summary>chars: width in half-width characters (list and print); right: numbers</summary>
         protected void Column(string caption, int chars, bool right)
         {
-            cols.Add(Tuple.Create(caption, chars, right));
+            cols.Add(new wndMonitorListBase.COLUMN { Caption = caption, Chars = chars, Right = right });
             listView1.Columns.Add(caption, chars * 10 + 12, right ? HorizontalAlignment.Right : HorizontalAlignment.Left);
         }
 
@@ -164,7 +168,7 @@ namespace telmerel
             if (panel2.Controls["button" + index] == null) return;
             switch (index)
             {
-                case 1: Output(); break;
+                case 1: wndMonitorListBase.Output(this, db, color, db.Md.prnSetting_public, Text, cols, rows, rows.Select(x => false).ToList()); break;
                 case 7:
                     string tks = TksOfRow();
                     if (tks.Length > 0) new wndTks(1, db.Tks.GetIndex(tks), "", "", "", db).Show();
@@ -182,87 +186,6 @@ namespace telmerel
         {
             if (e.KeyCode == Keys.F9 && e.Control) v6.windowSetCenter(this);
             else if (e.KeyCode >= Keys.F1 && e.KeyCode <= Keys.F9 && !e.Shift) functionMenu(e.KeyCode - Keys.F1 + 1);
-        }
-
-        void Output()
-        {
-            wndOutputPrnSel w = new wndOutputPrnSel(Left, Top, Width, Height, Text, color, new wndOutputPrnSel.prnSetting(db.Md.prnSetting_public), db);
-            if (w.ShowDialog(this) != DialogResult.OK || rows.Count == 0) return;
-            switch (w.result)
-            {
-                case 1: Print(false); break;
-                case 2: Print(true); break;
-                case 3:
-                case 4:
-                    new wndEXCELCSVOut(Text, Text, w.result == 4, Export, () => rows.Count, () => cols.Count, () => { },
-                        v6.intValue(v6._getini(@"SOFTWARE\MITEBEX\QDELI5\COMMON", "XLFORMAT")) != 2, Properties.Resources.qdeliicon, Properties.Resources.Ba, Properties.Resources.Bb,
-                        Properties.Resources.Bc, Properties.Resources.info1, Properties.Resources.info2, Properties.Resources.info3, Properties.Resources.info4).ShowDialog(this);
-                    break;
-            }
-        }
-
-        bool Export(IWin32Window owner, ref string[,] data, int count, int fields, object PB1)
-        {
-            for (int j = 0; j < fields; j++) data[0, j] = cols[j].Item1;
-            for (int i = 0; i < count && !((wndEXCELCSVOut)owner).STOP; i++)
-            {
-                for (int j = 0; j < fields; j++) data[i + 1, j] = rows[i][j];
-            }
-            return false;
-        }
-
-        string PrnLine(string[] r)
-        {
-            return string.Join(" ", cols.Select((c, i) => c.Item3 ? v6.prnRightStr(r[i], c.Item2) : v6.prnLeftStr(r[i], c.Item2)));
-        }
-
-        void Print(bool preview)
-        {
-            if (!preview && v6.sxMsgBox(Text + "を印刷します", 17, Text) != DialogResult.OK) return;
-            const string reg = @"SOFTWARE\MITEBEX\QDELI5\PRINTER\PUBLIC";
-            _500_Prn pb = new _500_Prn();
-            sxPrintDocument pd = new sxPrintDocument();
-            pd.PrinterSettings.PrinterName = pb.prnGetEnabledPrinter(v6._getini(reg, "PRINTER"));
-            foreach (PaperSize ps in pd.PrinterSettings.PaperSizes)
-            {
-                if (ps.Kind == PaperKind.A4) pd.DefaultPageSettings.PaperSize = ps;
-            }
-            float right = 1 + cols.Sum(c => c.Item2 + 1);
-            bool landscape = right > 94;
-            pd.DefaultPageSettings.Landscape = landscape;
-            pd.DefaultPageSettings.Margins.Top = Math.Max(0, v6.intValue(v6._getini(reg, "TOPMARGIN")));
-            pd.DefaultPageSettings.Margins.Left = Math.Max(0, v6.intValue(v6._getini(reg, "LEFTMARGIN")));
-            pd.PrnMax = rows.Count;
-            string now = v6.timeNow(), head = PrnLine(cols.Select(c => c.Item1).ToArray());
-            pd.PrintPage += (s, e) =>
-            {
-                Graphics g = e.Graphics;
-                g.PageUnit = GraphicsUnit.Pixel;
-                string fontName = v6._getini(@"SOFTWARE\MITEBEX\QDELI5\PRINTER", "GOTHIC");
-                if (fontName.Length == 0) fontName = _500_Prn.fontGothic;
-                using (Font f = new Font(fontName, v6.floatValue(pb.PrnGetValueFontStr(v6.floatValue(v6._getini(reg, "FONTSIZE")), 12))))
-                {
-                    _500_Prn.PRNBASICSETTING k = pb.prnBasicSettingInitialize(e, g, f);
-                    int maxLine = pb.prnGetValueLineMax(v6.floatValue(v6._getini(reg, landscape ? "LINEMAXPORTLATE" : "LINEMAX")), landscape ? _500_Prn.DEFAULTPRNLINEMAX_YOKO : _500_Prn.DEFAULTPRNLINEMAX_TATE);
-                    pd.TotalPageCount++;
-                    pb.prn2ge(1, 0, Text, g, f, Brushes.Black, k);
-                    pb.prn2ge(Math.Max(30, right - 28), 0, now + "  P." + pd.TotalPageCount, g, f, Brushes.Black, k);
-                    pb.prnL3geBox(1, 1, right, 2, g, f, Brushes.Gainsboro, k);
-                    pb.prn2ge(1, 1, head, g, f, Brushes.Black, k);
-                    for (int n = 2; pd.PrnLine < pd.PrnMax && n < maxLine; n++, pd.PrnLine++) pb.prn2ge(1, n, PrnLine(rows[pd.PrnLine]), g, f, Brushes.Black, k);
-                    e.HasMorePages = pd.PrnLine < pd.PrnMax && !pd.Stop;
-                }
-            };
-            if (preview)
-            {
-                new wndOutputPrnPreview(Text, @"SOFTWARE\MITEBEX\QDELI5\PRNPREVIEW", pd, new wndOutputPrnPreview.printerSetting(db.Md.prnSetting_public), Properties.Resources.qdeliicon,
-                    Properties.Resources.Ba, Properties.Resources.Bb, Properties.Resources.Bc, Properties.Resources.info1, Properties.Resources.info2, Properties.Resources.info3, Properties.Resources.info4).ShowDialog(this);
-            }
-            else
-            {
-                pd.Print();
-                v6.sxMsgBox(pd.Stop ? "印刷を中止しました" : "印刷しました", 4, Text);
-            }
         }
 
         void InitializeComponent()
