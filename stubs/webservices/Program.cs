@@ -49,6 +49,9 @@ namespace webservices {
 			Console.WriteLine("webservices: listening on http://127.0.0.1:" + port + "/, site folder " + Path.GetFullPath(site));
 			while (true) {
 				HttpListenerContext ctx = listener.GetContext();
+				// Each connection serves one request: a kept-alive one was at times reused by Mono's client as the
+				// stand-in closed it, and the next post or download was lost.
+				ctx.Response.KeepAlive = false;
 				try {
 					Handle(ctx);
 				} catch (Exception e) {
