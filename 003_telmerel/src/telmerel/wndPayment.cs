@@ -89,16 +89,7 @@ namespace telmerel
         void Save()
         {
             string tks = v6.srTrim(box["TksCode"].Text), date = v6.srTrim(box["Date"].Text);
-            if (!db.Tks.EnabledCheck(tks))
-            {
-                v6.sxMsgBoxCritical(tks.Length == 0 ? "得意先コードを入力してください。" : "得意先が登録されていません。", Text);
-                return;
-            }
-            if (!v6.isDate(date))
-            {
-                v6.sxMsgBoxCritical("入金日を正しく入力してください。", Text);
-                return;
-            }
+            if (!HeaderOk(tks, date, "入金日")) return;
             string defClass = ClassOf(db, tks);
             var sub = Lines().Where(r => v6.decimalValue(Cell(r, "Kingaku")) != 0).Select(r => db.Payment.SetSub(0, cur.id, cur.Code, date, tks, v6.srTrim(box["StaffCode"].Text),
                 "", "", "", "", "", "", "", "", "", Cell(r, "PaymentClassCode").Length > 0 ? Cell(r, "PaymentClassCode") : defClass,

@@ -129,16 +129,7 @@ namespace telmerel
         void Save()
         {
             string tks = v6.srTrim(box["TksCode"].Text), date = v6.srTrim(box["Date"].Text);
-            if (!db.Tks.EnabledCheck(tks))
-            {
-                v6.sxMsgBoxCritical(tks.Length == 0 ? "得意先コードを入力してください。" : "得意先が登録されていません。", Text);
-                return;
-            }
-            if (!v6.isDate(date))
-            {
-                v6.sxMsgBoxCritical("売上日を正しく入力してください。", Text);
-                return;
-            }
+            if (!HeaderOk(tks, date, "売上日")) return;
             var sub = Lines().Where(r => Cell(r, "ItemCode").Length > 0).Select(r => new _020_db_Sale.DATASUB
             {
                 ItemCode = Cell(r, "ItemCode"), ItemName = Cell(r, "ItemName"), I = Cell(r, "I"), C = Cell(r, "C"), Suryo = Cell(r, "Suryo"), Unit = Cell(r, "Unit"),

@@ -113,6 +113,24 @@ namespace telmerel
             return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow);
         }
 
+        /// <summary>
+        /// A slip needs a registered customer and a valid date (dateName in the message); else says which is wrong.
+        /// </summary>
+        protected bool HeaderOk(string tks, string date, string dateName)
+        {
+            if (!db.Tks.EnabledCheck(tks))
+            {
+                v6.sxMsgBoxCritical(tks.Length == 0 ? "得意先コードを入力してください。" : "得意先が登録されていません。", Text);
+                return false;
+            }
+            if (!v6.isDate(date))
+            {
+                v6.sxMsgBoxCritical(dateName + "を正しく入力してください。", Text);
+                return false;
+            }
+            return true;
+        }
+
         void FormKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F9 && e.Control) v6.windowSetCenter(this);
