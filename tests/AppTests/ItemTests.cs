@@ -113,8 +113,7 @@ namespace AppTests
             Type(w, "Code", "81");
             Type(w, "Name", "特価表");
             var grid = Find<DataGridView>(w, "grid1");
-            grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "8141").Cells[3].Value = "99";
-            Press(w, "button5");
+            Stroke(TypeCell(grid, grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "8141").Index, "Tanka", "99"), Keys.F5);   // F5 while the price is being typed
             w.Close();
             Assert.Equal("特価表", db.ItemTanka.GetName("81"));
             Assert.Equal("99", db.ItemTanka.GetTanka("81", "8141"));

@@ -111,6 +111,27 @@ namespace AppTests
         }
 
         [Fact]
+        public void LongVacation_ItemTypedIntoTheNewRow_IsStoredWithItsName()
+        {
+            Db.Fn.functionExec(_000_qdeli.MC_LongVacation);
+            TestDb.Seed("DELETE FROM Item WHERE Code='8921'; INSERT INTO Item (Code,Name) VALUES ('8921','休暇用牛乳');");
+            var w = Application.OpenForms.OfType<wndLongVacation>().Last();
+            Type(w, "Code", "89");
+            Type(w, "Date1", "2026/08/10");
+            Type(w, "Date2", "2026/08/12");
+            Type(w, "HDate", "2026/08/08");
+            var g = Find<DataGridView>(w, "dataGridView1");
+            Stroke(TypeCell(g, g.NewRowIndex, "C1", "8921"), Keys.Enter);
+            Stroke(TypeCell(g, 0, "I1", "2"), Keys.F5);
+            w.Close();
+            using (var con = Db.MySql.Connect())
+            {
+                var l = Db.LongVacation.ListSub(null, con).Single(x => x.Code == "89").sub.Single();
+                Assert.Equal(new[] { "8921", "休暇用牛乳", "2" }, new[] { l.C1, l.N1, l.I1 });
+            }
+        }
+
+        [Fact]
         public void RouteOrder_MovedInTheWindow_IsSavedAndReadBack()
         {
             Db.Course[0].Add(Db.Course[0].Set(0, "7", "東コース", "", "東", "", "", "", "", "", "", "2", "", "", "", "", ""), null);

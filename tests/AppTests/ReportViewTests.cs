@@ -160,6 +160,38 @@ namespace AppTests
         }
 
         [Fact]
+        public void ToTheCustomerList_ListsTheViewsCustomers()
+        {
+            string[] Listed(Form view)
+            {
+                using (StandIn.OnWindow<wndOutputPrnSel2>(f => Key(f, Keys.F5))) Key(view, Keys.F1);
+                return Rows(Application.OpenForms.OfType<wndTksDMListView>().Last(), 1).Select(x => x[1]).ToArray();
+            }
+            // one customer in the range: its row and the course header row
+            Assert.Equal(new[] { "8601" }, Listed(View<wndMonitorContructList, wndMonitorContructListView>(_000_qdeli.M_SYOHINHAISYOKU_ITIRAN,
+                "txtStartDate", "2026/05/11", "txtEndDate", "2026/05/12", "txtCourse1", "86", "txtCourse2", "86")));
+            Assert.Equal(new[] { "8601", "8602" }, Listed(View<wndMonitorBillSaleList, wndMonitorBillSaleListView>(_000_qdeli.M_URIAGEHOKOKUSHO,
+                "txtYear1", "2026", "txtMonth1", "4", "txtYear2", "2026", "txtMonth2", "4", "cmbMeisai", "1", "txtHCourse1", "86", "txtHCourse2", "87")));
+            Assert.Equal(new[] { "8601", "8602" }, Listed(View<wndMonitorItemSaleList, wndMonitorItemSaleListView>(_000_qdeli.M_SYOUHINHAISYOKU_PAPER,
+                "txtStartDate", "2026/05/11", "txtEndDate", "2026/05/12", "txtCourse1", "86", "txtCourse2", "87", "cmbMeisai", "1")));
+        }
+
+        [Fact]
+        public void View_PrintsToThePrinterAfterItsPreviews()
+        {
+            var v = View<wndMontiorDelivery, wndMonitorDeliveryView>(_000_qdeli.MC_Delivery, "txtStartDate", "2026/05/11", "txtDays", "3", "txtCourse1", "86", "txtCourse2", "86");
+            PrintDocument doc = null;
+            Assert.True(Assert.Single(Preview<wndMonitorDeliveriOutputSel>(v, Keys.F2, d => doc = d)) > 1000);
+            Assert.True(Assert.Single(Preview<wndMonitorDeliveriOutputSel>(v, Keys.F2)) > 1000);
+            bool? preview = null;
+            doc.BeginPrint += (s, e) => preview = doc.PrintController?.IsPreview ?? false;
+            using (AnswerOk())
+            using (StandIn.OnWindow<wndMonitorDeliveriOutputSel>(f => Key(f, Keys.F1)))
+                Key(v, Keys.F1);
+            Assert.False(preview);
+        }
+
+        [Fact]
         public void ItemRank_OutputsTheItemsInQuantityOrder()
         {
             var v = View<wndMonitorItemRankList, wndMonitorItemRankListView>(_000_qdeli.M_SYOUHINHAISYOKURANK, "txtStartDate", "2026/05/11", "txtEndDate", "2026/05/12",
@@ -193,6 +225,11 @@ namespace AppTests
             v.Controls.Find("txtCourse1", true)[0].Text = "86";
             v.Controls.Find("txtCourse2", true)[0].Text = "87";
             Key(v, Keys.F8);
+            bool closed = false, setting = false;
+            using (StandIn.OnWindow<wndOutputPrnSetting_Count>(f => { setting = true; f.Close(); }))
+            using (StandIn.OnWindow<wndMonitorCountOutputPrnSel>(f => { Key(f, Keys.F9); closed = !f.Visible; f.Close(); }))
+                Key(v, Keys.F1);
+            Assert.True(closed && !setting);   // F9 closes the output menu, as its button says
             List<string[]> csv = Export<wndMonitorCountOutputPrnSel>(v, false);
             Assert.Equal(csv, Export<wndMonitorCountOutputPrnSel>(v, true));
             Assert.Equal(new[] { "8611|幕の内弁当|1|1|1|1|1|1|1|7", "8612|減塩弁当|2|2|2|2|2|2|2|14", "|** 合計 **|3|3|3|3|3|3|3|21" }, csv.Skip(1).Select(Row));

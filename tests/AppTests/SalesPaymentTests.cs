@@ -20,11 +20,11 @@ namespace AppTests
         {
             if (seeded) return;
             seeded = true;
-            // customers 7501 credit sale, 7502 cash sale (payment with the sale), 7503-7505 payments; item 7511 at 150 yen, 10 %
+            // customers 7501 credit sale, 7502 cash sale (payment with the sale), 7503-7505 payments, 7506 lines typed in; item 7511 at 150 yen, 10 %
             TestDb.Seed("DELETE FROM Tks WHERE Code LIKE '75__'; DELETE FROM Item WHERE Code LIKE '75__'; DELETE FROM BillIndex WHERE TksCode LIKE '75__';" +
                 "INSERT INTO Tks (Code,Name,ShortName,PaymentCode,UriTanka,Oroshi_Genkin,Oroshi_NouhinPrn,Oroshi_Payment,Oroshi_PaymentClassCode) VALUES " +
                 "('7501','売上 一郎','一郎','1','1','2','2','2','1'),('7502','現金 二郎','二郎','1','1','1','2','1','3'),('7503','入金 三郎','三郎','1','1','2','2','2','1')," +
-                "('7504','取消 四郎','四郎','1','1','2','2','2','1'),('7505','機能 五郎','五郎','1','1','2','2','2','1');" +
+                "('7504','取消 四郎','四郎','1','1','2','2','2','1'),('7505','機能 五郎','五郎','1','1','2','2','2','1'),('7506','新行 六郎','六郎','1','1','2','2','2','1');" +
                 "INSERT INTO Item (Code,Name,Tanka1,Tax,UnitCode) VALUES ('7511','テスト牛乳','150','2','1');" +
                 "INSERT INTO BillIndex (TksCode,Year,Month,Date1,Date2,S5) VALUES ('7503','2026','10','2026/10/01','2026/10/31','5000');");
         }
@@ -86,6 +86,35 @@ namespace AppTests
             Press(c, "button8");
             Assert.Empty(Rows(c));
             c.Close();
+        }
+
+        [Fact]
+        public void LinesTypedIntoTheNewRow_FillFromTheirCodes_AndFKeysWorkWhileEditing()
+        {
+            var w = Open(new wndSale2(0, 0, "2026/11/08", "7506", db));
+            var g = Find<DataGridView>(w, "grid");
+            Stroke(TypeCell(g, g.NewRowIndex, "ItemCode", "7511"), Keys.Enter);
+            Assert.Equal("テスト牛乳", g.Rows[0].Cells["ItemName"].Value);
+            Stroke(TypeCell(g, 0, "Suryo", "2"), Keys.F5);   // F5 with the quantity still being edited
+            using (var con = db.MySql.Connect())
+            {
+                _020_db_Sale.DATASUB l = Assert.Single(db.Sale.ListSub("7506", "2026/11/08", "2026/11/08", con));
+                Assert.Equal(new[] { "テスト牛乳", "150", "2", "300" }, new[] { l.ItemName, l.Tanka, l.Suryo, l.Kingaku });
+            }
+
+            // F2 in the new row: the item chosen in the search fills a new line
+            g.Focus();
+            g.CurrentCell = g.Rows[g.NewRowIndex].Cells["ItemCode"];
+            using (StandIn.OnWindow<wndItemSearch>(f => { List(f).Items.Cast<ListViewItem>().First(i => i.Text == "7511").Selected = true; Find<Button>(f, "button1").PerformClick(); }))
+                Key(w, Keys.F2);
+            Assert.Equal(new[] { "7511", "テスト牛乳" }, new[] { g.Rows[1].Cells["ItemCode"].Value, g.Rows[1].Cells["ItemName"].Value });
+            w.Close();
+
+            var p = Open(new wndPayment(0, 0, "2026/11/08", "7506", db));
+            g = Find<DataGridView>(p, "grid");
+            Stroke(TypeCell(g, g.NewRowIndex, "PaymentClassCode", "1"), Keys.Enter);
+            Assert.Equal("集金", g.Rows[0].Cells["PaymentClassName"].Value);
+            p.Close();
         }
 
         [Fact]

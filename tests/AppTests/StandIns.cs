@@ -128,6 +128,26 @@ namespace AppTests
             return f;
         }
 
+        // A key pressed on the focused control c as the message loop hands it on (pre-processing, then the control's own handling).
+        public static void Stroke(Control c, Keys k)
+        {
+            Message m = Message.Create(c.Handle, 0x100, (IntPtr)k, IntPtr.Zero);   // WM_KEYDOWN
+            if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+                typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c, new object[] { m });
+            Application.DoEvents();
+        }
+
+        // v typed into the grid's cell as a user types it (the cell made current, its edit box given the text); the edit box, still editing.
+        public static Control TypeCell(DataGridView g, int row, string col, string v)
+        {
+            g.Focus();
+            g.CurrentCell = g.Rows[row].Cells[col];
+            g.BeginEdit(true);
+            g.EditingControl.Text = v;
+            Application.DoEvents();
+            return g.EditingControl;
+        }
+
         public static void Key(Form f, Keys k)
         {
             typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)

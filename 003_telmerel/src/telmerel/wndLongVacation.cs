@@ -27,11 +27,11 @@ namespace telmerel
             for (int i = 0; i < COLUMNS.Length; i++) dataGridView1.Columns.Add(COLUMNS[i], heads[i]);
             foreach (DataGridViewColumn c in dataGridView1.Columns) c.Width = c.Name[0] == 'N' ? 130 : 70;
             // an item code typed in fills its name
-            dataGridView1.CellEndEdit += (s, e) =>
+            dataGridView1.CellEndEdit += wndGridEdit.Landed(dataGridView1, (s, e) =>
             {
                 string c = dataGridView1.Columns[e.ColumnIndex].Name;
                 if (c == "C1" || c == "C2") dataGridView1.Rows[e.RowIndex].Cells["N" + c[1]].Value = db.Item.GetName(v6.srTrim(dataGridView1.Rows[e.RowIndex].Cells[c].Value));
-            };
+            });
             panel2.Height = 230;
             panel2.Controls.Add(dataGridView1);
             Start();

@@ -202,6 +202,11 @@ namespace telmerel
             e.Handled = true;
         }
 
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            return wndGridEdit.FKey(this, keyData, FormKeyDown) || base.ProcessCmdKey(ref msg, keyData);
+        }
+
         void FormKeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == '\r' || e.KeyChar == '\u001b' || e.KeyChar == '\t') e.Handled = true;

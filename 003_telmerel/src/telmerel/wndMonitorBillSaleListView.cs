@@ -748,9 +748,8 @@ namespace telmerel
                         case 5:
                             if (dataSize > 0)
                             {
-                                // Each distinct code is kept once, in row order. X is sized by
-                                // dSet.tksCodeSize, so the number of distinct codes must not
-                                // exceed it.
+                                // Each distinct customer code is kept once, in row order; total
+                                // rows have none. X is sized by dSet.tksCodeSize (all customers).
                                 string[] X = new string[dSet.tksCodeSize];
                                 int sizeX = 0;
                                 for (int i = 0; i < dataSize; i++)
@@ -764,7 +763,7 @@ namespace telmerel
                                             break;
                                         }
                                     }
-                                    if (chk)
+                                    if (chk && data[i].code.Length > 0)
                                     {
                                         X[sizeX] = data[i].code;
                                         sizeX++;
@@ -775,7 +774,7 @@ namespace telmerel
                                 {
                                     code[i] = X[i];
                                 }
-                                func.functionExec(4002, -1, 1, X);
+                                func.functionExec(4002, -1, 1, code);
                             }
                             break;
                     }

@@ -547,8 +547,8 @@ namespace telmerel
 								if (dataSize > 0)
 								{
 									// Collects each customer code once, in list order. Capacity
-									// tksCodeSize is enough because every row's code came from
-									// dSet.tksCode.
+									// tksCodeSize is enough because every customer row's code came
+									// from dSet.tksCode; route header rows have none.
 									string[] cData = new string[dSet.tksCodeSize];
 									int cSize = 0;
 									for (int i = 0; i < dataSize; i++)
@@ -562,7 +562,7 @@ namespace telmerel
 												break;
 											}
 										}
-										if (flg)
+										if (flg && data[i].tksCode.Length > 0)
 										{
 											cData[cSize] = data[i].tksCode;
 											cSize++;
@@ -573,7 +573,7 @@ namespace telmerel
 									for (int i = 0; i < cSize; i++)
 										tksCodes[i] = cData[i];
 
-									func.functionExec(4002, -1, 1, cData);
+									func.functionExec(4002, -1, 1, tksCodes);
 								}
 								break;
 						}

@@ -215,12 +215,12 @@ namespace telmerel {
                     functionMenu(8);
                     break;
                 case Keys.F9:
-                    // Ctrl+F9 only recentres the window and skips printer setup.
+                    // Ctrl+F9 only recentres the window; F9 closes, as its button does.
                     if ((ModifierKeys & Keys.Control) == Keys.Control) {
                         v6.windowSetCenter(this);//ウィンドウを親画面の中央に表示する
                         break;
                     }
-                    functionMenu(9);
+                    functionMenu(99);
                     break;
                 case Keys.F10:
                     functionMenu(10);

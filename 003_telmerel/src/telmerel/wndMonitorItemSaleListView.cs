@@ -606,7 +606,7 @@ namespace telmerel
                                 string[] tksCode = new string[dSet.tksCodeSize];
                                 int tksCodeSize = 0;
                                 // Customer codes are collected once each, in order of first
-                                // appearance among the rows.
+                                // appearance among the rows; subtotal and total rows have none.
                                 for (int i = 0; i < dataSize; i++)
                                 {
                                     bool haveFlag = true;
@@ -618,7 +618,7 @@ namespace telmerel
                                             break;
                                         }
                                     }
-                                    if (haveFlag)
+                                    if (haveFlag && data[i].tksCode.Length > 0)
                                     {
                                         tksCode[tksCodeSize] = data[i].tksCode;
                                         tksCodeSize++;
@@ -638,7 +638,7 @@ namespace telmerel
                                     backupTksCode = new string[0];
                                 }
                                 //＜＜選択先出庫メニュー＞＞
-                                func.functionExec(4002, -1, 1, tksCode);
+                                func.functionExec(4002, -1, 1, backupTksCode);
                             }
                             break;
                     }

@@ -261,6 +261,11 @@ namespace telmerel
             Close();
         }
 
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            return wndGridEdit.FKey(this, keyData, FormKeyDown) || base.ProcessCmdKey(ref msg, keyData);
+        }
+
         private void FormKeyDown(object sender, KeyEventArgs e)
         {
             Action a;

@@ -32,11 +32,11 @@ namespace telmerel
             Col("PaymentClassName", "入金種別", 220, true, false);
             Col("Kingaku", "入金額", 140, false, true);
             Col("Memo", "摘要", 480, false, false);
-            grid.CellValueChanged += (s, e) =>
+            grid.CellValueChanged += wndGridEdit.Landed(grid, (s, e) =>
             {
                 if (e.RowIndex < 0 || e.ColumnIndex != 0) ShowInfo();
                 else grid.Rows[e.RowIndex].Cells[1].Value = db.PaymentClass.GetName(Cell(grid.Rows[e.RowIndex], "PaymentClassCode"));
-            };
+            });
             box["TksCode"].Leave += (s, e) => ShowBalance();
             Body(140, 260, 1000, "機能", "検索", "入力選択", "先頭", "登録", "前へ", "次へ", "最後", "閉じる");
             Shown += (s, e) => ShowData((mode == 1 ? db.Payment.Get(id, this) : null) ?? db.Payment.Init(v6.srTrim(date).Length > 0 ? date : v6.timeToDay(), tks ?? "", this));

@@ -182,6 +182,11 @@ namespace telmerel
             }
         }
 
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            return wndGridEdit.FKey(this, keyData, FormKeyDown) || base.ProcessCmdKey(ref msg, keyData);
+        }
+
         void FormKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F9 && e.Control) v6.windowSetCenter(this);

@@ -44,7 +44,7 @@ namespace telmerel
             Col("Tanka", "単価", 100, false, true);
             Col("Kingaku", "金額", 120, true, true);
             Col("TaxMode", "税", 40, false, true);
-            grid.CellValueChanged += LineChanged;
+            grid.CellValueChanged += wndGridEdit.Landed(grid, LineChanged);
             Body(170, 300, 1000, "納品書", "検索", "行削除", "新規", "登録", "プリンタ設定", "", "", "閉じる");
             Shown += (s, e) => ShowData((mode == 1 ? db.Sale.Get(id, this) : null) ?? NewSlip(v6.srTrim(date).Length > 0 ? date : v6.timeToDay(), tks ?? ""));
         }
@@ -189,8 +189,8 @@ namespace telmerel
                     {
                         wndItemSearch wi = new wndItemSearch("", true, false, wndItemSearch.SEARCHMODE.OTHER, db);
                         if (wi.ShowDialog(this) != DialogResult.OK) break;
-                        if (grid.CurrentRow.IsNewRow) grid.Rows.Add();
-                        grid.Rows[grid.CurrentCell.RowIndex].Cells["ItemCode"].Value = wi.SelectedCode;
+                        int r = grid.CurrentRow.IsNewRow ? grid.Rows.Add() : grid.CurrentCell.RowIndex;
+                        grid.Rows[r].Cells["ItemCode"].Value = wi.SelectedCode;
                         break;
                     }
                     wndTksSearch wt = new wndTksSearch("", true, "", "", "", "", db);

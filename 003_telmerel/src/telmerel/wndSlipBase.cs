@@ -131,6 +131,11 @@ namespace telmerel
             return true;
         }
 
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            return wndGridEdit.FKey(this, keyData, FormKeyDown) || base.ProcessCmdKey(ref msg, keyData);
+        }
+
         void FormKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F9 && e.Control) v6.windowSetCenter(this);
