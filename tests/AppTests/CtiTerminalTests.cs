@@ -267,14 +267,16 @@ namespace AppTests
         }
     }
 
-    // The terminal send (wndJyunroTerminalSendProgress into DELINAVI) for the first delivery course slot, point 91 linked to
-    // the machine's terminal, point 92 to none, on 2026/06/03; the payment monitor of the terminals (wndPaymentMonitor mode 1).
-    public class TerminalTests : IClassFixture<TerminalMachine>
+    // With delivery navigation on: the terminal send (F5 of the delivery route conditions, wndJyunroTerminalSendProgress into
+    // DELINAVI) for the first delivery course slot, point 91 linked to the machine's terminal, point 92 to none, on 2026/06/03;
+    // the payment monitor of the terminals (F6 of the payment monitor, wndPaymentMonitor mode 1); the settings window of 設定.
+    public class TerminalTests : IClassFixture<TerminalMachine>, IDisposable
     {
         const string DATE = "2026/06/03";
         readonly TerminalMachine m;
         readonly _020_db db;
         readonly int slot;
+        readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
 
         public TerminalTests(TerminalMachine machine)
         {
@@ -295,11 +297,22 @@ namespace AppTests
             Contracts.Save("9102", Contracts.Line("9112", "2026/06/01", "", 500, 1, Contracts.Daily("1"), "A9102"), Contracts.Line("9111", "2026/06/01", "", 500, 1, Contracts.Daily("1"), "B9102"));
             Contracts.Save("9103", Contracts.Line("9111", "2026/05/01", "2026/05/31", 500, 1, Contracts.Daily("1"), "A9103"));   // ended before the day
             Contracts.Save("9104", Contracts.Line("9111", "2026/06/01", "", 500, 1, Contracts.Daily("1"), "A9104"));
+            db.DeliNavi.Enabled(true);
         }
 
-        DialogResult Send()
+        public void Dispose()
         {
-            using (var w = new wndJyunroTerminalSendProgress("端末送信", db.CourseBase.NameGet(slot), DATE, "", "", "", slot, _020_db_CourseBase.TYPE.HAITATSU, db)) return w.ShowDialog();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList()) f.Close();
+        }
+
+        // 配達順路表 of the menu: the day typed, F5 端末送信
+        void Send()
+        {
+            db.Fn.functionExec(_000_qdeli.MC_Delivery, slot);
+            var c = Application.OpenForms.OfType<wndMontiorDelivery>().Last();
+            Type(c, "txtStartDate", DATE);
+            Key(c, Keys.F5);
+            c.Close();
         }
 
         // tkscode|itemcode|suryo|kanryo of the day's stops, in stored order
@@ -315,7 +328,7 @@ namespace AppTests
         [Fact]
         public void TerminalSend_WritesTheDaysStopsOfThePointsCustomersForItsTerminal()
         {
-            Assert.Equal(DialogResult.OK, Send());
+            Send();
             Assert.Equal("9101|青木 一郎|北町1-1|011-111-1111|91|北|2|9111|日替弁当|日替|2|1|2|" + m.Serial,
                 Stops("tkscode,tksname,tksaddr1,tkstel1,coursecode,coursename,coursenum,itemcode,itemname,itemshortname,suryo,syukincode,kanryo,ssid").First(s => s.StartsWith("9101|")));
             _020_db_Navi.LOG log = db.DeliNavi.GetLog(1).Single();
@@ -328,10 +341,10 @@ namespace AppTests
             m.Seed("INSERT INTO DELINAVI (date,hskubun,courseno,coursecode,tkscode,itemcode,suryo,kanryo,ssid) VALUES " +
                 "('" + DATE + "',1," + slot + ",'91','9102','9112','1',1,'" + m.Serial + "')," +     // delivered on the terminal
                 "('" + DATE + "',1," + slot + ",'91','9101','9112','5',2,'" + m.Serial + "');");     // sent before, since changed
-            Assert.Equal(DialogResult.OK, Send());
+            Send();
             Assert.Equal(new[] { "9102|9112|1|1", "9102|9111|1|2", "9101|9111|2|2", "9105|||2" }, Stops());
             // 9103 has nothing that day, 9104's point 92 has no terminal; 9105 (wholesale class) is listed without items
-            Assert.Equal(DialogResult.OK, Send());
+            Send();
             Assert.Equal(4, Stops().Count);   // sending again gives the same stops
         }
 
@@ -340,17 +353,55 @@ namespace AppTests
         {
             m.Seed("INSERT INTO PaymentSub (refid,Date,TksCode,PaymentClassCode,Kingaku,Memo,deviceid) VALUES " +
                 "(1,'2026/06/03','9101','1','3000','集金'," + m.DeviceId + "),(2,'2026/06/04','9102','1','1500','',0);");
-            var where = db.Calc.paymentMonitorWhere();
-            where.date1 = "2026/06/01";
-            where.date2 = "2026/06/30";
-            using (var w = Open(new wndPaymentMonitor(where, 1, db)))
+            db.Fn.functionExec(_000_qdeli.M_NYUKIN_MONITOR);
+            var p = Application.OpenForms.OfType<wndPaymentMonitor>().Last();
+            Type(p, "txtDate1", "2026/06/01");
+            Type(p, "txtDate2", "2026/06/30");
+            Key(p, Keys.F6);
+            var w = Application.OpenForms.OfType<wndPaymentMonitor>().Last();
+            Assert.Equal("端末入金モニター", w.Text);
+            string[][] rows = null;
+            Poll.Until(() => (rows = Rows(w)).Length == 3, "the terminal payments were not listed");
+            Assert.Equal(new[] { "2026/06/03", "9101", "3,000", "配送1号" }, new[] { rows[0][0], rows[0][1], rows[0][4], rows[0][6] });
+            Assert.Equal(new[] { "2026/06/04", "9102", "1,500", "" }, new[] { rows[1][0], rows[1][1], rows[1][4], rows[1][6] });
+            Assert.Equal("4,500", rows[2][4]);
+        }
+
+        // 設定 → 配達ナビ設定 of the main menu: what F5 stored, as the window opened again shows it
+        [Fact]
+        public void NaviSettings_AreStoredAndReadBackThroughTheWindow()
+        {
+            string other = "QDT-" + Guid.NewGuid().ToString("N");
+            TestDb.Sql("INSERT INTO QDELI5ACCOUNT.DEVICE (name,serialnumber,share_licensekey,share_password,enabled) VALUES ('配送2号','" + other + "','','" + m.Password + "',1)");
+            db.Tax.InvoiceInformation(true);
+            var w = Open(new wndMain(db));
+            Pick(w, "comboBox1", slot);
+            Key(w, Keys.F8);
+            Func<Form, DataGridView> devices = f => Find<DataGridView>(f, "devices"), points = f => Find<DataGridView>(f, "points");
+            using (StandIn.OnWindow<wndDeliNaviSetting>(f =>
             {
-                string[][] rows = Rows(w);
-                Assert.Equal(new[] { "2026/06/03", "9101", "3,000", "配送1号" }, new[] { rows[0][0], rows[0][1], rows[0][4], rows[0][6] });
-                Assert.Equal(new[] { "2026/06/04", "9102", "1,500", "" }, new[] { rows[1][0], rows[1][1], rows[1][4], rows[1][6] });
-                Assert.Equal("4,500", rows[2][4]);
-                w.Close();
-            }
+                Poll.Until(() => points(f).Rows.Count == 2, "the course's points were not listed");
+                Pick(f, "ENABLED", 1);
+                Pick(f, "SIMPLE", 0);
+                devices(f).Rows[0].Cells[2].Value = "2:使用しない";
+                devices(f).CurrentCell = devices(f).Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == other).Cells[0];
+                Key(f, Keys.F3);                                            // 配送2号 off the licence
+                points(f).Rows[0].Cells[2].Value = "0:なし";                // 91
+                points(f).Rows[1].Cells[2].Value = m.DeviceId + ":配送1号";   // 92
+                Key(f, Keys.F5);
+            }))
+                Key(w, Keys.F3 | Keys.Shift);
+            string[] seen = null;
+            Func<DataGridView, string> grid = g => string.Join(" / ", g.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
+            using (StandIn.OnWindow<wndDeliNaviSetting>(f =>
+            {
+                Poll.Until(() => points(f).Rows.Count == 2, "the course's points were not listed");
+                seen = new[] { f.Controls["ENABLED"].Text, f.Controls["SIMPLE"].Text, grid(devices(f)), grid(points(f)) };
+                Key(f, Keys.F9);
+            }))
+                Key(w, Keys.F3 | Keys.Shift);
+            CloseMain(w);
+            Assert.Equal(new[] { "使用しない", "使用する", "配送1号|" + m.Serial + "|2:使用しない", "91|北町|0:なし / 92|南町|" + m.DeviceId + ":配送1号" }, seen);
         }
     }
 }

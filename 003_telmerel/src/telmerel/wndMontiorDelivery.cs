@@ -5,6 +5,8 @@ namespace telmerel
     /// Conditions of wndMonitorDeliveryView: first day and number of days, maker / item class / item,
     /// and the delivery course range whose customers the sheet lists in route order (the record has
     /// no course fields, so the range is kept under H_RegKey COURSE1/COURSE2 for the next opening).
+    /// With delivery navigation on, F5 端末送信 sends the first day's deliveries of the slot to the
+    /// handheld terminals of its points (wndJyunroTerminalSendProgress; maker and item class as given).
     /// </summary>
     public class wndMontiorDelivery : wndMonitorBase
     {
@@ -24,6 +26,14 @@ namespace telmerel
             Field("txtMaker", "メーカー", dSet.makerCode, 50);
             Field("txtItemClass", "商品分類", dSet.itemClassCode, 50);
             Field("txtItem", "商品", dSet.itemCode, 70);
+            if (db.DeliNavi.Enabled()) Key(5, "端末送信");
+        }
+
+        protected override void functionMenu(int index)
+        {
+            if (index == 5 && DateOk("txtStartDate"))
+                new wndJyunroTerminalSendProgress("端末送信", db.CourseBase.NameGet(slot), Val("txtStartDate"), "", Val("txtMaker"), Val("txtItemClass"), slot, db.CourseBase.CourseTypeGet(slot), db).ShowDialog(this);
+            else base.functionMenu(index);
         }
 
         protected override bool Run()

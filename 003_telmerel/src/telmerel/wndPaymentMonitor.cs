@@ -7,7 +7,8 @@ namespace telmerel
 {
     /// <summary>
     /// The payment lines entered for the period (_020_db_Payment.Monitor). mode 1: the lines entered
-    /// on the handheld terminals with their device (TerminalMonitor); the menu opens mode 0.
+    /// on the handheld terminals with their device (TerminalMonitor); the menu opens mode 0, whose F6
+    /// opens mode 1 with its conditions when delivery navigation is on.
     /// </summary>
     public class wndPaymentMonitor : wndPaymentListBase
     {
@@ -26,8 +27,15 @@ namespace telmerel
             if (mode == 1) Column("端末", 16, false);
             Key(1, "出力");
             Key(7, "得意先台帳");
+            if (mode == 0 && db.DeliNavi.Enabled()) Key(6, "端末入金");
             Key(8, "表示");
             Key(9, "閉じる");
+        }
+
+        protected override void functionMenu(int index)
+        {
+            if (index == 6 && mode == 0 && db.DeliNavi.Enabled()) new wndPaymentMonitor(Where(), 1, db).Show();
+            else base.functionMenu(index);
         }
 
         protected override void Reload()
