@@ -13,7 +13,7 @@ namespace AppTests
     // and the main menu.
     public class StartTests : IDisposable
     {
-        const string COMMON = @"SOFTWARE\MITEBEX\QDELI5\COMMON";
+        const string COMMON = @"SOFTWARE\MITEBEX\QDELI5\COMMON", LIC = @"SOFTWARE\MITEBEX\QDELI5\LIC";
         readonly _020_db db = _020_db.Instance();
         readonly string guid;
         readonly List<string> shown = new List<string>();
@@ -117,6 +117,71 @@ namespace AppTests
             finally
             {
                 TestDb.Sql("DELETE FROM QDELI5ACCOUNT.LICENSE WHERE serialnumber='" + ssid + "'");
+            }
+        }
+
+        // ヘルプ (F7) → ライセンス (F4) of the main menu on a machine whose row the start made; act on the window, messages answered OK
+        List<string> LicenceWindow(string ssid, Action<wndLicense> act)
+        {
+            var texts = new List<string>();
+            db.v6._putini(COMMON, "LIC_GUID", ssid);
+            Assert.True(db.License.Open());
+            db.License.CheckLicense(ssid);
+            TestDb.Db.Tax.InvoiceInformation(true);   // the invoice notice was confirmed before
+            var w = Open(new wndMain(TestDb.Db));
+            using (AnswerOk(texts))
+            using (StandIn.OnWindow<wndLicense>(f => { act(f); f.Close(); }))
+            {
+                Key(w, Keys.F7);
+                Key(w, Keys.F4);
+            }
+            CloseMain(w);
+            return texts;
+        }
+
+        [Fact]
+        public void LicenceWindow_ShowsTheMachinesIdAndRow_AndRefusesAMalformedKey_WritingNothing()
+        {
+            string ssid = "test-" + Guid.NewGuid().ToString("N"), shown = null, dates = null, lic = db.v6._getini(LIC, "LICENCEKEY");
+            try
+            {
+                List<string> texts = LicenceWindow(ssid, f =>
+                {
+                    shown = Find<Label>(f, "lblSerial").Text;
+                    dates = Find<Label>(f, "lblDates").Text;
+                    Type(f, "txtKey", "QD5K-1234");
+                    Key(f, Keys.F1);
+                });
+                Assert.Equal(ssid, shown);
+                Assert.Contains(LicenceValue("firstdatetime", ssid), dates);
+                Assert.Contains("ライセンスキーが正しくありません", Assert.Single(texts));
+                Assert.Equal("", LicenceValue("licensekey", ssid));
+                Assert.Equal(lic, db.v6._getini(LIC, "LICENCEKEY"));
+            }
+            finally
+            {
+                TestDb.Sql("DELETE FROM QDELI5ACCOUNT.LICENSE WHERE serialnumber=@0", ssid);
+            }
+        }
+
+        [Fact]
+        public void LicenceWindow_RefusesAShareKeyAndPasswordThatNoRowHolds()
+        {
+            string ssid = "test-" + Guid.NewGuid().ToString("N");
+            try
+            {
+                List<string> texts = LicenceWindow(ssid, f =>
+                {
+                    Type(f, "txtShareKey", "QD5KABCDEFGHIJKLM");
+                    Type(f, "txtSharePass", "password");
+                    Key(f, Keys.F2);
+                });
+                Assert.Contains("共有するライセンスが見つかりません", Assert.Single(texts));
+                Assert.Equal("", LicenceValue("share_licencekey", ssid));
+            }
+            finally
+            {
+                TestDb.Sql("DELETE FROM QDELI5ACCOUNT.LICENSE WHERE serialnumber=@0", ssid);
             }
         }
 

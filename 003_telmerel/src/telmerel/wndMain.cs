@@ -50,7 +50,7 @@ namespace telmerel
                     Fn("単位登録", _000_qdeli.MC_M_S_TANNI_ENT), Fn("配達パターン登録", _000_qdeli.MC_M_S_PATTAN_ENT), Fn("製造場所登録", _000_qdeli.MC_M_S_SEIZOU_ENT), Fn("人財単価情報", _000_qdeli.MC_M_RUNTIMEHOURRATE) },
                 new[] { Fn("口座登録", _000_qdeli.MC_M_S_BANK_ENT), Fn("入金種別登録", _000_qdeli.MC_M_S_NYUKIN_ENT), Fn("配送種別登録", _000_qdeli.MC_M_S_HAISO_ENT), Fn("売上種別登録", _000_qdeli.MC_M_S_SHUBETSU_ENT),
                     Fn("摘要登録", _000_qdeli.MC_M_TEKIYO_ENT), Fn("行事登録", _000_qdeli.MC_M_S_GYOMU_ENT) },
-                new[] { Fn("取扱い説明書", _000_qdeli.HELP_MANUAL_ONLINE), Fn("ショップ1", 6506), Fn("ショップ2", 6507) },
+                new[] { Fn("取扱い説明書", _000_qdeli.HELP_MANUAL_ONLINE), Fn("ショップ1", 6506), Fn("ショップ2", 6507), Do("ライセンス", () => new wndLicense(db).ShowDialog(this)) },
                 // F8:設定→F2:お店情報設定 as wndInformation2's text tells the user
                 new[] { Do("請求書の印刷設定", md.prnSetting_bill), Do("お店情報設定", () => new wndPreference_Shop(db).ShowDialog(this)), Do("一般帳票プリンタ設定", md.prnSetting_public),
                     Do("納品伝票・卸し伝票プリンタ設定", () => md.prnSetting_invoice(Left, Top)), Do("ラベル印刷プリンタ設定", md.prnSetting_label), Do("はがき印刷プリンタ設定", md.prnSetting_hagaki),
