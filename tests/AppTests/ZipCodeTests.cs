@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 using _900VB6LIKEMODULES;
+using telmerel;
+using static AppTests.Ui;
 
 namespace AppTests
 {
@@ -56,6 +58,31 @@ namespace AppTests
 
             Assert.False(zip.Search("9999999", null).enabled);
             Assert.False(zip.SearchFromAddr("沖縄県那覇市", null).enabled);
+        }
+
+        // The customer ledger looks up each box as the user leaves it with Enter.
+        [Fact]
+        public void CustomerLedger_FillsTheAddressOfAPostcode_AndThePostcodeOfAnAddress()
+        {
+            var w = Open(new wndTks(0, 0, "", "", "", TestDb.Db));
+            void Enter(string box, string text) { var t = Find<TextBox>(w, box); t.Focus(); t.Text = text; Key(w, Keys.Return); }
+            string[] Boxes() => new[] { "txtPostCode", "txtAddr1", "txtAddr2" }.Select(b => Find<TextBox>(w, b).Text).ToArray();
+
+            Enter("txtPostCode", "1000001");
+            Assert.Equal(new[] { "100-0001", "東京都千代田区千代田", "" }, Boxes());
+            using (StandIn.OnWindow<wndZipCodeWebSelect>(f =>
+            {
+                f.Controls.OfType<ListView>().Single().Items[1].Selected = true;
+                f.Controls.OfType<Button>().Single(b => b.Text == "F7:決定").PerformClick();
+            }))
+                Enter("txtPostCode", "600-8216");
+            Assert.Equal(new[] { "600-8216", "京都府京都市下京区烏丸通七条下る東塩小路町", "" }, Boxes());
+
+            Type(w, "txtPostCode", "");
+            Type(w, "txtAddr1", "東京都新宿区新宿");
+            Enter("txtAddr2", "３－３８－１");
+            Assert.Equal(new[] { "160-0022", "東京都新宿区新宿", "３－３８－１" }, Boxes());
+            w.Close();
         }
     }
 }

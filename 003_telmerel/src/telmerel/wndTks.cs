@@ -34,6 +34,8 @@ namespace telmerel
         _020_db db;
         _900_VB6Modules v6;
         _020_db_Tks.DATA cur;
+        _802_ZipCodeWeb zip;
+        string zipShown;   // the postcode shown or last looked up
         TabControl tabControl1 = new TabControl();
         Dictionary<string, TextBox> box = new Dictionary<string, TextBox>();
 
@@ -55,6 +57,9 @@ namespace telmerel
             FormClosing += WndClosing;
             Shown += (s, e) => ShowData((mode == 1 ? db.Tks.Get(id, this) : null) ?? db.Tks.Init(this));
             KeyPreview = true;
+            zip = new _802_ZipCodeWeb(H_RegKey, v6);
+            box["PostCode"].Leave += (s, e) => ZipSearch(true);
+            box["Addr2"].Leave += (s, e) => ZipSearch(false);
         }
 
         // get (v == null) or set a member of DATA named as in PAGES
@@ -84,9 +89,25 @@ namespace telmerel
         {
             cur = d;
             foreach (var b in box) b.Value.Text = Member(d, b.Key, null);
+            zipShown = d.PostCode;
             Text = "得意先登録" + (d.id == 0 ? "　(新規)" : "");
             tabControl1.SelectedIndex = 0;
             box["Code"].Focus();
+        }
+
+        // 郵便番号検索 (_802_ZipCodeWeb): a new postcode gives 住所1 (都道府県 市区町村 町域; 住所2 keeps 番地 and building, as the
+        // labels and bills print them), or with no postcode 住所1 + 住所2 give the postcode; several hits are chosen in its window
+        void ZipSearch(bool byCode)
+        {
+            string code = v6.srTrim(box["PostCode"].Text), a1 = v6.srTrim(box["Addr1"].Text), a2 = v6.srTrim(box["Addr2"].Text);
+            if (byCode ? code.Length == 0 || code == zipShown : code.Length > 0 || a1.Length + a2.Length == 0) return;
+            _802_ZipCodeWeb.ZIP z = byCode ? zip.Search(code, this) : zip.SearchFromAddr(a1, a2, this);
+            if (z.enabled)
+            {
+                box["PostCode"].Text = z.zipcode7;
+                if (byCode) box["Addr1"].Text = z.pref + z.addr1 + z.addr2;
+            }
+            zipShown = v6.srTrim(box["PostCode"].Text);
         }
 
         void Save()
