@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 using _900VB6LIKEMODULES;
@@ -68,6 +70,35 @@ namespace AppTests
             Publish("telmerel.exe", "app", new DateTime(2024, 7, 1, 8, 0, 0));
             Assert.False(always.UpdateChk());                                       // a version without upd.exe is not taken
             Assert.Equal("2024/06/01 08:00:00", v6._getini(Reg, "LATESTUPDATE"));
+        }
+
+        // The main window as the program opens it: a newer version of QDELI5 on the site is downloaded at start and offered.
+        [Fact]
+        public void MainWindow_AtStart_DownloadsANewerVersion_AndOffersIt()
+        {
+            const string Q5 = @"SOFTWARE\MITEBEX\QDELI5\AUTOUPDATE";
+            string site = Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(published), "QDELI5")).FullName;
+            File.WriteAllText(Path.Combine(site, "upd.exe"), "updater QDELI5");
+            Registry.CurrentUser.DeleteSubKeyTree(Q5, false);   // never checked
+            var w = new telmerel.wndMain(TestDb.Db);
+            string offered = null;
+            try
+            {
+                using (StandIn.OnWindow<wndSxMsgBox>(f => { offered = string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)); f.Close(); }))   // not now
+                using (StandIn.OnWindow<telmerel.wndInformation2>(f => f.Close()))
+                    Ui.Open(w);
+                Assert.Equal("updater QDELI5", File.ReadAllText(v6._getini(Q5, "UPDATEPROGRAM")));
+                Assert.Contains("最新版をダウンロードしました", offered);
+                Assert.True(w.Visible);
+            }
+            finally
+            {
+                Ui.CloseMain(w);
+                v6.kill(Path.GetTempPath() + "QDELI5upd");
+                v6.kill(Path.GetTempPath() + "QDELI5upd.zip");
+                Registry.CurrentUser.DeleteSubKeyTree(Q5, false);
+                if (v6._getini(@"SOFTWARE\MITEBEX\AUTOUPDATE", "APPKEY") == "QDELI5") Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\MITEBEX\AUTOUPDATE", false);
+            }
         }
     }
 }

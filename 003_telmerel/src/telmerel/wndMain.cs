@@ -132,6 +132,16 @@ namespace telmerel
 
         void WndShown(object sender, EventArgs e)
         {
+            // 自動アップデート: at most every 14 days a newer version on the update site is downloaded; once one is, the user is
+            // asked, and its updater replaces the program after this one has ended
+            var upd = new _935_AutoUpDate(_935_AutoUpDate.APPKEY.QDELI5, global::telmerel.Properties.Resources.loader, v6, this);
+            upd.UpdateChk();
+            if (upd.UpdateInquiry())
+            {
+                upd.Update();
+                Close();
+                return;
+            }
             // the invoice notice shows at every start until its "don't show again" is confirmed (INVOICE/INFORMATION 1, kept by Tax.InvoiceInformation)
             if (!db.Sys.GetValue(@"SOFTWARE\MITEBEX\QDELI5\INVOICE", "INFORMATION").Equals("1"))
             {
