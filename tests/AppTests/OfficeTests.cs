@@ -329,5 +329,25 @@ namespace AppTests
                 TestDb.Reopen();
             }
         }
+
+        // F8 設定 → S+F3 V3切り替え, confirmed: under Mono there is no OLE DB to read the old version's Access files with
+        [Fact]
+        public void V3Conversion_FromTheSettingsPage_SaysTheOldDataCantBeOpened_AndChangesNothing()
+        {
+            TestDb.Seed("DELETE FROM Tks WHERE Code='9061'; INSERT INTO Tks (Code,Name) VALUES ('9061','V3前の得意先')");
+            var w = new wndMain(db);
+            using (StandIn.OnWindow<wndInformation2>(f => f.Close()))
+                Open(w);
+            using (AnswerOk(messages))
+            {
+                Key(w, Keys.F8);
+                Key(w, Keys.Shift | Keys.F3);
+            }
+            CloseMain(w);
+            Assert.Equal(2, messages.Count);
+            Assert.Contains("V3のデータを取り込みます", messages[0]);
+            Assert.Contains("OleDb is not implemented", messages[1]);
+            Assert.Equal("V3前の得意先", TestDb.Sql("SELECT Name FROM " + TestDb.Name + ".Tks WHERE Code='9061'"));
+        }
     }
 }

@@ -55,7 +55,7 @@ namespace telmerel
                 new[] { Do("請求書の印刷設定", md.prnSetting_bill), Do("お店情報設定", () => new wndPreference_Shop(db).ShowDialog(this)), Do("一般帳票プリンタ設定", md.prnSetting_public),
                     Do("納品伝票・卸し伝票プリンタ設定", () => md.prnSetting_invoice(Left, Top)), Do("ラベル印刷プリンタ設定", md.prnSetting_label), Do("はがき印刷プリンタ設定", md.prnSetting_hagaki),
                     Do("配達順路表プリンタ設定", md.prnSetting_Delivery), Do("配食集計表プリンタ設定", md.prnSetting_Honsu), Do("郵便振替請求書プリンタ設定", md.prnSetting_BillPostOffice),
-                    Do("会社情報の印刷設定", md.prnSetting_PartTimeJob) } };
+                    Do("会社情報の印刷設定", md.prnSetting_PartTimeJob), Do("V3切り替え", () => new wndMdb_V3(db).ShowDialog(this)) } };
             titles = new[] { "メニュー", "日次業務", "請求・入金", "集計表", "契約・得意先集計", "得意先・商品台帳", "区分台帳", "ヘルプ", "設定" };
             InitializeComponent();
             Icon = global::telmerel.Properties.Resources.qdeliicon;
