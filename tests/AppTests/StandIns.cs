@@ -13,6 +13,7 @@ using System.Threading;
 using System.Windows.Forms;
 using _900VB6LIKEMODULES;
 using Xunit;
+using Xunit.Abstractions;
 using Timer = System.Windows.Forms.Timer;
 
 namespace AppTests
@@ -95,6 +96,16 @@ namespace AppTests
 
     [CollectionDefinition("web")]
     public class WebCollection : ICollectionFixture<WebSite> { }
+
+    /// <summary>
+    /// The web collection runs first: once the program's CTI listener has handled calls in this process, Mono at times
+    /// loses the completion of a later HTTP request, which then waits for its timeout (seen, cause not found).
+    /// </summary>
+    public class WebFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections) =>
+            collections.OrderBy(c => c.DisplayName == "web" ? 0 : 1);
+    }
 
     public static class Poll
     {
