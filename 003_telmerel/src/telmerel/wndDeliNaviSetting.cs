@@ -18,7 +18,6 @@ namespace telmerel
         private readonly DataGridView devices, points;
         private readonly List<_001_License.DEVICEDATA> devicelist;
         private readonly Dictionary<int, List<_020_db_Navi.SETTING>> slots = new Dictionary<int, List<_020_db_Navi.SETTING>>();
-        private int slot = -1;
 
         // courseNo: the slot shown first (the main menu's course)
         public wndDeliNaviSetting(int courseNo, _020_db db)
@@ -48,7 +47,7 @@ namespace telmerel
         private void CourseShow()
         {
             Keep();
-            slot = course.SelectedIndex;
+            int slot = course.SelectedIndex;
             if (!slots.ContainsKey(slot)) slots[slot] = db.DeliNavi.InitSetting(slot, "", db.CourseBase.CourseTypeGet(slot), devicelist, this).SettingList;
             points.Rows.Clear();
             foreach (var m in slots[slot]) points.Rows[points.Rows.Add(m.coursecode, db.Course[slot].GetName(m.coursecode), Item(points, 2, m.tarminalid))].Tag = m;
