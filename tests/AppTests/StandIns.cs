@@ -52,13 +52,13 @@ namespace AppTests
             return port;
         }
 
-        /// <summary>Once the code under test shows a window of type T (modal on this thread), runs act on it.</summary>
-        public static Timer OnWindow<T>(Action<T> act) where T : Form
+        /// <summary>Once the code under test shows a window of type T (modal on this thread) and it is ready, runs act on it.</summary>
+        public static Timer OnWindow<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
         {
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
             {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && (ready == null || ready(x)));
                 if (f != null) { t.Stop(); act(f); }
             };
             t.Start();
@@ -235,14 +235,14 @@ namespace AppTests
             return px.Count(c => (c >> 24 & 0xff) > 128 && (c >> 16 & 0xff) + (c >> 8 & 0xff) + (c & 0xff) < 300);
         }
 
-        // Once a print preview shows: the ink of its pages added, the preview closed (seen gets its document first).
+        // Once a print preview shows and is not drawing its pages: the ink of its pages added, the preview closed (seen gets its document first).
         public static Timer OnPreview(List<int> ink, Action<PrintDocument> seen = null) => StandIn.OnWindow<wndOutputPrnPreview>(f =>
         {
             PrintDocument d = Previewed(f);
             seen?.Invoke(d);
             ink.AddRange(Ink(d));
             f.Close();
-        });
+        }, f => !(Previewed(f) is sxPrintDocument d && d.PRINTSTART));
 
         // F1 on a view, choice on its output menu TMenu: the ink of the pages previewed.
         public static List<int> Preview<TMenu>(Form view, Keys choice, Action<PrintDocument> seen = null) where TMenu : Form
