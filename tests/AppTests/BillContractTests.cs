@@ -52,7 +52,7 @@ namespace AppTests
                             f.Controls["textBox1"].Text = db.DeletePassword;
                             ((Button)f.Controls["button1"]).PerformClick();
                         }
-                        else if (f is wndOutputPrnPreview)
+                        else if (f is wndOutputPrnPreview && PreviewReady(f))
                         {
                             Ink.AddRange(Ui.Ink(Previewed(f)));
                             f.Close();

@@ -239,7 +239,7 @@ namespace AppTests
                 ToFile(d, false);
                 d.Print();
                 f.Close();
-            }))
+            }, PreviewReady))
                 Press(p, "button2");
             Assert.Equal(2, Trim(Drawn(ps)).Count(x => x == "￥4,950"));   // 払込取扱票 and 受領証
             p.Close();

@@ -217,6 +217,9 @@ namespace AppTests
 
         public static PrintDocument Previewed(Form preview) => Find<PrintPreviewControl>(preview, "printPreviewControl1").Document;
 
+        // The preview is not drawing its pages (its timer may tick while Mono's preview prints them).
+        public static bool PreviewReady(Form preview) => !(Previewed(preview) is sxPrintDocument d && d.PRINTSTART);
+
         // The dark pixels of each page of the document, printed again as preview pages.
         public static List<int> Ink(PrintDocument doc)
         {
@@ -242,7 +245,7 @@ namespace AppTests
             seen?.Invoke(d);
             ink.AddRange(Ink(d));
             f.Close();
-        }, f => !(Previewed(f) is sxPrintDocument d && d.PRINTSTART));
+        }, PreviewReady);
 
         // F1 on a view, choice on its output menu TMenu: the ink of the pages previewed.
         public static List<int> Preview<TMenu>(Form view, Keys choice, Action<PrintDocument> seen = null) where TMenu : Form
