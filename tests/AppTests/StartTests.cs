@@ -165,18 +165,20 @@ namespace AppTests
         }
 
         [Fact]
-        public void LicenceWindow_RefusesAShareKeyAndPasswordThatNoRowHolds()
+        public void LicenceWindow_RefusesAnEmptyShareKey_AndAShareKeyAndPasswordThatNoRowHolds()
         {
             string ssid = "test-" + Guid.NewGuid().ToString("N");
             try
             {
                 List<string> texts = LicenceWindow(ssid, f =>
                 {
+                    Key(f, Keys.F2);
                     Type(f, "txtShareKey", "QD5KABCDEFGHIJKLM");
                     Type(f, "txtSharePass", "password");
                     Key(f, Keys.F2);
                 });
-                Assert.Contains("共有するライセンスが見つかりません", Assert.Single(texts));
+                Assert.Equal(2, texts.Count);
+                Assert.All(texts, t => Assert.Contains("共有するライセンスが見つかりません", t));
                 Assert.Equal("", LicenceValue("share_licencekey", ssid));
             }
             finally

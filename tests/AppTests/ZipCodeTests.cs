@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -30,17 +31,27 @@ namespace AppTests
         public void SeveralHits_AreChosenInTheSelectWindow_CancelGivesNothing()
         {
             _802_ZipCodeWeb.ZIP z;
+            bool rowsSeen = false;
+            Size size = Size.Empty;
             using (StandIn.OnWindow<wndZipCodeWebSelect>(w =>
             {
-                w.Controls.OfType<ListView>().Single().Items[1].Selected = true;
+                ListView lv = w.Controls.OfType<ListView>().Single();
+                // No size stored yet (a new machine): the window opens at least at its minimum, its rows in view.
+                rowsSeen = w.Width >= w.MinimumSize.Width && w.Height >= w.MinimumSize.Height && lv.Items[1].Bounds.Bottom <= lv.ClientSize.Height;
+                lv.Items[1].Selected = true;
                 w.Controls.OfType<Button>().Single(b => b.Text == "F7:決定").PerformClick();
             }))
                 z = zip.SearchFromAddr("北海道", "札幌市中央区", null);
+            Assert.True(rowsSeen);
             // Sorted by code, the second row is 大通西, with the parentheses of its name dropped.
             Assert.Equal(new[] { "060-0042", "大通西１～１９丁目" }, new[] { z.zipcode7, z.addr2 });
 
-            using (StandIn.OnWindow<wndZipCodeWebSelect>(w => w.Controls.OfType<Button>().Single(b => b.Text == "F9:閉じる").PerformClick()))
+            // A stored size is the one it opens at.
+            Registry.CurrentUser.CreateSubKey(Reg + @"\WNDSELECT").SetValue("HEIGHT", "500");
+            Registry.CurrentUser.CreateSubKey(Reg + @"\WNDSELECT").SetValue("WIDTH", "600");
+            using (StandIn.OnWindow<wndZipCodeWebSelect>(w => { size = w.Size; w.Controls.OfType<Button>().Single(b => b.Text == "F9:閉じる").PerformClick(); }))
                 z = zip.Search("600-8216", null);
+            Assert.Equal(new Size(600, 500), size);
             Assert.False(z.enabled);
             Assert.Equal("", z.zipcode);
         }

@@ -369,17 +369,17 @@ namespace _900VB6LIKEMODULES {
         }
 
         /// <summary>
-        /// Only sizable forms get resized. A zero or oversized side becomes 80% of the primary
-        /// screen, so 1080 high becomes 864. A form touching or crossing a screen edge is centered,
-        /// so 864 high on 1080 gives a top of 108.
+        /// Only sizable forms get resized. A zero, below-minimum (Mono leaves a 0 size at 110x22) or
+        /// oversized side becomes 80% of the primary screen, so 1080 high becomes 864. A form
+        /// touching or crossing a screen edge is centered, so 864 high on 1080 gives a top of 108.
         /// </summary>
         public void windowChkCenter(Form f) {
             Rectangle rect = Screen.PrimaryScreen.Bounds;
             if(f.FormBorderStyle == System.Windows.Forms.FormBorderStyle.Sizable || f.FormBorderStyle == System.Windows.Forms.FormBorderStyle.SizableToolWindow) {
-                if(f.Height <= 0 || f.Height >= rect.Height) {
+                if(f.Height <= 0 || f.Height < f.MinimumSize.Height || f.Height >= rect.Height) {
                     f.Height = (int)Math.Floor(rect.Height * 0.8);
                 }
-                if(f.Width <= 0 || f.Width >= rect.Width) {
+                if(f.Width <= 0 || f.Width < f.MinimumSize.Width || f.Width >= rect.Width) {
                     f.Width = (int)Math.Floor(rect.Width * 0.8);
                 }
             }

@@ -77,7 +77,7 @@ namespace telmerel
                     }
                     break;
                 case 2:
-                    if (!lic.CheckLicense(v6.srTrim(txtShareKey.Text), v6.srTrim(txtSharePass.Text), this))
+                    if (v6.srTrim(txtShareKey.Text).Length == 0 || !lic.CheckLicense(v6.srTrim(txtShareKey.Text), v6.srTrim(txtSharePass.Text), this))   // an empty key would find any unlicensed row
                         v6.sxMsgBoxCritical("共有するライセンスが見つかりません。\r\n(共有キーとパスワードを確認してください)", Text);
                     else if (!lic.PutLicense(row.id, v6.srTrim(txtShareKey.Text), v6.srTrim(txtSharePass.Text), this)) v6.sxMsgBoxCritical("登録できませんでした。", Text);
                     else
