@@ -10,7 +10,7 @@ namespace AppTests
     public class TcpUdpTests
     {
         static readonly List<string> heard = new List<string>();
-        // Never disposed: its accept loop re-arms outside any try (TcpUdpCommunicator.cs:309), so stopping
+        // Never disposed: its accept loop re-arms outside any try (TcpUdpCommunicator.cs:313), so stopping
         // it just after a reply can throw on a pool thread. It answers "OK <message>", or "NG" with no CRLF.
         static readonly TcpUdpCommunicator server = Listen();
 
@@ -31,6 +31,18 @@ namespace AppTests
             var tcp = new TcpUdpCommunicator();
             Assert.Equal("OK 着信照会\r\n", tcp.tcpSendWithResponce("127.0.0.1", server.TCPReceivePort, "着信照会\r\n"));
             lock (heard) Assert.Contains("着信照会\r\n", heard);
+
+            // the line end arriving in two pieces still ends the message
+            using (var c = new TcpClient("127.0.0.1", server.TCPReceivePort))
+            {
+                NetworkStream s = c.GetStream();
+                s.ReadTimeout = 5000;
+                s.Write(new byte[] { (byte)'A', (byte)'\r' }, 0, 2);
+                System.Threading.Thread.Sleep(300);
+                s.Write(new byte[] { (byte)'\n' }, 0, 1);
+                var reply = new byte[16];
+                Assert.Equal("OK A\r\n", System.Text.Encoding.ASCII.GetString(reply, 0, s.Read(reply, 0, reply.Length)));
+            }
         }
 
         [Fact]

@@ -103,6 +103,7 @@ namespace TcpUdp
 
 				tcpReceiveAvailableMode = _tcpReceiveAvailableMode;
 
+				if (tcpReceiveSocket != null) tcpReceiveSocket.Stop();
 				TcpListener l = new TcpListener(new IPEndPoint(IPAddress.Any, port));
 				tcpReceiveSocket = l;
 				tcpReceiveSocket.Start();
@@ -215,6 +216,7 @@ namespace TcpUdp
 
 				tcpReceiveAvailableMode = _tcpReceiveAvailableMode;
 
+				if (tcpReceiveSocket != null) tcpReceiveSocket.Stop();
 				TcpListener l = new TcpListener(new IPEndPoint(IPAddress.Any, port));
 				tcpReceiveSocket = l;
 				tcpReceiveSocket.Start();
@@ -275,10 +277,12 @@ namespace TcpUdp
 								while ((bytesRead = stream.Read(bytes, 0, bytes.Length)) > 0)
 								{
 									ms.Write(bytes, 0, bytesRead);
-									if (bytesRead <= 1) continue;
+									byte[] bin = ms.ToArray();
+									int ml = bin.Length;
+									if (ml <= 1) continue;
 
-									byte c0 = bytes[bytesRead - 2];
-									byte c1 = bytes[bytesRead - 1];
+									byte c0 = bin[ml - 2];
+									byte c1 = bin[ml - 1];
 
 									if ((c0 == '\r') && (c1 == '\n')) break;
 								}
@@ -366,13 +370,14 @@ namespace TcpUdp
 						byte[] bytes = new byte[4096];
 						int bytesRead = 0;
 						src = "";
+						Decoder dec = enc.GetDecoder();
 						while (true)
 						{
 							stream.ReadTimeout = TCPSENDRESPONCETIMEOUT * 1000;
 							bytesRead = stream.Read(bytes, 0, bytes.Length);
 							if (bytesRead == 0) // たまに帰ってこない対策
 							{
-								if ((src.Length > 0) && (src.Substring(src.Length - 2, 2).Equals("\r\n")))
+								if ((src.Length > 1) && (src.Substring(src.Length - 2, 2).Equals("\r\n")))
 								{
 									break;
 								}
@@ -386,7 +391,10 @@ namespace TcpUdp
 							using (MemoryStream ms = new MemoryStream())
 							{
 								ms.Write(bytes, 0, bytesRead);
-								src = src + enc.GetString(ms.ToArray());
+								byte[] chunk = ms.ToArray();
+								char[] chars = new char[dec.GetCharCount(chunk, 0, chunk.Length)];
+								int charCount = dec.GetChars(chunk, 0, chunk.Length, chars, 0);
+								src = src + new string(chars, 0, charCount);
 								ms.Close();
 							}
 						}
@@ -480,8 +488,8 @@ namespace TcpUdp
 				_udpcallback = callback;
 				UdpClient u = new UdpClient(new IPEndPoint(IPAddress.Any, port));
 				udpReceiveSocket = u;
-				udpReceiveSocket.BeginReceive(new AsyncCallback(udpReceiveCallback), u);
 				udpReceiveEnabled = true;
+				udpReceiveSocket.BeginReceive(new AsyncCallback(udpReceiveCallback), u);
 				_udpReceive = true;
 			}
             catch (Exception)
@@ -505,11 +513,17 @@ namespace TcpUdp
 				if (udpReceiveEnabled)
 				{
 
-					Byte[] receiveBytes = ((UdpClient)AR.AsyncState).EndReceive(AR, ref sourceEP);
+					try
+					{
+						Byte[] receiveBytes = ((UdpClient)AR.AsyncState).EndReceive(AR, ref sourceEP);
 
-					string receiveText = enc.GetString(receiveBytes);
+						string receiveText = enc.GetString(receiveBytes);
 
-					_udpcallback(receiveText, sourceEP);
+						_udpcallback(receiveText, sourceEP);
+					}
+					catch (Exception)
+					{
+					}
 
 					((UdpClient)AR.AsyncState).BeginReceive(new AsyncCallback(udpReceiveCallback), AR.AsyncState);
 				}
