@@ -21,10 +21,10 @@ namespace AppTests
             c.Add("配達", 12, null, true, "001");
             c.Add("a,b", "x");
             Assert.True(c.Save(path));
-            Assert.Equal("\"配達\",\"12\",=\"001\"\r\n\"a,b\",\"x\"\r\n", File.ReadAllText(path, Encoding.GetEncoding("Shift_JIS")));
+            Assert.Equal("\"配達\",\"12\",,=\"001\"\r\n\"a,b\",\"x\"\r\n", File.ReadAllText(path, Encoding.GetEncoding("Shift_JIS")));
             var r = new Csv();
             Assert.True(r.Load(path));
-            Assert.Equal(new[] { new List<string> { "配達", "12", "001" }, new List<string> { "a,b", "x" } }, r.LoadData);
+            Assert.Equal(new[] { new List<string> { "配達", "12", "", "001" }, new List<string> { "a,b", "x" } }, r.LoadData);
             Assert.False(r.Load(Path.Combine(dir, "none.csv")));
             Assert.Equal(2, r.LoadData.Count);   // a failed load keeps the rows
         }

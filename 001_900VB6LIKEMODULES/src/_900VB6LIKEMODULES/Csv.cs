@@ -92,8 +92,7 @@ namespace _900VB6LIKEMODULES
             string kg = "";
             foreach (object o in value)
             {
-                // Null values are skipped without a delimiter, so later cells shift left rather
-                // than leaving an empty column.
+                // Null values are written as empty cells, so later cells keep their columns.
                 if (o != null)
                 {
                     if (o.GetType() == typeof(System.Boolean))
@@ -137,9 +136,14 @@ namespace _900VB6LIKEMODULES
 
                     }
                 }
+                else
+                {
+                    CsvCell += dlmitter;
+                    dlmitter = Delimitter;
+                }
       
             }
-            // A call with no non-null values still adds a row made of just LineEnding.
+            // A call with no values, or only booleans, still adds a row made of just LineEnding.
             CsvCell += LineEnding;
 
             SaveData.Add(CsvCell);
@@ -183,9 +187,9 @@ namespace _900VB6LIKEMODULES
             string path_without_ext = System.IO.Path.GetFileNameWithoutExtension(path);
             string dir = System.IO.Path.GetDirectoryName(path);
 
-            // Without overwrite, an existing file is kept and a free name is searched from 1
+            // Without overwrite or append, an existing file is kept and a free name is searched from 1
             // upward, e.g. data.csv with STANDARD becomes data(1).csv, then data(2).csv.
-            if (overwrite == false)
+            if (overwrite == false && append == false)
             {
                 //同名ファイルが存在した場合は、上書きせずに別名で保存する
                 if (System.IO.File.Exists(path))
@@ -193,12 +197,12 @@ namespace _900VB6LIKEMODULES
                     int n1 = 1;
 
                     // A file name with no directory part gives an empty dir here, so the new name
-                    // starts with a backslash.
-                    path = dir + @"\" + path_without_ext + suffixstr(this.Suffix , n1) + extension;
+                    // stays relative.
+                    path = System.IO.Path.Combine(dir, path_without_ext + suffixstr(this.Suffix , n1) + extension);
                     while (System.IO.File.Exists(path))
                     {
                         n1++;
-                        path = dir + @"\" + path_without_ext + suffixstr(this.Suffix , n1) + extension;
+                        path = System.IO.Path.Combine(dir, path_without_ext + suffixstr(this.Suffix , n1) + extension);
                     }
                 }
             }
@@ -209,8 +213,8 @@ namespace _900VB6LIKEMODULES
 
             try
             {
-                // With append true the rows are added to the end of the chosen file; the rename
-                // search still runs first when overwrite is false.
+                // With append true the rows are added to the end of the given file; the rename
+                // search is skipped.
                 using (StreamWriter sw = new StreamWriter(path, append, enc))
                 {
                     sw.Write(GetSaveData());
