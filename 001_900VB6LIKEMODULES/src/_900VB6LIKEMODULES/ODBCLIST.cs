@@ -48,8 +48,13 @@ namespace _900VB6LIKEMODULES
 
                 if ((key1.Equals(string.Empty) == false) && (regkey2 != null))
                 {
-                    // Every key opened along the way except the last is never closed.
-                    regkey2 = regkey2.OpenSubKey(key1, false);
+                    // Each key opened along the way except the last is closed once its child is open.
+                    RegistryKey next = regkey2.OpenSubKey(key1, false);
+                    if (regkey2 != keybase)
+                    {
+                        regkey2.Close();
+                    }
+                    regkey2 = next;
                 }
 
             } while (n2 != -1);
