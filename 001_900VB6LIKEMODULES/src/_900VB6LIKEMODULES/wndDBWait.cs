@@ -376,6 +376,7 @@ namespace _900VB6LIKEMODULES
             }
             catch (Exception)
             {
+                waitingCount++;
             }
             if (waitingCount > 0)
             {
