@@ -316,22 +316,22 @@ namespace _900VB6LIKEMODULES
                         //===共通=======================
                         //ボタン幅を設定する
                         Button1.Text = StrYes;
-                        //左端から、ボタン2個分位の位置にする
-                        Button1.Left = this.Width / 4 - Button1.Width;
+                        //ボタン間と両端の余白を均等にする
+                        Button1.Left = (this.ClientSize.Width - Button1.Width * 3) / 4;
                         //表示する
                         Button1.Visible = true;
 
                         //ボタン幅(2つ目)を設定する
                         Button2.Text = StrNo;
-                        //左端から、ボタン1個分を足してボタン半分ずらす。
-                        Button2.Left = (this.Width / 4 * 2) - Button2.Width / 2;
+                        //ボタン1の右に同じ余白をあける
+                        Button2.Left = Button1.Left + Button1.Width + Button1.Left;
                         //表示する
                         Button2.Visible = true;
 
                         //ボタン幅(3つ目)を設定する
                         Button3.Text = StrCancel;
-                        //左端から個ボタン2個分を足して右よりにする
-                        Button3.Left = this.Width / 4 * 3;
+                        //ボタン2の右に同じ余白をあける
+                        Button3.Left = Button2.Left + Button2.Width + Button1.Left;
                         //表示する
                         Button3.Visible = true;
                         //===共通=======================
@@ -352,6 +352,7 @@ namespace _900VB6LIKEMODULES
             }
             catch (Exception)
             {
+                throw;
             }
 
         }
