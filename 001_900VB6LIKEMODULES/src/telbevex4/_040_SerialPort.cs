@@ -97,7 +97,7 @@ namespace telbevex4 {
                   // The first 9 characters are the date-time stamp and the next 20 are the phone
                   // number; both are trimmed.
                   string _datetime = v6.srTrim(_readstringbuffer.Substring(0, 9));
-                  string _telnumber = v6.srTrim(_readstringbuffer.Substring(9, 20));
+                  string _telnumber = v6.srTrim(_readstringbuffer.Substring(9, Math.Min(20, _readstringbuffer.Length - 9)));
                   catchtelnumber(_port, _datetime, _telnumber);
                 }
               });
