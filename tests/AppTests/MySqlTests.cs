@@ -84,6 +84,7 @@ namespace AppTests
             Assert.Equal(Db.WNDSQLSTATUS.ERROR, r.Status);
             Assert.Equal("失敗", r.Message);
             Assert.Null(r.Obj);
+            Assert.False(my.ExecuteNonQuery("INSERT INTO NoSuchTable VALUES (1)"));
 
             r = new Db("localhost", DB, "licenseuser", "wrong", null).Execute("取得中･･･", null,
                 (o, con) => new MySqlCommand("SELECT 1", con).ExecuteScalar(), null);

@@ -183,9 +183,8 @@ namespace _400_MySql
                 {
                     using (MySqlConnection cn = Connect())
                     {
-                        ExecuteNonQuery(cmdtxt, cn);
+                        rc = ExecuteNonQuery(cmdtxt, cn);
                         Close();
-                        rc = true;
                     }
                 }
                 catch (Exception) { }
@@ -262,9 +261,8 @@ namespace _400_MySql
             {
                 using (MySqlConnection cn = Connect())
                 {
-                    ExecuteNonQuery(cmdtxt, timeout,cn);
+                    rc = ExecuteNonQuery(cmdtxt, timeout,cn);
                     Close();
-                    rc = true;
                 }
             }
             catch (Exception) { }
