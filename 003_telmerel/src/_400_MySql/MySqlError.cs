@@ -68,9 +68,11 @@ namespace _400_MySql {
 			if(width<label1.Width) {
 				width=label1.Width;
 			}
-			// The form is as wide as the wider label plus 26 px. For labels 102 and 180 px wide,
-			// Width becomes 206.
-			Width=width+26;
+			// The client area is as wide as the wider label (or the button, if wider) plus the
+			// labels' left margin on both sides, and the button is centered horizontally.
+			int clientwidth=label7.Left+Math.Max(width,button1.Width)+label7.Left;
+			ClientSize=new Size(clientwidth,ClientSize.Height);
+			button1.Left=(clientwidth-button1.Width)/2;
 		}
 
 		/// <summary>
