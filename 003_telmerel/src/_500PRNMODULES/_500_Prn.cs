@@ -179,7 +179,7 @@ namespace _500PRNMODULES
             data.y2 = 0;
             data.tx1 = 0;
             data.ty1 = 0;
-            data.ty2 = 0;
+            data.tx2 = 0;
             data.ty2 = 0;
             data.fontname = font;
             data.fontsize = DEFAULTPRNFONTSIZE;
@@ -265,12 +265,12 @@ namespace _500PRNMODULES
                             buff = buff + "\"," + "\"" + data[i].ty1;
                             buff = buff + "\"," + "\"" + data[i].tx2;
                             buff = buff + "\"," + "\"" + data[i].ty2;
-                            buff = buff + "\"," + "\"" + data[i].fontname;
+                            buff = buff + "\"," + "\"" + data[i].fontname.Replace("\"", "");
                             buff = buff + "\"," + "\"" + data[i].fontsize;
                             // Line breaks are removed because one element must stay on one line.
                             // Multi-line text therefore loads back as a single line.
-                            buff = buff + "\"," + "\"" + data[i].str1.Replace("\r", "").Replace("\n", "");
-                            buff = buff + "\"," + "\"" + data[i].str2.Replace("\r", "").Replace("\n", "");
+                            buff = buff + "\"," + "\"" + data[i].str1.Replace("\r", "").Replace("\n", "").Replace("\"", "");
+                            buff = buff + "\"," + "\"" + data[i].str2.Replace("\r", "").Replace("\n", "").Replace("\"", "");
                             buff = buff + "\"\r\n";
                         }
                     }
@@ -423,8 +423,8 @@ namespace _500PRNMODULES
                     }
                     string buff = data[i].str1;
                     // s is the font size the fit loops start from and shrink one step at a time.
-                    // _CountNL is the number of lines across the fit test assumes, and it stays 1
-                    // in this method.
+                    // _CountNL is the number of lines across the fit test assumes, counted once
+                    // the text is set.
                     float s = 128;
                     int _CountNL = 1;
                     // In editor mode kinds 1 to 3 show fixed samples. Kinds 4 to 8 show the common
@@ -488,6 +488,7 @@ namespace _500PRNMODULES
                     // lens is the longest line in characters. For the address sample
                     // "○○県○○町\n○○○ー○○" it is 6.
                     long lens = StringGetLength(buff);
+                    _CountNL = buff.Split('\n').Length;
 
                     if (mojiPortLate == 1)
                     {//縦書きの場合
@@ -650,6 +651,7 @@ namespace _500PRNMODULES
                                 buff = "〒" + buff;
                                 break;
                         }
+                        lens = StringGetLength(buff);
                         bool fixFlg = false;
                         // Horizontal fit: sizes 128 down to 4. The width needed is the longest
                         // line times one cell and the height needed is _CountNL rows. If nothing
@@ -711,6 +713,10 @@ namespace _500PRNMODULES
                     }
                 }
             }
+            Pe1.Dispose();
+            Pe2.Dispose();
+            Pe3.Dispose();
+            Pe4.Dispose();
         }
 
         public int HagakiMojiPortLate
@@ -835,7 +841,7 @@ namespace _500PRNMODULES
             data.y2 = 0;
             data.tx1 = 0;
             data.ty1 = 0;
-            data.ty2 = 0;
+            data.tx2 = 0;
             data.ty2 = 0;
             data.fontname = fontGothic;
             data.fontsize = DEFAULTPRNFONTSIZE;
@@ -911,9 +917,9 @@ namespace _500PRNMODULES
                             buff = buff + "\"," + "\"" + data[i].ty1;
                             buff = buff + "\"," + "\"" + data[i].tx2;
                             buff = buff + "\"," + "\"" + data[i].ty2;
-                            buff = buff + "\"," + "\"" + data[i].fontname;
+                            buff = buff + "\"," + "\"" + data[i].fontname.Replace("\"", "");
                             buff = buff + "\"," + "\"" + data[i].fontsize;
-                            buff = buff + "\"," + "\"" + data[i].str1.Replace("\r", "").Replace("\n", "");
+                            buff = buff + "\"," + "\"" + data[i].str1.Replace("\r", "").Replace("\n", "").Replace("\"", "");
                             buff = buff + "\"\r\n";
                         }
                     }
@@ -1212,6 +1218,10 @@ namespace _500PRNMODULES
                     }
                 }
             }
+            Pe1.Dispose();
+            Pe2.Dispose();
+            Pe3.Dispose();
+            Pe4.Dispose();
         }
 
         public float LabelYohakuX
@@ -1439,8 +1449,8 @@ namespace _500PRNMODULES
                 int xx1 = (int)pBs.xx;
                 int yy1 = (int)pBs.yy;
 
-                // Text sits a sixth of a row below the grid line.
-                g.DrawString(str, f, br, (float)(x0 + (xx1 * x)), (float)(y0 + yy1 * y + yy1 / 6));//こちらは、１行印刷幅に合わせる仕様
+                // yb divides a row to move text down; the default 6 lowers it by a sixth of a row.
+                g.DrawString(str, f, br, (float)(x0 + (xx1 * x)), (float)(y0 + yy1 * y + yy1 / yb));//こちらは、１行印刷幅に合わせる仕様
 
             }
             catch (Exception)
@@ -1454,7 +1464,7 @@ namespace _500PRNMODULES
         //fx 文字左右微調整　漢字はfx=-0.2 日付はfx=0.0
         public void prn2gefx(float x, float y, float fx, string str, Graphics g, Font f, Brush br, PRNBASICSETTING pBs)
         {
-            prn2gefx(x, y, 6, fx, str, g, f, br, pBs);
+            prn2gefx(x, y, 5, fx, str, g, f, br, pBs);
         }
 
         public void prn2gefx(float x, float y, float yb, float fx, string str, Graphics g, Font f, Brush br, PRNBASICSETTING pBs)
@@ -1470,7 +1480,7 @@ namespace _500PRNMODULES
                 // fx shifts the text by columns before the whole offset is stretched by 1.06, the
                 // same factor the fx rule helpers use, so text and rules line up. Example: xx =
                 // 14, x = 10 and fx = -0.2 put the text 145.4 right of x0.
-                g.DrawString(str, f, br, (float)(x0 + (xx1 * (x + fx) * 1.06f)), (float)(y0 + yy1 * y + yy1 / 5));//こちらは、１行印刷幅に合わせる仕様
+                g.DrawString(str, f, br, (float)(x0 + (xx1 * (x + fx) * 1.06f)), (float)(y0 + yy1 * y + yy1 / yb));//こちらは、１行印刷幅に合わせる仕様
 
             }
             catch (Exception)
@@ -1589,7 +1599,7 @@ namespace _500PRNMODULES
                 if (x1 == x2)
                 {
                     //縦線
-                    g.DrawLine(pe, x0 + xx1 * (x1 + 1 + fx) * 1.06f, y0 + yy1 * (y1 + 1) + yy1 / 10, x0 + xx1 * (x1 + 1 + fx) * 1.06f, yy1 * (y2 + 1));
+                    g.DrawLine(pe, x0 + xx1 * (x1 + 1 + fx) * 1.06f, y0 + yy1 * (y1 + 1) + yy1 / 10, x0 + xx1 * (x1 + 1 + fx) * 1.06f, y0 + yy1 * (y2 + 1) + yy1 / 10);
                 }
                 else if (y1 == y2)
                 {
@@ -1646,7 +1656,7 @@ namespace _500PRNMODULES
                 if (x1 == x2)
                 {
                     //縦線
-                    g.DrawLine(pe, x0 + xx1 * (x1 + 1 + fx) * 1.06f, y0 + yy1 * (y1 + 1) + yy1 / 10, x0 + xx1 * (x1 + 1 + fx) * 1.06f, yy1 * (y2 + 1));
+                    g.DrawLine(pe, x0 + xx1 * (x1 + 1 + fx) * 1.06f, y0 + yy1 * (y1 + 1) + yy1 / 10, x0 + xx1 * (x1 + 1 + fx) * 1.06f, y0 + yy1 * (y2 + 1) + yy1 / 10);
                 }
                 else if (y1 == y2)
                 {
@@ -2066,7 +2076,7 @@ namespace _500PRNMODULES
 
                 if (XMode != 0)
                 {
-                    y1 = y1 + y1 + (pBS.yy * 0.5f);
+                    y1 = y1 + (pBS.yy * 0.5f);
                 }
 
                 g.DrawString("～", f, Br, x1, y1);
@@ -2095,8 +2105,8 @@ namespace _500PRNMODULES
                 y2 = pBS.y0 + Y * pBS.yy;
                 if (XMode != 0)
                 {
-                    y1 = y1 + y1 + (pBS.yy * 0.5f);
-                    y2 = y2 + y1 + (pBS.yy * 0.5f);
+                    y1 = y1 + (pBS.yy * 0.5f);
+                    y2 = y2 + (pBS.yy * 0.5f);
                 }
                 g.DrawLine(P, x1, y1, x2, y2);
             }
@@ -2135,8 +2145,8 @@ namespace _500PRNMODULES
                 if (XMode != 0)
                 {
                     y1 = y1 + (pBS.yy * 0.5f);
-                    y2 = y1 + (pBS.yy * 0.5f);
-                    y3 = y1 + (pBS.yy * 0.5f);
+                    y2 = y2 + (pBS.yy * 0.5f);
+                    y3 = y3 + (pBS.yy * 0.5f);
                 }
 
                 g.DrawLine(P, x1, y1, x2, y2);
@@ -2389,6 +2399,11 @@ namespace _500PRNMODULES
                         }
                         break;
                 }
+                Tks1B.Dispose();
+                Tks2B.Dispose();
+                Tks3B.Dispose();
+                Frm.Dispose();
+                TksFull.Dispose();
             }
             catch (Exception)
             {
@@ -2602,6 +2617,10 @@ namespace _500PRNMODULES
                         //カンマ,タブ,=が出てきたら次の列へ
                         if (quoteFlag == 0)
                         {
+                            if (i == s.Length - 1 && !buff.Equals(",") && !buff.Equals("\t") && !buff.Equals("=") && !buff.Equals("\""))
+                            {
+                                txt1.Append(buff);
+                            }
                             Columns[elements] = new StringBuilder();
                             Columns[elements].Length = 0;
                             Columns[elements].Append(txt1.ToString());
