@@ -2928,6 +2928,8 @@ namespace _500PRNMODULES
         /// </summary>
         private void prnNormal2(ND[] nd, int ndsize, SETTING set)
         {
+            lock (prnBufThreadLocker)
+            {
             mmdata = nd;
             mmdatasize = ndsize;
             mmsetting = set;
@@ -2981,6 +2983,7 @@ namespace _500PRNMODULES
             sxPd.BUTTON1 = null;
             sxPd.TOTALPAGELABEL = null;
             sxPd.Print();
+            }
         }
 
         /// <summary>
@@ -3290,11 +3293,11 @@ namespace _500PRNMODULES
                             bool flgk = false;
                             if (mmdatasize > 0)
                             {
-                                for (int j = 0; j < mmdata[0].dSize; j++)
+                                for (int j = 0; j < mmdata[i].dSize; j++)
                                 {
-                                    if (KZDATE.Length > 0 && mmdata[0].date.CompareTo(KZDATE) >= 0 && InvoiceModeEnabled)
+                                    if (KZDATE.Length > 0 && mmdata[i].date.CompareTo(KZDATE) >= 0 && InvoiceModeEnabled)
                                     {
-                                        if (mmdata[0].d[j].taxMode == 1 || mmdata[0].d[j].taxMode == 3) flgk = true;
+                                        if (mmdata[i].d[j].taxMode == 1 || mmdata[i].d[j].taxMode == 3) flgk = true;
                                     }
                                 }
                             }
@@ -3630,11 +3633,11 @@ namespace _500PRNMODULES
                                 bool flgk = false;
                                 if (mmdatasize > 0)
                                 {
-                                    for (int j = 0; j < mmdata[0].dSize; j++)
+                                    for (int j = 0; j < mmdata[i].dSize; j++)
                                     {
-                                        if (KZDATE.Length > 0 && mmdata[0].date.CompareTo(KZDATE) >= 0 && InvoiceModeEnabled)
+                                        if (KZDATE.Length > 0 && mmdata[i].date.CompareTo(KZDATE) >= 0 && InvoiceModeEnabled)
                                         {
-                                            if (mmdata[0].d[j].taxMode == 1 || mmdata[0].d[j].taxMode == 3) flgk = true;
+                                            if (mmdata[i].d[j].taxMode == 1 || mmdata[i].d[j].taxMode == 3) flgk = true;
                                         }
                                     }
                                 }
@@ -3945,7 +3948,7 @@ namespace _500PRNMODULES
                                         }
 
                                         float XX = 101f;
-                                        if (totalPageCount > 1)
+                                        if (mmdata[i].totalpagecount > 1)
                                         {
                                             XX = 101f - 1 + pageCount.Length;
                                         }
@@ -4087,11 +4090,11 @@ namespace _500PRNMODULES
                                 bool flgk = false;
                                 if (mmdatasize > 0)
                                 {
-                                    for (int j = 0; j < mmdata[0].dSize; j++)
+                                    for (int j = 0; j < mmdata[i].dSize; j++)
                                     {
-                                        if (KZDATE.Length > 0 && mmdata[0].date.CompareTo(KZDATE) >= 0 && InvoiceModeEnabled)
+                                        if (KZDATE.Length > 0 && mmdata[i].date.CompareTo(KZDATE) >= 0 && InvoiceModeEnabled)
                                         {
-                                            if (mmdata[0].d[j].taxMode == 1 || mmdata[0].d[j].taxMode == 3) flgk = true;
+                                            if (mmdata[i].d[j].taxMode == 1 || mmdata[i].d[j].taxMode == 3) flgk = true;
                                         }
                                     }
                                 }
