@@ -285,7 +285,7 @@ namespace AppTests
             string raw = RawPrinted("SKS8", 3000, () => print("8222"));
             Assert.StartsWith("\x1B@", raw);
             Assert.Equal(2, Regex.Matches(raw, @" 8222 +\(1/1\)\r\n").Count);
-            Assert.Equal(2, Regex.Matches(raw, @" 1568 +131 +1699\r\n").Count);
+            Assert.Equal(2, Regex.Matches(raw, @" 0 +0 +0 +1568 +131 +1699\r\n").Count);   // no previous balance: 0, as the shop's setting says
             Assert.Matches(@"11/10 .*\x1CC\x01テスト牛乳\x1C\. +1 \x1C&\x1CC\x01本\x1C\. +1235 +1,235\r\n", raw);
 
             ToFile(Doc(typeof(_018_PrintSKS).GetField("pwb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(db.PrintSKS), "sxPd"), null);

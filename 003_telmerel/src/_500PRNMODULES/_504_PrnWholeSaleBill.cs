@@ -764,7 +764,7 @@ namespace _500PRNMODULES
         {
             bool result = false;
             // This also replaces the stored Setting. The page handlers read titleCentering and
-            // collectDate from that field, not from the queued copy.
+            // collectDate from the queued copy.
             setting = set;
             // The queue is a ring of 100 slots that counts as full when moving rear one step would
             // land on front, so it holds at most 99 jobs. The UI thread keeps pumping messages
@@ -912,6 +912,11 @@ namespace _500PRNMODULES
             else if (prnBuf[prnBufFront].set.format == 3)
             {
                 sxPd.PrintPage += prnPageC1;
+                totalPageCount = (int)Math.Floor((double)prnBuf[prnBufFront].nd.dSize / 30.0);
+                if (prnBuf[prnBufFront].nd.dSize % 30 != 0)
+                {
+                    totalPageCount++;
+                }
             }
             // PrnMax is the upper bound for PrnLine, the line cursor that the page handlers
             // advance across pages.
@@ -1000,7 +1005,7 @@ namespace _500PRNMODULES
                         {
                             // A centered title moves its box from column 54 to 39. The text starts
                             // 2 units inside the box.
-                            if (setting.titleCentering)
+                            if (set.titleCentering)
                             {
                                 pb.prnL3geBox(39f, 0f, 64f, 2.2f, graphics, font3, brush, pRNBASICSETTING);
                                 pb.prn2ge(41f, 0.3f, nd.typeTitle(), graphics, font3, System.Drawing.Brushes.White, pRNBASICSETTING);
@@ -1028,7 +1033,7 @@ namespace _500PRNMODULES
                             }
                             // With collectDate the box has two cells, closing day and payment day.
                             // Without it only the closing-day cell at columns 84–95 is drawn.
-                            if (setting.collectDate)
+                            if (set.collectDate)
                             {
                                 pb.prnL3geBox(72.5f, 14f, 95f, 15f, graphics, font4, brush2, pRNBASICSETTING);
                                 pb.prnL3ge(72.5f, 14f, 95f, 14f, graphics, font4, pen, pRNBASICSETTING);
@@ -1227,10 +1232,13 @@ namespace _500PRNMODULES
                                 color3 = Color.Black;
                             }
                             using (Font font6 = new Font(nd.messageFont, emSize))
+                            using (SolidBrush solidBrush1 = new SolidBrush(color))
+                            using (SolidBrush solidBrush2 = new SolidBrush(color2))
+                            using (SolidBrush solidBrush3 = new SolidBrush(color3))
                             {
-                                pb.prn2ge(9.5f, 10.5f, nd.message1, graphics, font6, new SolidBrush(color), pRNBASICSETTING);
-                                pb.prn2ge(9.5f, 11.5f, nd.message2, graphics, font6, new SolidBrush(color2), pRNBASICSETTING);
-                                pb.prn2ge(9.5f, 12.5f, nd.message3, graphics, font6, new SolidBrush(color3), pRNBASICSETTING);
+                                pb.prn2ge(9.5f, 10.5f, nd.message1, graphics, font6, solidBrush1, pRNBASICSETTING);
+                                pb.prn2ge(9.5f, 11.5f, nd.message2, graphics, font6, solidBrush2, pRNBASICSETTING);
+                                pb.prn2ge(9.5f, 12.5f, nd.message3, graphics, font6, solidBrush3, pRNBASICSETTING);
                             }
                         }
                         // Pages after the first show asterisks instead of dates and amounts, so
@@ -1242,7 +1250,7 @@ namespace _500PRNMODULES
                             text3 = "**/**/**";
                             text4 = "**/**/**";
                         }
-                        if (setting.collectDate)
+                        if (set.collectDate)
                         {
                             pb.prn2ge(75f, 15f, text3, graphics, font4, System.Drawing.Brushes.Black, pRNBASICSETTING);
                             pb.prn2ge(86f, 15f, text4, graphics, font4, System.Drawing.Brushes.Black, pRNBASICSETTING);
@@ -1359,6 +1367,11 @@ namespace _500PRNMODULES
                     e.HasMorePages = false;
                 }
             }
+            font.Dispose();
+            font2.Dispose();
+            font3.Dispose();
+            font4.Dispose();
+            font5.Dispose();
         }
 
         private void prnPageNormalAddr1(float y, string zipCode, string addr1, string addr2, string name, string nameSub, string tel, Brush br, Graphics g, _500_Prn.PRNBASICSETTING pBs)
@@ -1414,6 +1427,9 @@ namespace _500PRNMODULES
             {
                 pb.prn2ge(num2 - v6.lenB(tel), y, tel, g, font, br, pBs);
             }
+            font.Dispose();
+            font2.Dispose();
+            font3.Dispose();
         }
 
         /// <summary>
@@ -1469,7 +1485,10 @@ namespace _500PRNMODULES
                 if (nameSub.Length == 0)
                 {
                     // The underline runs from column 9 to 5 units past the text width.
-                    pb.prnL3ge(9f, y + 1.2f, 14f + v6.lenB(text2), y + 1.2f, g, font2, new Pen(topBr, 2f), pBs);
+                    using (Pen underlinePen = new Pen(topBr, 2f))
+                    {
+                        pb.prnL3ge(9f, y + 1.2f, 14f + v6.lenB(text2), y + 1.2f, g, font2, underlinePen, pBs);
+                    }
                 }
                 y += 1.1f;
             }
@@ -1481,7 +1500,10 @@ namespace _500PRNMODULES
                     text3 = v6.vbStrNarrow(text3);
                 }
                 pb.prn2ge(10f, y, text3, g, font2, topBr, pBs);
-                pb.prnL3ge(9f, y + 1.2f, 14f + v6.lenB(text3), y + 1.2f, g, font2, new Pen(topBr, 2f), pBs);
+                using (Pen underlinePen = new Pen(topBr, 2f))
+                {
+                    pb.prnL3ge(9f, y + 1.2f, 14f + v6.lenB(text3), y + 1.2f, g, font2, underlinePen, pBs);
+                }
             }
             // The result looks like "(No.123 TEL:…)", with either part left out when it is empty.
             // It is printed at row 53.5, below the line table.
@@ -1501,6 +1523,9 @@ namespace _500PRNMODULES
                 text4 += ")";
                 pb.prn2ge(10f, 53.5f, text4, g, font3, bottomBr, pBs);
             }
+            font.Dispose();
+            font2.Dispose();
+            font3.Dispose();
         }
 
         /// <summary>
@@ -1873,6 +1898,7 @@ namespace _500PRNMODULES
             {
                 e.HasMorePages = false;
             }
+            font.Dispose();
         }
 
         /// <summary>
@@ -2073,7 +2099,7 @@ namespace _500PRNMODULES
                                 {
                                     text7 = pRNBUF.nd.s0.ToString();
                                 }
-                                else if (zandakaZeroModeSetting.S0)
+                                else if (!zandakaZeroModeSetting.S0)
                                 {
                                     text7 = "0";
                                 }
@@ -2081,7 +2107,7 @@ namespace _500PRNMODULES
                                 {
                                     text8 = pRNBUF.nd.s1.ToString();
                                 }
-                                else if (zandakaZeroModeSetting.S1)
+                                else if (!zandakaZeroModeSetting.S1)
                                 {
                                     text8 = "0";
                                 }
@@ -2089,7 +2115,7 @@ namespace _500PRNMODULES
                                 {
                                     text9 = pRNBUF.nd.s2.ToString();
                                 }
-                                else if (zandakaZeroModeSetting.S2)
+                                else if (!zandakaZeroModeSetting.S2)
                                 {
                                     text9 = "0";
                                 }
