@@ -184,13 +184,13 @@ namespace _500PRNMODULES
         {
             string ret="";
 
-            // The two tables are paired by index and must keep the same length (57 characters
+            // The two tables are paired by index and must keep the same length (58 characters
             // each): the half-width character at index j becomes the full-width one at index j.
             // Voiced marks are not merged, so "ｶﾞ" becomes "カ゛", two characters, not "ガ".
             // Characters not in the table pass through unchanged. A null argument throws
             // NullReferenceException, and an empty string returns an empty string.
-            string zenkana = "アイウエオカキクケコサシスセソタチツテトナニヌネノハヒフヘホマミムメモヤユヨラリルレロワヲン゛゜ァィゥェォャュョッ";
-            string hankana = "ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾊﾋﾌﾍﾎﾏﾐﾑﾒﾓﾔﾕﾖﾗﾘﾙﾚﾛﾜｦﾝﾞﾟｧｨｩｪｫｬｭｮｯ";
+            string zenkana = "アイウエオカキクケコサシスセソタチツテトナニヌネノハヒフヘホマミムメモヤユヨラリルレロワヲン゛゜ァィゥェォャュョッー";
+            string hankana = "ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾊﾋﾌﾍﾎﾏﾐﾑﾒﾓﾔﾕﾖﾗﾘﾙﾚﾛﾜｦﾝﾞﾟｧｨｩｪｫｬｭｮｯｰ";
 
             for (int i = 0; i < s.Length; i++)
             {
@@ -882,6 +882,7 @@ namespace _500PRNMODULES
         private bool prnPortSendStr(string printerDrvName, byte[] bytes)
         {
             _printerPortSetting.name=printerDrvName;
+            bool ret = true;
             // Null or empty data sends nothing and creates no print job.
             if (bytes != null && bytes.Length > 0)
             {
@@ -891,7 +892,7 @@ namespace _500PRNMODULES
                 try
                 {
                     Marshal.Copy(bytes, 0, pBytes, bytes.Length);
-                    RawPrintOut.SendBytesToPrinter(_printerPortSetting.name, pBytes, cBytes);
+                    ret = RawPrintOut.SendBytesToPrinter(_printerPortSetting.name, pBytes, cBytes);
                 }
                 finally
                 {
@@ -900,7 +901,7 @@ namespace _500PRNMODULES
                     Marshal.FreeHGlobal(pBytes);
                 }
             }
-            return true;
+            return ret;
         }
         #endregion
 
