@@ -39,16 +39,23 @@ namespace AppTests
         public void CallList_ShowsTheCallsAndOpensTheChosenOne()
         {
             string rows = "";
+            int wheeled = -1;
             Answer(() => Open().ShowDialog(),
                 f =>
                 {
                     string[][] r = Rows(f, 1);
                     rows = r.Length + ":" + string.Join("|", r[0]) + ":" + string.Join("|", r[1]);
-                    Find<ListView>(f, "listView1").Items[1].Selected = true;
+                    var lv = Find<ListView>(f, "listView1");
+                    lv.Items[0].Selected = true;
+                    typeof(Control).GetMethod("OnMouseWheel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(f, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });   // one notch down
+                    wheeled = lv.SelectedIndices[0];
+                    lv.Items[1].Selected = true;
                     Click(f, "button1");                               // Enter on the list
                 },
                 f => f.Close());
             Assert.Equal("2:05/01 09:12|0312345678|00000012|山田太郎:05/01 10:40|0901111222|不明|", rows);
+            Assert.Equal(1, wheeled);   // the next call
             Assert.Equal(new[] { "2,0901111222,不明,False" }, opened);
 
             Assert.Equal(2, Answer(() => { var w = new wndCTIFunctionSel("得意先", v6); w.ShowDialog(); return w.result; }, f => Key(f, Keys.F2)));

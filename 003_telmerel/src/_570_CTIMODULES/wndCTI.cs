@@ -190,9 +190,9 @@ namespace _570_CTIMODULES {
 			try {
 				if(listView1.Items.Count>1) {
 					listView1.countPerPage();
-					// Integer division by 150, so a delta of 300 moves the selection two rows up.
+					// Integer division by the system wheel delta, so each notch up moves the selection one row up.
 					// With no selection the indexer throws and the catch ignores the wheel.
-					int index=listViewItemSelection[0]-(e.Delta/150);
+					int index=listViewItemSelection[0]-(e.Delta/SystemInformation.MouseWheelScrollDelta);
 					if(index<0)
 						index=0;
 					else if(index>=listView1.Items.Count)
