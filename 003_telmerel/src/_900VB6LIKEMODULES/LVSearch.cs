@@ -31,7 +31,7 @@ namespace _900VB6LIKEMODULES
             {
                 if (count > Items.Count - TopItem.Index)
                 {
-                    count = Items.Count - TopItem.Index + 1;
+                    count = Items.Count - TopItem.Index;
                 }
             }
 
