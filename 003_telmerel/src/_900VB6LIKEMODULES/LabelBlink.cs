@@ -44,6 +44,19 @@ namespace _900VB6LIKEMODULES
             }
             set
             {
+                if (!value && _blinkEnabled && !_blink)
+                {
+                    if (_blinkmode == BlinkMode.BLINK)
+                    {
+                        ForeColor = _tmpForeColor;
+                        BackColor = _tmpBackColor;
+                    }
+                    else
+                    {
+                        Visible = true;
+                    }
+                    _blink = true;
+                }
                 _blinkEnabled = value;
             }
         }
@@ -147,6 +160,16 @@ namespace _900VB6LIKEMODULES
 
             timer.Interval = _blinkInterval;
             timer.Enabled = true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            base.Dispose(disposing);
         }
     }
 }
