@@ -123,7 +123,7 @@ namespace _900VB6LIKEMODULES
                         {
                             // Several matches are shown sorted by zipcode, and the dialog uses its
                             // own subkey under Hregkey.
-                            wndZipCodeWebSelect ww = new wndZipCodeWebSelect(Hregkey + "\\WNDSELECT", addrs.OrderBy(x => x.zipcode).ToList(), v6);
+                            using (wndZipCodeWebSelect ww = new wndZipCodeWebSelect(Hregkey + "\\WNDSELECT", addrs.OrderBy(x => x.zipcode).ToList(), v6))
 
                             // Anything but OK keeps the disabled record.
                             if (ww.ShowDialog(owner) == DialogResult.OK)
@@ -219,7 +219,7 @@ namespace _900VB6LIKEMODULES
                         }
                         else if (addrs.Count > 1)
                         {
-                            wndZipCodeWebSelect ww = new wndZipCodeWebSelect(Hregkey + "\\WNDSELECT", addrs.OrderBy(x => x.zipcode).ToList(), v6);
+                            using (wndZipCodeWebSelect ww = new wndZipCodeWebSelect(Hregkey + "\\WNDSELECT", addrs.OrderBy(x => x.zipcode).ToList(), v6))
 
                             if (ww.ShowDialog(owner) == DialogResult.OK)
                             {
