@@ -298,6 +298,7 @@ namespace _900VB6LIKEMODULES
                 }
                 catch (Exception)
                 {
+                    v6.sxMsgBoxCritical("更新に失敗しました。", "UPDTATE");
                 }
             }
         }
@@ -381,8 +382,14 @@ namespace _900VB6LIKEMODULES
                     }
                     catch (Exception)
                     {
+                        flg = false;
                     }
                 }
+            }
+            if (!flg)
+            {
+                v6.sxMsgBoxCritical("更新に失敗しました。", "UPDTATE");
+                return;
             }
             v6.sxMsgBoxInfo("更新しました。\r\n再度、起動してご利用ください。", "UPDTATE");
             v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "APPKEY", "");
