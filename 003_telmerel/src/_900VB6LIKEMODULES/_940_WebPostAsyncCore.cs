@@ -241,7 +241,8 @@ namespace _900VB6LIKEMODULES
                     // The body must be complete before the response is requested.
                     stream.Close();
 
-                    httpReq.BeginGetResponse(new AsyncCallback(PostComlete), httpReq);
+                    IAsyncResult ar = httpReq.BeginGetResponse(new AsyncCallback(PostComlete), httpReq);
+                    System.Threading.ThreadPool.RegisterWaitForSingleObject(ar.AsyncWaitHandle, new System.Threading.WaitOrTimerCallback(ResponseTimeoutCallBack), httpReq, TimeOut, true);
                 }
             } catch(Exception ex)
             {
@@ -254,14 +255,24 @@ namespace _900VB6LIKEMODULES
             }
         }
 
+        private static void ResponseTimeoutCallBack(object state, bool timedOut)
+        {
+            HttpWebRequest req = state as HttpWebRequest;
+            if (timedOut && req != null)
+            {
+                req.Abort();
+            }
+        }
+
         //---   ポスト完了   ---//
         private void PostComlete(IAsyncResult result)
         {
             bool ret = false;
+            HttpWebResponse httpres = null;
             try
             {
                 //---   リクエスト   ---//
-                HttpWebResponse httpres = (HttpWebResponse)((HttpWebRequest)result.AsyncState).EndGetResponse(result);
+                httpres = (HttpWebResponse)((HttpWebRequest)result.AsyncState).EndGetResponse(result);
                 using (Stream stream = httpres.GetResponseStream())
                 {
                     // Decoded as UTF-8 whatever charset the server declares.
@@ -277,6 +288,15 @@ namespace _900VB6LIKEMODULES
                 httpres.Close();
             } catch(Exception ex) {
                 ErrMessage = ex.Message;
+                WebException wex = ex as WebException;
+                if (wex != null && wex.Response != null)
+                {
+                    wex.Response.Close();
+                }
+                if (httpres != null)
+                {
+                    httpres.Close();
+                }
             }
             // Called on success and failure alike; ret is true only when the whole reply was read.
             if (grfunc != null) {
