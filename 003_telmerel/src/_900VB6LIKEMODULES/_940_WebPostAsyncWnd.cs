@@ -294,13 +294,17 @@ namespace _900VB6LIKEMODULES
                         if (cancel)
                         {
                             postcomplete = true;
-                            if (p != null)
-                                p(false, "NG", "ユーザーによるキャンセル");
+                            this.Result = false;
+                            this.Message = "NG";
+                            this.ErrMessage = "ユーザーによるキャンセル";
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    this.Result = false;
+                    this.Message = "NG";
+                    this.ErrMessage = ex.Message;
                     postcomplete = true;
                 }
             }
@@ -335,10 +339,16 @@ namespace _900VB6LIKEMODULES
                 }
             }
             // In function mode the caller receives FunctionResult and the fixed error text passed
-            // to the constructor, not the step's return. A fully successful chain reports (true,
-            // "", "").
+            // to the constructor, not the step's return; a step that throws gives (false, "NG",
+            // the exception's message). A fully successful chain reports (true, "", "").
             if (completeerrfuncmode)
             {
+                if (e.Error != null)
+                {
+                    FunctionResult = false;
+                    FunctionMessage = "NG";
+                    FunctionErrMessage = e.Error.Message;
+                }
                 Result = FunctionResult;
                 Message = FunctionMessage;
                 ErrMessage = FunctionErrMessage;
