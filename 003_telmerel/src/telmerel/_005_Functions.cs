@@ -54,7 +54,7 @@ namespace telmerel
                 case _000_qdeli.F_TkNo:
                     // The customer search is modal, and the contract window opens only when the
                     // user confirms with OK.
-                    wndTksSearch wtks = new wndTksSearch("", true, "", "", "", "", db);
+                    using (wndTksSearch wtks = new wndTksSearch("", true, "", "", "", "", db))
                     if (wtks.ShowDialog() == DialogResult.OK)
                     {
                         db.OpenContructWindow(wtks.SelectedCode);
@@ -204,7 +204,7 @@ namespace telmerel
                     // dialog and opens the plain bill directly.
                     if (futoprn == 1 || md.postofficePaymentEnabled())
                     {
-                        wndBillSelect1 wBillSelect1 = new wndBillSelect1(db);
+                        using (wndBillSelect1 wBillSelect1 = new wndBillSelect1(db))
                         if (wBillSelect1.ShowDialog() == DialogResult.OK)
                         {
                             // Choice 1 opens the plain bill, 2 the bill with the flag set, and 3
@@ -506,6 +506,7 @@ namespace telmerel
                     // The holiday window is modal, so this call blocks until it closes. Almost
                     // every other screen here is shown modeless and returns at once.
                     wHoliday.ShowDialog();
+                    wHoliday.Dispose();
                     break;
 
                 case _000_qdeli.MC_M_S_SHUBETSU_ENT:
