@@ -1103,6 +1103,7 @@ namespace telmerel
                     prnSetting_bill_Futo();
                 }
             }
+            w.Dispose();
         }
 
         // *******************************
@@ -1118,6 +1119,7 @@ namespace telmerel
                 // 詳細設定が成功したらフラグを立てる
                 v6._putini("SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\BILL", "SHOPNAMESET", "1");
             }
+            s.Dispose();
         }
 
         // *******************************
@@ -1131,6 +1133,7 @@ namespace telmerel
                 // 詳細設定が成功したらフラグを立てる
                 v6._putini("SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\BILL", "FUTOPRNSET", "1");
             }
+            f.Dispose();
         }
 
         // *******************************
@@ -1153,6 +1156,7 @@ namespace telmerel
                             {
                                 prnSetting_invoice_nhs(v6.intValue(s1.SelectedCode));
                             }
+                            s1.Dispose();
                             break;
 
                         case 2:
@@ -1164,9 +1168,11 @@ namespace telmerel
                                 // the same three settings.
                                 prnSetting_invoice_sks(v6.intValue(s2.SelectedCode), zandakaZeroMode_for_pwb());
                             }
+                            s2.Dispose();
                             break;
                     }
                 }
+                w.Dispose();
             }
             else
             {
@@ -1183,6 +1189,7 @@ namespace telmerel
 
             var s = new wndOutputPrnSetting_NHS(number, "SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\NHS" + number.ToString(), db.dbNHSHankoImgPath(number), db.Unit.GetDefault(), taxMode, NhsExtraFormat, Resources.qdeliicon, v6);
             s.ShowDialog();
+            s.Dispose();
         }
 
         // *******************************
@@ -1194,6 +1201,7 @@ namespace telmerel
 
             var s = new wndOutputPrnSetting_SKS(number, "SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\SKS" + number.ToString(), db.dbSKSHankoImgPath(number), db.Unit.GetDefault(), taxMode, z, Resources.qdeliicon, v6);
             s.ShowDialog();
+            s.Dispose();
         }
 
         // *******************************
@@ -1242,6 +1250,7 @@ namespace telmerel
         {
             wndOutputPrnSetting_Public s = new wndOutputPrnSetting_Public("SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\PUBLIC", "一般帳票プリンタ設定", v6, Resources.qdeliicon);
             s.ShowDialog();
+            s.Dispose();
         }
 
         // *******************************
@@ -1251,18 +1260,21 @@ namespace telmerel
         {
             wndOutputPrnSetting_Label s = new wndOutputPrnSetting_Label("SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\LABEL", db.datapath() + "\\LABELPREFERENCE.TXT", "ラベル印刷プリンタ設定", "得意先", v6, Resources.qdeliicon);
             s.ShowDialog();
+            s.Dispose();
         }
 
         public void prnSetting_Delivery()
         {
             wndOutputPrnSetting_Delivery d = new wndOutputPrnSetting_Delivery(db);
             d.ShowDialog();
+            d.Dispose();
         }
 
         public void prnSetting_Honsu()
         {
             wndOutputPrnSetting_Count h = new wndOutputPrnSetting_Count(db);
             h.ShowDialog();
+            h.Dispose();
         }
 
         public void prnSetting_BillPostOffice()
@@ -1271,6 +1283,7 @@ namespace telmerel
             {
                 wndOutputPrnSetting_BillPostOffice p = new wndOutputPrnSetting_BillPostOffice(db);
                 p.ShowDialog();
+                p.Dispose();
             }
         }
         public void prnSetting_PartTimeJob()
@@ -1279,6 +1292,7 @@ namespace telmerel
             {
                 wndOutputPrnSetting_As w = new wndOutputPrnSetting_As(db);
                 w.ShowDialog();
+                w.Dispose();
             }
         }
 
@@ -1301,6 +1315,7 @@ namespace telmerel
             {
                 wndTksDMListOutputLabelPrn s = new wndTksDMListOutputLabelPrn(data, dataSize, "SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\LABEL", db.datapath() + "\\LABELPREFERENCE.TXT", db);
                 s.ShowDialog();
+                s.Dispose();
             }
         }
 
@@ -1335,6 +1350,7 @@ namespace telmerel
             wndOutputPrnSetting_Hagaki.preferenceShop ps = new wndOutputPrnSetting_Hagaki.preferenceShop(prnSetting_hagaki_preferenceShop);
             wndOutputPrnSetting_Hagaki hg = new wndOutputPrnSetting_Hagaki("SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\HAGAKI", db.datapath() + "\\HAGAKIPREFERENCE.TXT", "ハガキ宛名印刷プリンタ設定", ps, Resources.fututate, Resources.futuyoko, Resources.nengatate, Resources.nengayoko, Resources.whitetate, Resources.whiteyoko, "SOFTWARE\\MITEBEX\\QDELI5\\COMMON", "SHOPZIPCODE", "SHOPADDR1", "SHOPADDR2", "SHOPNAME", "SHOPTEL", "SHOPFAX", v6, Resources.qdeliicon);
             hg.ShowDialog();
+            hg.Dispose();
         }
 
         /// <summary>
@@ -1355,6 +1371,7 @@ namespace telmerel
             {
                 wndTksDMListOutputHagakiPrn s = new wndTksDMListOutputHagakiPrn(data, dataSize, "SOFTWARE\\MITEBEX\\QDELI5\\PRINTER\\HAGAKI", db.datapath() + "\\HAGAKIPREFERENCE.TXT", "SOFTWARE\\MITEBEX\\QDELI5\\COMMON", "SHOPZIPCODE", "SHOPADDR1", "SHOPADDR2", "SHOPNAME", "SHOPTEL", "SHOPFAX", db);
                 s.ShowDialog();
+                s.Dispose();
             }
         }
 
@@ -1362,6 +1379,7 @@ namespace telmerel
         {
             wndPreference_Shop w = new wndPreference_Shop(db);
             w.ShowDialog();
+            w.Dispose();
         }
 
         public int prnSetting_hagaki_preference_get(string path, ref _500_Prn.HAGAKITMPLATETYPE[] data, int max)
