@@ -375,9 +375,8 @@ namespace telmerel
         {
             SPOINT gpoint = initPointStruct();
 
-            // Any exception is swallowed, including a failed connection or an overflow in the int
-            // cast. The caller gets the struct as filled up to that point, so a failure after p1
-            // is set returns partial values.
+            // Any exception, including a failed connection or an overflow in the int cast, is
+            // passed on to the caller, so no zero or partial values are returned on failure.
             try
             {
                 using (MySqlConnection con = db.MySql.Connect())
@@ -456,7 +455,7 @@ namespace telmerel
             }
             catch (Exception)
             {
-
+                throw;
             }
 
             return gpoint;
