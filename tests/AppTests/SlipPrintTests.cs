@@ -35,9 +35,10 @@ namespace AppTests
                 "('8202','卸 二郎','二郎','1','1','31','1','3','2','7','7','1','2','2'),('8203','卸 三郎','三郎','1','1','31','1','3','2','8','8','1','2','2')," +
                 "('8204','税 四郎','四郎','1','1','31','1','2','2','7','7','1','2','2'),('8205','税 五郎','五郎','1','1','31','1','3','2','7','7','1','2','2')," +
                 "('8206','税 六郎','六郎','1','1','31','1','3','3','7','7','1','2','2'),('8207','税 七郎','七郎','1','1','31','1','3','4','7','7','1','2','2')," +
-                "('8208','税 八郎','八郎','1','1','31','1','5','2','7','7','1','2','2')," +
+                "('8208','税 八郎','八郎','1','1','31','1','5','2','7','7','1','2','2'),('8209','卸 九郎','九郎','1','1','31','1','3','2','8','8','1','2','2')," +
                 "('8221','卸 二一','二一','1','1','31','1','3','2','7','7','2','2','2'),('8222','卸 二二','二二','1','1','31','1','3','2','8','8','2','2','2');" +
                 "DELETE FROM TksClass WHERE Code='82'; INSERT INTO TksClass (Code,Name,Seikyu) VALUES ('82','卸売','2'); UPDATE Tks SET TksClassCode1='82' WHERE Code IN ('8221','8222');" +
+                "UPDATE Tks SET nouhinhakkomode=4 WHERE Code='8209';" +   // 納品書 なし
                 "INSERT INTO BillIndex (TksCode,Name,Year,Month,Date1,Date2,S5) VALUES ('8221','卸 二一','2026','10','2026/10/01','2026/10/31','5000');" +
                 "INSERT INTO Item (Code,Name,Tanka1,Tax,UnitCode) VALUES ('8211','テスト弁当','500','2','1'),('8212','テスト牛乳','1235','1','1'),('8213','テスト洗剤','333','2','1');");
             // slip and wholesale-bill settings 7 print on the Windows printer (slip 様式5 with its tax), 8 go to the TCP/IP printer in ESC/P (様式3, the forms of a dot printer; the port is set by the test)
@@ -257,8 +258,9 @@ namespace AppTests
             Assert.Equal(new[] { "1,568", "131", "1,699" }, t.SkipWhile(x => x != "1,568").Take(3));   // 小計, 消費税額, 合計
 
             // 様式3 (dot printer forms) in ESC/P to the TCP/IP printer: initialise, the lines, amounts without separators
-            string raw = RawPrinted("NHS8", 600, () => Slip("8203", "2026/11/10", "8212", "1", "8213", "1"));
+            string raw = RawPrinted("NHS8", 600, () => { Slip("8209", "2026/11/10", "8212", "1"); Slip("8203", "2026/11/10", "8212", "1", "8213", "1"); });
             Assert.StartsWith("\x1B@", raw);
+            Assert.DoesNotContain("九郎", raw);   // its customer takes no delivery slip
             Assert.Matches(@"8212 +\x1C&\x1CC\x01本\x1C\. +1 +1235 +1235", raw);
             Assert.Matches(@"8213 +\x1C&\x1CC\x01本\x1C\. +1 +333 +333", raw);
             Assert.Matches(@" 1568 *\r\n", raw);

@@ -501,11 +501,11 @@ namespace telmerel
 
                 {
                     //請求書（受領書付き）
-                    if (pws.Setting.format != 1 && pws.Setting.format != 2)
+                    if (pws.Setting.format != 1 && pws.Setting.format != 2 && nm == NOUHINHAKKOMODE.JYURYOUNASHI)
                     {
                         // This runs after every other mode decision. For any layout format other
-                        // than 1 or 2, the slip prints with the receipt section even when the mode
-                        // was NONE, NASHI or JYURYOUNASHI.
+                        // than 1 or 2, a slip that prints does so with the receipt section, even
+                        // when the mode was JYURYOUNASHI.
                         nm = NOUHINHAKKOMODE.JYURYOUARI;
                     }
                 }
