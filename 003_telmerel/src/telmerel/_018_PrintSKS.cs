@@ -172,7 +172,7 @@ namespace telmerel
                 {
                     for (int j = 0; j < prn.mDataSize; j++)
                     {
-                        if (j >= prn.mData[j].dateCount)
+                        if (i >= prn.mData[j].dateCount)
                         {
                             continue;
                         }
@@ -208,7 +208,7 @@ namespace telmerel
                         // may already have been appended to a staged name.
                         for (int j2 = 0; j2 < lineCount; j2++)
                         {
-                            if (tmpnd[j2].type == _500PRNMODULES._504_PrnWholeSaleBill.NDLINETYPE.STD && tmpnd[j2].code.Equals(prn.mData[j].itemCode) && tmpnd[j2].name.Replace("(※)", "").Equals(prn.mData[j].itemName) && tmpnd[j2].taxMode == taxMode && v6.decimalValue(tmpnd[j2].tanka) == prn.mData[j].tanka)
+                            if (tmpnd[j2].type == _500PRNMODULES._504_PrnWholeSaleBill.NDLINETYPE.STD && tmpnd[j2].code.Equals(prn.mData[j].itemCode) && tmpnd[j2].name.Replace("(※)", "").Equals(prn.mData[j].itemName.Replace("(※)", "")) && tmpnd[j2].taxMode == taxMode && v6.decimalValue(tmpnd[j2].tanka) == prn.mData[j].tanka)
                             {
                                 k = j2;
                                 break;
@@ -342,7 +342,7 @@ namespace telmerel
                 {
                     for (int j = 0; j < prn.mDataSize; j++)
                     {
-                        if (j >= prn.mData[j].dateCount)
+                        if (i >= prn.mData[j].dateCount)
                         {
                             continue;
                         }
@@ -426,8 +426,8 @@ namespace telmerel
                     tmpnd[lineCount].i = sale.I;
                     tmpnd[lineCount].suryo = sale.Suryo;
                     tmpnd[lineCount].kingaku = sale.Kingaku;
-                    tmpnd[lineCount].senpoItemCode = sale.Unit;
-                    tmpnd[lineCount].senpoSuryo = sale.SenpoItemCode;
+                    tmpnd[lineCount].senpoItemCode = sale.SenpoItemCode;
+                    tmpnd[lineCount].senpoSuryo = sale.Suryo;
                     tmpnd[lineCount].senpoUriTanka = sale.SenpoUriTanka;
                     tmpnd[lineCount].senpoUriKingaku = sale.SenpoUriKingaku;
                     lineCount++;
