@@ -548,7 +548,8 @@ namespace telmerel
         /// All imports here share one shape. Nothing happens when a stop has already been
         /// requested. Otherwise the target table is cleared, the source table is read whole into a
         /// DataTable, one multi-statement insert is built and run, and the result reports whether
-        /// no stop was requested. Errors are swallowed, so a failed import still reports success.
+        /// no stop was requested. Errors are swallowed, so a failed import still reports success,
+        /// except in ItemImport and TksImport.
         /// </summary>
         public bool BankImport(ProgressBar pb, CONVERTSTOPCHECK cvstop, CONVERTSTATUS cvstat, MySqlConnection con)
         {
@@ -2077,6 +2078,7 @@ namespace telmerel
                 }
                 catch (Exception)
                 {
+                    return false;
                 }
             }
             return (cvstop() == false);
@@ -2706,6 +2708,7 @@ namespace telmerel
                 }
                 catch (Exception)
                 {
+                    return false;
                 }
             }
             return (cvstop() == false);
@@ -2811,7 +2814,7 @@ namespace telmerel
                                                             if (v6.intValue(dataitem.STax) == 2)
                                                             {
                                                                 decimal x1 = v6.decimalValue(stanka);
-                                                                decimal x2 = x1 / 108.0m / 100.0m;
+                                                                decimal x2 = x1 * 100.0m / 108.0m;
                                                                 stanka = x2.ToString();
                                                             }
                                                         }
@@ -2838,7 +2841,7 @@ namespace telmerel
                                                                         if (v6.intValue(drow.STax) == 2)
                                                                         {
                                                                             decimal x1 = v6.decimalValue(stanka);
-                                                                            decimal x2 = x1 / 108.0m / 100.0m;
+                                                                            decimal x2 = x1 * 100.0m / 108.0m;
                                                                             stanka = x2.ToString();
                                                                         }
                                                                     }
