@@ -609,10 +609,16 @@ namespace telmerel
         bool syncprogress = false;
         bool syncprogressflash = false;
         bool syncprogressflasheasy = false;
+        private readonly object cancelSyncLock = new object();
         public void AutoSync()
         {
             Canceled = false;
-            CancelSync = new CancellationTokenSource();
+            syncprogress = false;
+            var cts = new CancellationTokenSource();
+            lock (cancelSyncLock)
+            {
+                CancelSync = cts;
+            }
             System.Threading.Tasks.Task.Factory.StartNew((object t) =>
             {
                 do {
@@ -624,7 +630,7 @@ namespace telmerel
                         AutoSyncSub();
                         try
                         {
-                            CancelSync.Token.ThrowIfCancellationRequested();
+                            cts.Token.ThrowIfCancellationRequested();
                         }
                         catch (Exception)
                         {
@@ -641,22 +647,27 @@ namespace telmerel
                         for (var d = 0; d < 600; d++)
                         {
                             Thread.Sleep(100);
-                            if (CancelSync.IsCancellationRequested)
+                            if (cts.IsCancellationRequested)
                             {
                                 break;
                             }
                         }
                     }
-                } while (!CancelSync.IsCancellationRequested);
-            }, CancelSync.Token)
+                } while (!cts.IsCancellationRequested);
+            }, cts.Token)
             .ContinueWith((System.Threading.Tasks.Task t) =>
             {
-                syncprogress = false;
-                CancelSync.Dispose();
-                CancelSync = null;
-                Canceled = true;
+                lock (cancelSyncLock)
+                {
+                    if (CancelSync == cts)
+                    {
+                        syncprogress = false;
+                        CancelSync = null;
+                        Canceled = true;
+                    }
+                    cts.Dispose();
+                }
             });
-            syncprogress = false;
         }
         public void AutoSyncSub()
         {
@@ -796,9 +807,12 @@ namespace telmerel
         /// </summary>
         public void AutoSyncCancel()
         {
-            if (CancelSync != null)
+            lock (cancelSyncLock)
             {
-                CancelSync.Cancel();
+                if (CancelSync != null)
+                {
+                    CancelSync.Cancel();
+                }
             }
                 
         }
