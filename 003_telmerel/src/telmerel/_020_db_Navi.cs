@@ -520,8 +520,7 @@ namespace telmerel
         }
         /// <summary>
         /// Returns only completed stops (kanryo=1) for one date, course type and course. Any
-        /// exception is swallowed, so the caller gets the rows read so far, possibly none, and
-        /// cannot tell a failure from an empty route.
+        /// exception is passed on to the caller.
         /// </summary>
         public List<DATA> GetDataListDeliveried(string date, _020_db_CourseBase.TYPE coursebasetype, int courseno, MySqlConnection con)
         {
@@ -542,7 +541,7 @@ namespace telmerel
             }
             catch (Exception e)
             {
-
+                throw;
             }
             return list;
         }
@@ -621,9 +620,9 @@ namespace telmerel
                         , item.StaffCode
                         , 0, "", "");
 
-                    // The match is on coursecode only. ListSetting filters by courseno but not by
-                    // hskubun, and on duplicates the first row read wins.
-                    SETTING st = settinglist.FirstOrDefault(x => x.coursecode.Equals(item.Code));
+                    // The match is on hskubun and coursecode. ListSetting filters by courseno only,
+                    // and on duplicates the first row read wins.
+                    SETTING st = settinglist.FirstOrDefault(x => x.hskubun == (int)coursebasetype && x.coursecode.Equals(item.Code));
                     if (!(st is null))
                     {
                         int tarminalid = st.tarminalid;
@@ -663,8 +662,8 @@ namespace telmerel
             return ret;
         }
         /// <summary>
-        /// Errors are swallowed and yield the rows read so far. InitSetting then treats any unread
-        /// point as unlinked.
+        /// Errors are passed on to the caller, so InitSetting fails instead of treating unread
+        /// points as unlinked.
         /// </summary>
         private List<SETTING> ListSetting(int courseno, MySqlConnection con)
         {
@@ -685,7 +684,7 @@ namespace telmerel
             }
             catch (Exception e)
             {
-
+                throw;
             }
             return list;
         }
