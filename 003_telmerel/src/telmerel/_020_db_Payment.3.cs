@@ -45,6 +45,7 @@ namespace telmerel
             }
             catch (Exception e)
             {
+                throw;
             }
             return retData;
         }
@@ -80,6 +81,7 @@ namespace telmerel
             }
             catch (Exception e)
             {
+                throw;
             }
             return retData;
         }
@@ -121,6 +123,7 @@ namespace telmerel
             }
             catch (Exception e)
             {
+                throw;
             }
             return retData;
         }
@@ -159,6 +162,7 @@ namespace telmerel
             }
             catch (Exception e)
             {
+                throw;
             }
             return retData;
         }
