@@ -13,6 +13,7 @@ namespace telmerel
         public object LogCheckSub(dynamic obj, MySqlConnection con)
         {
             var label = false;
+            var found = false;
             string date1 = Convert.ToString(obj.date1);
             string kubun = Convert.ToString(obj.flag);
             string course1 = Convert.ToString(obj.course1);
@@ -30,27 +31,24 @@ namespace telmerel
                     SetLogCheckParameters(cmd, date1, kubun, course1, course2, tks1, tks2);
                     using (var rdSh = cmd.ExecuteReader())
                     {
-                        if (rdSh.Read() == true)
-                        {
-                            // Set before the second query, so only a matching Flag '1' entry turns
-                            // the answer back to false.
-                            label = true;
-                            var cmdstrOsh = "SELECT id FROM " + TABLELOG + " WHERE Flag='1' AND " + "Date1=@date1 AND " + "Kubun=@kubun AND " + "Course1Code=@course1 AND "
-                                + "Course2Code=@course2 AND " + "Tks1Code=@tks1 AND " + "Tks2Code=@tks2";
-                            using (var cmdOsh = new MySqlCommand(cmdstrOsh, con))
-                            {
-                                SetLogCheckParameters(cmdOsh, date1, kubun, course1, course2, tks1, tks2);
-                                using (var rdOsh = cmdOsh.ExecuteReader())
-                                {
-                                    if (rdOsh.Read() == true)
-                                    {
-                                        label = false;
-                                    }
-                                    rdOsh.Close();
-                                }
-                            }
-                        }
+                        found = rdSh.Read() == true;
                         rdSh.Close();
+                    }
+                }
+                if (found)
+                {
+                    // Set from the second query's result, so only a completed query with no
+                    // matching Flag '1' entry makes the answer true.
+                    var cmdstrOsh = "SELECT id FROM " + TABLELOG + " WHERE Flag='1' AND " + "Date1=@date1 AND " + "Kubun=@kubun AND " + "Course1Code=@course1 AND "
+                        + "Course2Code=@course2 AND " + "Tks1Code=@tks1 AND " + "Tks2Code=@tks2";
+                    using (var cmdOsh = new MySqlCommand(cmdstrOsh, con))
+                    {
+                        SetLogCheckParameters(cmdOsh, date1, kubun, course1, course2, tks1, tks2);
+                        using (var rdOsh = cmdOsh.ExecuteReader())
+                        {
+                            label = rdOsh.Read() != true;
+                            rdOsh.Close();
+                        }
                     }
                 }
             }
