@@ -97,7 +97,7 @@ namespace telmerel
 
                             // If ExecuteNonQuery throws, the commit is never reached, and
                             // disposing the uncommitted transaction discards the insert.
-                            try { tran.Commit(); }
+                            try { tran.Commit(); ret = true; }
                             catch (Exception ex) { tran.Rollback(); }
                         }
                     }
@@ -108,6 +108,7 @@ namespace telmerel
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             return ret;
         }
