@@ -148,8 +148,8 @@ namespace telmerel
 									}
 									else
 									{
-										// A failed query is ignored. The customer is still added
-										// with whatever payments were read before the failure.
+										// A failed query is passed on to the caller, so no
+										// customer is listed with partial payments.
 										try
 										{
 											using (var t = new DataTable { })
@@ -179,6 +179,7 @@ namespace telmerel
 										}
 										catch (Exception)
 										{
+											throw;
 										}
 									}
 									// Sort keys are last payment date plus customer, delivery
