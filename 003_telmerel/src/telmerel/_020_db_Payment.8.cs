@@ -93,10 +93,10 @@ namespace telmerel
                                         if (flag)
                                         {
                                             _020_db_Tks.HMODE hMode = _020_db_Tks.HMODE.UNCHECK;//配達コース情報はすべて含める
-                                            int replaceSeq = -1;//データ上書きカウンタ
-                                            //集計基準が「配達コース単位」の場合は入金区分と配達コースが同じ場合は上書きする
-                                            //集計基準が「集金コース単位」の場合は入金区分と集金コースが同じ場合は上書きする
-                                            //集計基準が「入金区分単位」の場合は入金区分が同じ場合は上書きする
+                                            int replaceSeq = -1;//合算先の行
+                                            //集計基準が「配達コース単位」の場合は入金区分と配達コースが同じ場合は同じ行に合算する
+                                            //集計基準が「集金コース単位」の場合は入金区分と集金コースが同じ場合は同じ行に合算する
+                                            //集計基準が「入金区分単位」の場合は入金区分が同じ場合は同じ行に合算する
                                             for (int ix = 0; ix < dataSource.Count; ix++)
                                             {
                                                 // sort 2 groups by payment class plus delivery
@@ -169,10 +169,10 @@ namespace telmerel
                                                     }
                                                 }
                                             }
-                                            catch (Exception) { }
-                                            //最後に入れ替え行にこうと売掛金行と入金行を入れ替えてドン
-                                            dataSource[replaceSeq].ssub = ssub;
-                                            dataSource[replaceSeq].nsub = nsub;
+                                            catch (Exception) { throw; }
+                                            //最後に集計行に売掛金行と入金行を追加する
+                                            dataSource[replaceSeq].ssub.AddRange(ssub);
+                                            dataSource[replaceSeq].nsub.AddRange(nsub);
                                         }
                                     }
                                 }
