@@ -147,8 +147,7 @@ namespace telmerel
                     SqlStat = "SELECT * FROM " + this.TABLE2;
 
                     string where = "";
-                    // An empty string leaves its filter out. A null argument throws, and the catch
-                    // below turns that into an empty list.
+                    // An empty string leaves its filter out. A null argument throws.
                     if (tksCode.Length > 0)
                     {
                         if (where.Length > 0)
@@ -200,9 +199,10 @@ namespace telmerel
             }
             catch (Exception)
             {
+                throw;
             }
 
-            return lst.OrderBy(x => v6.getINDEXKETA(tksCode)).ThenBy(x => x.Date).ThenBy(x => x.id).ToList(); 
+            return lst.OrderBy(x => v6.getINDEXKETA(x.TksCode)).ThenBy(x => x.Date).ThenBy(x => x.id).ToList(); 
         }
 
         public string GetLatestBikou(string tkscode)
@@ -355,6 +355,7 @@ namespace telmerel
             }
             catch (Exception)
             {
+                throw;
             }
 
             return lst;
