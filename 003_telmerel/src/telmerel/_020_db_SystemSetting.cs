@@ -240,6 +240,7 @@ namespace telmerel
                         catch (Exception ex)
                         {
                             tran.Rollback();
+                            rtn = -1;
                         }
                     }
                 }
@@ -248,10 +249,13 @@ namespace telmerel
             {
             }
 
-            // The cache entry is replaced after the attempt. rtn is -1 if the statement threw
-            // before LastInsertedId was read.
-            data.RemoveAll(x => x.keycode.Equals(kc) && x.valuename.Equals(vc));
-            data.Add(Set(rtn, kc, vc, d.v));
+            // The cache entry is replaced only after a committed write. rtn is -1 if the
+            // statement or the commit failed.
+            if (rtn != -1)
+            {
+                data.RemoveAll(x => x.keycode.Equals(kc) && x.valuename.Equals(vc));
+                data.Add(Set(rtn, kc, vc, d.v));
+            }
             return rtn;
         }
 
@@ -317,14 +321,22 @@ namespace telmerel
                 //"v"
                 q += "'" + v6.sqlDD(d.v) + "'";
                 q += ");";
-
-                data.RemoveAll(x => x.keycode.Equals(kc) && x.valuename.Equals(vc));
-                data.Add(Set(0, kc, vc, d.v));
             }
 
             if (q.Length > 0)
             {
                 rtn = db.MySql.ExecuteNonQuery(q, con);
+            }
+
+            if (rtn)
+            {
+                foreach (DATA d in list)
+                {
+                    string kc = keycodeconv(d.keycode);
+                    string vc = keycodeconv(d.valuename);
+                    data.RemoveAll(x => x.keycode.Equals(kc) && x.valuename.Equals(vc));
+                    data.Add(Set(0, kc, vc, d.v));
+                }
             }
 
             return rtn;
@@ -411,7 +423,19 @@ namespace telmerel
             // Reads the flag straight from the database, because the cache may not be loaded yet
             // at this point. Seeding runs when the stored INITIALIZED value reads as 0, or
             // whenever forceinit is set.
-            if (v6.intValue(GetValueD(@"SOFTWARE\MITEBEX\QDELI5\COMMON", "INITIALIZED")) == 0 || forceinit)
+            DATA initflag = null;
+            try
+            {
+                initflag = List(con).FirstOrDefault(x => x.keycode.Equals(keycodeconv(@"SOFTWARE\MITEBEX\QDELI5\COMMON")) && x.valuename.Equals("INITIALIZED"));
+            }
+            catch (Exception ex)
+            {
+                if (!forceinit)
+                {
+                    return;
+                }
+            }
+            if (v6.intValue(initflag == null ? "" : initflag.v) == 0 || forceinit)
             {
                 if (db.CourseBase.InitializeCheck())
                 {
