@@ -485,7 +485,7 @@ namespace telmerel
         /// <summary>
         /// The next code is the highest CODEINDEX plus one. If the maximum reads as 41, the result
         /// is "42". CODEINDEX is varchar, so MAX compares strings, and the order depends on how
-        /// getINDEXKETA formats it. On any error the result stays "1".
+        /// getINDEXKETA formats it. Any error propagates to the caller.
         /// </summary>
         public string NewCode(MySqlConnection con)
         {
@@ -499,7 +499,7 @@ namespace telmerel
                     newCode = (v6.intValue(com.ExecuteScalar()) + 1).ToString();
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return newCode;
         }
         /// <summary>
