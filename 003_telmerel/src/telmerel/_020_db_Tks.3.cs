@@ -29,6 +29,7 @@ namespace telmerel
             }
             catch (Exception)
             {
+                throw;
             }
             return d;
         }
@@ -77,6 +78,7 @@ namespace telmerel
                         }
                         catch (Exception)
                         {
+                            b = -1;
                             tran.Rollback();
                         }
                     }
