@@ -31,7 +31,7 @@ namespace telmerel
                 }
             }
 
-            return d;
+            return (ret.Status == _400_MySql.MySql.WNDSQLSTATUS.OK && ret.Obj != null) ? d : null;
         }
         public object PutSub(object obj, MySqlConnection con)
         {
@@ -251,13 +251,13 @@ namespace telmerel
                     {
                         cm.Transaction = tran;
                         cm.ExecuteNonQuery();
-                        try { tran.Commit(); } catch (Exception) { tran.Rollback(); }
+                        try { tran.Commit(); } catch (Exception) { tran.Rollback(); throw; }
                     }
                 }
             }
             catch (Exception)
             {
-
+                return null;
             }
             return d;
         }
