@@ -153,8 +153,8 @@ namespace telmerel
             switch (sortmode)
             {
                 case 1:
-                    // Mode 1 sorts by id here, while moveoreder maps mode 1 to CODEINDEX.
-                    list = list.OrderBy(x => x.id).ToList();
+                    // Mode 1 sorts by CODEINDEX, as moveoreder maps mode 1 to CODEINDEX.
+                    list = list.OrderBy(x => x.CODEINDEX).ToList();
                     break;
 
                 case 2:
@@ -253,7 +253,7 @@ namespace telmerel
         public System.Object MoveFirstSub(System.Object obj, MySqlConnection con)
         {
             DATA data = null;
-            // Any exception in either query is swallowed, and the result stays null.
+            // Any exception in either query is passed on to the caller.
             try
             {
 
@@ -271,6 +271,7 @@ namespace telmerel
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return data;
@@ -312,6 +313,7 @@ namespace telmerel
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return data;
