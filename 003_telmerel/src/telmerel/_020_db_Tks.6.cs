@@ -27,7 +27,7 @@ namespace telmerel
         public object MovePreviousSub(object obj, MySqlConnection con)
         {
             DATA d = null;
-            // Any exception leaves d null, so the caller gets null.
+            // Any exception is passed on to the Execute wrapper.
             try
             {
                 // MAX over ids below the given one yields the nearest previous id; with no smaller
@@ -43,6 +43,7 @@ namespace telmerel
             }
             catch (Exception)
             {
+                throw;
             }
             return d;
         }
@@ -74,6 +75,7 @@ namespace telmerel
             }
             catch (Exception)
             {
+                throw;
             }
             return d;
         }
