@@ -234,42 +234,47 @@ namespace telmerel
             pd.BUTTON1 = null;
             pd.TOTALPAGELABEL = null;
 
-            pd.Print();
-
-            // Each handler is removed again so that handlers do not pile up across sheets.
-            // branezaoptEnabled must give the same answer here as when the handler was added.
-            // Otherwise the added handler stays attached and runs again on the next sheet.
-            switch (formatType)
+            try
             {
-                case 2:
-                    pd.DefaultPageSettings.Landscape = false;
-                    pd.PrintPage -= prnPageType02;
-                    break;
+                pd.Print();
+            }
+            finally
+            {
+                // Each handler is removed again so that handlers do not pile up across sheets.
+                // branezaoptEnabled must give the same answer here as when the handler was added.
+                // Otherwise the added handler stays attached and runs again on the next sheet.
+                switch (formatType)
+                {
+                    case 2:
+                        pd.DefaultPageSettings.Landscape = false;
+                        pd.PrintPage -= prnPageType02;
+                        break;
 
-                case 5:
-                    pd.DefaultPageSettings.Landscape = true;
-                    pd.PrintPage -= prnPageType06;
-                    if (md.branezaoptEnabled())
-                    {
+                    case 5:
                         pd.DefaultPageSettings.Landscape = true;
-                        pd.PrintPage -= prnPageType08;
-                    }
-                    else
-                    {
+                        pd.PrintPage -= prnPageType06;
+                        if (md.branezaoptEnabled())
+                        {
+                            pd.DefaultPageSettings.Landscape = true;
+                            pd.PrintPage -= prnPageType08;
+                        }
+                        else
+                        {
+                            pd.DefaultPageSettings.Landscape = true;
+                            pd.PrintPage -= prnPageType05;
+                        }
+                        break;
+
+                    case 7:
+                        pd.DefaultPageSettings.Landscape = false;
+                        pd.PrintPage -= prnPageType07;
+                        break;
+
+                    default:
                         pd.DefaultPageSettings.Landscape = true;
-                        pd.PrintPage -= prnPageType05;
-                    }
-                    break;
-
-                case 7:
-                    pd.DefaultPageSettings.Landscape = false;
-                    pd.PrintPage -= prnPageType07;
-                    break;
-
-                default:
-                    pd.DefaultPageSettings.Landscape = true;
-                    pd.PrintPage -= prnPageType01;
-                    break;
+                        pd.PrintPage -= prnPageType01;
+                        break;
+                }
             }
         }
 
@@ -285,6 +290,8 @@ namespace telmerel
         {
             // Defaults. A colorMode other than 1, or a colorCode outside 2–5, keeps black lines on
             // Gainsboro.
+            backGroundLinePen?.Dispose();
+            backGroundLinePenBold?.Dispose();
             backGroundLinePen = new Pen(Color.Black, 0.3f);
 
             backGroundLinePenBold = new Pen(Color.Black, 1.5f);
@@ -297,6 +304,8 @@ namespace telmerel
                 switch (colorCode)
                 {
                     case 2:      //  水色
+                        backGroundLinePen.Dispose();
+                        backGroundLinePenBold.Dispose();
                         backGroundLinePen = new Pen(Color.DodgerBlue, 0.3f);
                         backGroundLinePenBold = new Pen(Color.DodgerBlue, 1.5f);
                         backGroundStringPen = Brushes.DodgerBlue;
@@ -304,6 +313,8 @@ namespace telmerel
                         break;
 
                     case 3:      //  緑
+                        backGroundLinePen.Dispose();
+                        backGroundLinePenBold.Dispose();
                         backGroundLinePen = new Pen(Color.Green, 0.3f);
                         backGroundLinePenBold = new Pen(Color.Green, 1.5f);
                         backGroundStringPen = Brushes.Green;
@@ -311,6 +322,8 @@ namespace telmerel
                         break;
 
                     case 4:      //  黄土色
+                        backGroundLinePen.Dispose();
+                        backGroundLinePenBold.Dispose();
                         backGroundLinePen = new Pen(Color.DarkGoldenrod, 0.3f);
                         backGroundLinePenBold = new Pen(Color.DarkGoldenrod, 1.5f);
                         backGroundStringPen = Brushes.DarkGoldenrod;
@@ -318,6 +331,8 @@ namespace telmerel
                         break;
 
                     case 5:      //  ピンク
+                        backGroundLinePen.Dispose();
+                        backGroundLinePenBold.Dispose();
                         backGroundLinePen = new Pen(Color.MediumVioletRed, 0.3f);
                         backGroundLinePenBold = new Pen(Color.MediumVioletRed, 1.5f);
                         backGroundStringPen = Brushes.MediumVioletRed;
