@@ -385,6 +385,8 @@ namespace telmerel {
             pd.DefaultPageSettings.Margins.Left = 0;
             pd.PrinterSettings.Copies = 1;       //部数
             //
+            backGroundLinePen?.Dispose();
+            backGroundLinePenBold?.Dispose();
             backGroundLinePen = new Pen(Color.Black, 0.3f);
             backGroundLinePenBold = new Pen(Color.Black, 1.5f);
             // Despite its name this is a brush. It colours the form's text and fills the total
@@ -394,24 +396,32 @@ namespace telmerel {
             if (v6.intValue(v6._getini(fReg, "COLOR")) == 1) {
                 switch (v6.intValue(v6._getini(fReg, "COLORCODE"))) {
                 case 2:
+                    backGroundLinePen.Dispose();
+                    backGroundLinePenBold.Dispose();
                     backGroundLinePen = new Pen(Color.DodgerBlue, 0.3f);
                     backGroundLinePenBold = new Pen(Color.DodgerBlue, 1.5f);
                     backGroundStringPen = Brushes.DodgerBlue;               //背景白抜き指定時の文字色
                     backGroundBrush = Brushes.LightCyan;                    //背景塗りつぶし色
                     break;
                 case 3:
+                    backGroundLinePen.Dispose();
+                    backGroundLinePenBold.Dispose();
                     backGroundLinePen = new Pen(Color.Green, 0.3f);
                     backGroundLinePenBold = new Pen(Color.Green, 1.5f);
                     backGroundStringPen = Brushes.Green;                    //背景白抜き指定時の文字色
                     backGroundBrush = Brushes.PaleGreen;                    //背景塗りつぶし色
                     break;
                 case 4:
+                    backGroundLinePen.Dispose();
+                    backGroundLinePenBold.Dispose();
                     backGroundLinePen = new Pen(Color.DarkGoldenrod, 0.3f);
                     backGroundLinePenBold = new Pen(Color.DarkGoldenrod, 1.5f);
                     backGroundStringPen = Brushes.DarkGoldenrod;            //背景白抜き指定時の文字色
                     backGroundBrush = Brushes.Moccasin;                     //背景塗りつぶし色
                     break;
                 case 5:
+                    backGroundLinePen.Dispose();
+                    backGroundLinePenBold.Dispose();
                     backGroundLinePen = new Pen(Color.MediumVioletRed, 0.3f);
                     backGroundLinePenBold = new Pen(Color.MediumVioletRed, 1.5f);
                     backGroundStringPen = Brushes.MediumVioletRed;          //背景白抜き指定時の文字色
@@ -436,8 +446,11 @@ namespace telmerel {
             pd.PB1 = null;
             pd.BUTTON1 = null;
             pd.TOTALPAGELABEL = null;
-            pd.Print();
-            pd.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(prnPageTypeFuto);
+            try {
+                pd.Print();
+            } finally {
+                pd.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(prnPageTypeFuto);
+            }
         }
         //--------------------
         private void prnPageTypeFuto(object sender, System.Drawing.Printing.PrintPageEventArgs e) {
