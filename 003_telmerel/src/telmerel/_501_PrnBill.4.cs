@@ -381,7 +381,7 @@ namespace telmerel
 
                                 if (defValue != 0)
                                 {
-                                    tanka_Kij = "(" + i1.defaultvalue + ")";
+                                    tanka_Kij = "(" + defValue + ")";
                                 }
                                 if (tanka != 0)
                                 {
