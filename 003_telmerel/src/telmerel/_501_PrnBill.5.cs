@@ -120,7 +120,7 @@ namespace telmerel {
                                     }
                                 }
                                 if (defaultvalue != decimal.Zero) {
-                                    fee_kakuYosan = "(" + ii.defaultvalue + ")";
+                                    fee_kakuYosan = "(" + defaultvalue.ToString() + ")";
                                 }
                                 if (fee_kata != decimal.Zero) {
                                     fee_kakuKata = v6.setNumStringTxt2(fee_kata);
@@ -634,7 +634,6 @@ namespace telmerel {
                                     (int)(11700 * w - size1.Width), top + (int)(8700 * h));
                             }
                             else if (s.s4.Length > 0) {
-                                var size1 = g.MeasureString(s.s4, f2, DATAMAX, sf);
                                 string buf1 = "\\" + v6.getNumStr(s.s4);
 
                                 int left1 = 9000;
@@ -645,6 +644,7 @@ namespace telmerel {
                                     buf1 = "(" + buf1 + ")";
                                 }
 
+                                var size1 = g.MeasureString(buf1, f2, DATAMAX, sf);
                                 g.DrawString(buf1, f2, Brushes.Black, left + (int)(left1 * w - size1.Width), top + (int)(8700 * h));
                             }
                             //請求合計
