@@ -310,7 +310,6 @@ namespace telmerel {
                                 top + (int)(9400 * tate));
                         }
                         //消費税額
-                        SizeF ssSize4 = g.MeasureString(s.s4, font5, DATAMAX, sf);
                         string temp = "\\" + v6.getNumStr(s.s4);
                         int moji = 5050;
                         // A tax value containing "(" is printed wrapped in parentheses, and its
@@ -319,6 +318,7 @@ namespace telmerel {
                             moji = 4950;
                             temp = "(" + temp + ")";
                         }
+                        SizeF ssSize4 = g.MeasureString(temp, font5, DATAMAX, sf);
                         g.DrawString(temp, font5, Brushes.Black,
                             left + (int)(moji * yoko - ssSize4.Width),
                             top + (int)(9400 * tate));
@@ -877,7 +877,7 @@ namespace telmerel {
 
                         using (Font font6 = new Font(gothicFont, 8.0F * mag, FontStyle.Bold)) {
 
-                            g.DrawString("請求額￥", font4, backGroundStringPen,
+                            g.DrawString("請求額￥", font6, backGroundStringPen,
                                 left + (int)(1400 * yoko),
                                 top + (int)(8680 * tate));
                         }
