@@ -196,13 +196,13 @@ namespace telmerel
                     {
                         list.Add(new MINVOICE() { str1 = db.Tax.Tax2("2019/10/01").ToString()+"%対象", str2 = v6.setNumStringTxt2(s.s3b) + "円", str3 = "消費税", str4 = v6.setNumStringTxt2(s.s4b) + "円" });
                     }
-                    // ypos is added after scaling, so it is in device units. When POINT is 1, the
-                    // rows move down 16 to clear the points line that prnPageType07_Data_Bill
-                    // prints at row 8680.
+                    // ypos is added after scaling, so it is in device units. When the points line
+                    // is printed, the rows move down 16 to clear the points line that
+                    // prnPageType07_Data_Bill prints at row 8680.
                     double ypos = 0;
                     // Despite its name, xpos is the vertical base row of the first tax line.
                     float xpos = 8734;
-                    if (v6.intValue(v6._getini(_501_PrnBill.pReg, "POINT")) == 1)
+                    if (db.Tks.GetPointMode(s.tksCode) && v6.intValue(v6._getini(_501_PrnBill.pReg, "POINT")) != 2)
                     {
                         ypos = 16;
                     }
@@ -723,8 +723,8 @@ namespace telmerel
                 }
             }
             // The points line is printed only for customers with point mode on, and never when the
-            // POINT setting is 2. Writing 1 here is what prnPageType07_Title_Bill reads to move
-            // the tax rows down. The stored value persists, so later sheets see it too.
+            // POINT setting is 2. prnPageType07_Title_Bill applies the same test to move the tax
+            // rows down. The stored value persists, so later sheets see it too.
             if (db.Tks.GetPointMode(s.tksCode) && v6.intValue(v6._getini(_501_PrnBill.pReg, "POINT")) != 2)
             {
                 v6._putini(_501_PrnBill.pReg, "POINT", "1");
@@ -916,7 +916,8 @@ namespace telmerel
             // the print job.
             try
             {
-                using (System.Drawing.Bitmap pbm = new System.Drawing.Bitmap(Properties.Resources.sakuravanA4half))
+                using (System.Drawing.Bitmap res = Properties.Resources.sakuravanA4half)
+                using (System.Drawing.Bitmap pbm = new System.Drawing.Bitmap(res))
                 {
                     g.DrawImage(pbm, left, top, width, height);
                     pbm.Dispose();
