@@ -96,7 +96,7 @@ namespace telmerel
             data.y2 = 0;
             data.tx1 = 0;
             data.ty1 = 0;
-            data.ty2 = 0;
+            data.tx2 = 0;
             data.ty2 = 0;
             mincyoFont = v6._getini(_501_PrnBill.pReg, "MINCYO");
             if (0 == mincyoFont.Length)
@@ -189,10 +189,10 @@ namespace telmerel
                                 + data[i].ty1.ToString() + "\",\""
                                 + data[i].tx2.ToString() + "\",\""
                                 + data[i].ty2.ToString() + "\",\""
-                                + data[i].fontname + "\",\""
+                                + data[i].fontname.Replace("\"", "") + "\",\""
                                 + data[i].fontsize.ToString() + "\",\""
-                                + data[i].str1.Replace("\r", "").Replace("\n", "") + "\",\""
-                                + data[i].str2.Replace("\r", "").Replace("\n", "") + "\""
+                                + data[i].str1.Replace("\r", "").Replace("\n", "").Replace("\"", "") + "\",\""
+                                + data[i].str2.Replace("\r", "").Replace("\n", "").Replace("\"", "") + "\""
                                 + "\r\n";
                         }
                     }
@@ -895,6 +895,10 @@ namespace telmerel
                     {
                         if (i == 0)
                         {
+                            if (s.Length - 1 == z && !x.Equals(",") && !x.Equals("\t") && !x.Equals("=") && !x.Equals("\""))
+                            {
+                                sb.Append(x);
+                            }
                             c[v] = new StringBuilder();
                             c[v].Length = 0;
                             c[v].Append(sb.ToString());
