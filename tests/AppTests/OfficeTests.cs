@@ -241,6 +241,7 @@ namespace AppTests
             Assert.True(ink[0] > 1000);
             string file = Path.Combine(Environment.GetEnvironmentVariable("XDG_DESKTOP_DIR"), _000_qdeli.APPNAME(db) + "_軽減税・インボイス対応.txt");
             Assert.Contains("【 軽減税・インボイス対応のご案内 】", File.ReadAllText(file));
+            Assert.DoesNotContain("\r\r", File.ReadAllText(file));
             Assert.Equal(2, messages.Count);
             Assert.Contains("印刷しました", messages[0]);
             Assert.Contains("デスクトップに保存しました", messages[1]);

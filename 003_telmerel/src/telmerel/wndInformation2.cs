@@ -267,6 +267,8 @@ namespace telmerel {
                     pdMsg.Print();
                     v6!.sxMsgBoxInfo("印刷しました", Text);
                 }
+                dlgMsg.Dispose();
+                pdMsg.Dispose();
                 textBox2.Focus();
                 break;
 
@@ -275,7 +277,7 @@ namespace telmerel {
                 // Any previous copy on the desktop is removed before writing.
                 v6!.kill(path);
                 try {
-                    File.WriteAllText(path, TextBox1.Text.Replace("\n","\r\n"));
+                    File.WriteAllText(path, TextBox1.Text.Replace("\r\n","\n").Replace("\n","\r\n"));
                     v6!.sxMsgBoxInfo("デスクトップに保存しました", Text);
                 } catch (Exception ex) {
                     v6!.sxMsgBoxInfo("保存に失敗しました", Text);
@@ -329,7 +331,7 @@ namespace telmerel {
                 fontGothic = _500_Prn.fontGothic;
             }
 
-            var font = new Font(fontGothic, 10.0f);
+            using var font = new Font(fontGothic, 10.0f);
             _500_Prn.PRNBASICSETTING pb = pd.prnBasicSettingInitialize(e, g, font);
 
             float gyou = 0;
