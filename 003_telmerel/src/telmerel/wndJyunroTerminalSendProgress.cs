@@ -358,7 +358,7 @@ namespace telmerel
 															}
 
 															// 今が休止期間か？
-															if (((date1.CompareTo(date) >= 0) && (date1.CompareTo(date) <= 0)) || ((date2.CompareTo(date) >= 0) && (date2.CompareTo(date) <= 0)))
+															if (((date1.CompareTo(date) >= 0) && (date1.CompareTo(date) <= 0)) || ((date2.CompareTo(date) >= 0) && (date2.CompareTo(date) <= 0)) || ((date1.CompareTo(date) <= 0) && (date2.Equals("0000/00/00") || (date2.CompareTo(date) >= 0))))
 															{
 																skipflg = true;
 															}
@@ -468,12 +468,14 @@ namespace telmerel
 
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				stoped = true;
+				v6.sxMsgBoxCritical(ex.Message, Text);
 			}
 
-			// This is also reached after an exception swallowed above. That run counts as
-			// complete, returns OK and is logged unless a stop was requested.
+			// This is also reached after an exception caught above. That run counts as
+			// complete, returns Cancel and is not logged.
 			complete = true;
 			if (stoped == true)
 			{
