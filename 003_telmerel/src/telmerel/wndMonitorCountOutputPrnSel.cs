@@ -87,6 +87,9 @@ namespace telmerel {
             // FormClosing copies exitResult at close time, so functionMenu must set it before
             // calling Close.
             this.DialogResult = exitResult;
+            if (exitResult == DialogResult.Cancel) {
+                this._result = -1;
+            }
         }
 
         void button1_Click(object sender, EventArgs e) {
