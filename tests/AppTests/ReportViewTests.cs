@@ -108,6 +108,10 @@ namespace AppTests
 
             using (StandIn.OnWindow<wndMonitorDeliveriOutputSel>(f => Key(f, Keys.F5))) Key(v, Keys.F1);   // the course range's customers
             Assert.Equal(new[] { "8601", "8602", "8603" }, Rows(Application.OpenForms.OfType<wndTksDMListView>().Last(), 1).Select(x => x[1]));
+
+            Find<ListView>(v, "listView1").SelectedIndices.Add(Rows(v).ToList().FindIndex(x => x.All(c => c.Length == 0)));   // a blank row between the rows
+            Key(v, Keys.F7);   // opens no customer
+            Assert.Empty(Application.OpenForms.OfType<wndTks>());
         }
 
         [Fact]

@@ -449,9 +449,9 @@ namespace telmerel
                 if (listView1.Items.Count > 1)
                 {
                     int maxlists = listView1.countPerPage();
-                    // Integer division: a delta of 240 moves one row, and any delta under 150
-                    // moves none. Positive deltas move the selection up.
-                    int vi = this.listViewItemSelection[0] - e.Delta / 150 * 1;
+                    // Integer division: a delta of 120 (one notch) moves one row, 240 moves two.
+                    // Positive deltas move the selection up.
+                    int vi = this.listViewItemSelection[0] - e.Delta / 120 * 1;
                     if (vi < 0)
                         vi = 0;
                     else if (vi >= listView1.Items.Count)
@@ -589,7 +589,7 @@ namespace telmerel
                     // product row of each customer.
                     if (this.listViewItemSelection.Count <= 0) break;
                     string code = data[listViewItemSelection[0]].code;
-                    if (code.Length <= 0) break;
+                    if (string.IsNullOrEmpty(code)) break;
                     wndTks wt = new wndTks(1, db.Tks.GetIndex(code), "", "", "", db);
                     wt.Show();
                     break;
@@ -940,6 +940,7 @@ namespace telmerel
             }
             catch (Exception e)
             {
+                v6.sxMsgBoxCritical(e.Message, Text);
             }
 
             data[dataSize].type = DATATYPE.NONE;
@@ -1144,7 +1145,7 @@ namespace telmerel
                     int topNo = l.TopItem.Index;
                     int maxPage = l.countPerPage();
                     int selectNo = this.listViewItemSelection[0];
-                    if (topNo < selectNo)
+                    if (topNo > selectNo)
                     {
                         l.Items[topNo].Selected = true;
                         l.EnsureVisible(topNo);
@@ -1624,6 +1625,7 @@ namespace telmerel
             pb.prnL3ge(1f, (float)(lineNo + 0.5), 142, (float)(lineNo + 0.5), g, drawFont, Pens.Black, prnSetting);
             // A stop requested on the print document ends the job after this page.
             if (pd.Stop) e.HasMorePages = false;
+            drawFont.Dispose();
         }
 
         /// <summary>
@@ -2057,6 +2059,9 @@ namespace telmerel
             {
                 e.HasMorePages = false;
             }
+            drawFont.Dispose();
+            headerFont.Dispose();
+            valueFont.Dispose();
         }
 
         /// <summary>
@@ -2389,6 +2394,7 @@ namespace telmerel
             {
                 e.HasMorePages = false;
             }
+            drawFont.Dispose();
         }
 
         /* Csv,Excel出力 */
