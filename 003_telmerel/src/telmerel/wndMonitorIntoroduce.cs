@@ -599,6 +599,7 @@ namespace telmerel
             }
             catch (Exception ex)
             {
+                v6.sxMsgBoxCritical(ex.Message, Text);
             }
             Label4.Text = kensu.ToString() + " 件";
             panel1.Visible = false;
@@ -710,7 +711,7 @@ namespace telmerel
                     int top = myListView.TopItem.Index;
                     int countPerPage = myListView.countPerPage();
                     int hit = listViewItemSelection[0];
-                    if (top < hit)
+                    if (hit < top)
                     {
                         myListView.Items[top].Selected = true;
                         myListView.EnsureVisible(top);
@@ -961,6 +962,7 @@ namespace telmerel
             {
                 e.HasMorePages = false;
             }
+            prnFont.Dispose();
         }
 
         private void ExcelCsvOutPut(bool excelMode)
