@@ -424,7 +424,7 @@ namespace telmerel
                     int i2;
                     // A positive delta (wheel turned away from the user) moves the selection up.
                     // The division truncates, so a delta of 300 moves two rows.
-                    i2 = listViewItemSelection[0] - (e.Delta / 150);
+                    i2 = listViewItemSelection[0] - (e.Delta / 120);
                     if (i2 < 0)
                     {
                         i2 = 0;
@@ -850,6 +850,7 @@ namespace telmerel
             }
             catch (Exception ex)
             {
+                v6.sxMsgBox(ex.Message, 4, wndName);
             }
 
 
@@ -1121,9 +1122,9 @@ namespace telmerel
                     int i0 = l.TopItem.Index;  //表示上の上位アイテム
                     int i1 = l.countPerPage(); //1ページの表示件数
                     int i2 = listViewItemSelection[0]; //選択中アイテム
-                    // When scrolling leaves the top visible row above the selection, the selection
+                    // When scrolling leaves the selection above the top visible row, the selection
                     // jumps to that top row so it stays on screen.
-                    if (i0 < i2)   //表示上位<選択中アイテム
+                    if (i2 < i0)   //選択中アイテム<表示上位
                     {
                         //下方にスクロール
                         l.Items[i0].Selected = true;
