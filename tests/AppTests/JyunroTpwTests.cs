@@ -101,6 +101,7 @@ namespace AppTests
             At(w, 0, "TextBox41").Text = "A-12";     // 1st delivery bottle No of row 0
             Assert.Equal("A-12", At(w, 0, "Label28").Text);
             using (StandIn.OnWindow<wndSxMsgBox>(f => f.Close())) Key(w, Keys.F5);
+            Assert.True(Find<Panel>(w, "cmdPanel").Visible);   // the buttons come back after the save
 
             List<_020_db_Tks.DATA> rows = db.Tks.List();   // the table as it is now
             Assert.Equal("門の横", rows.Single(x => x.Code == "6101").HaitatsuMemo1);

@@ -30,6 +30,7 @@ namespace telmerel {
                             this.textBox(index).Text = frmCourse.SelectedCode;
                             this.textBox(index).SelectAll();
                         }
+                        frmCourse.Dispose();
 
                         // The IME mode is reset whether or not a code was chosen.
                         textBox_gotFocusIMESet(index);
@@ -48,6 +49,7 @@ namespace telmerel {
                             this.textBox(index).Text = frmTks.SelectedCode;
                             this.textBox(index).SelectAll();
                         }
+                        frmTks.Dispose();
 
                         textBox_gotFocusIMESet(index);
 
@@ -71,6 +73,7 @@ namespace telmerel {
                                             this.textBox(index).Text = frmItem.SelectedCode;
                                             this.textBox(index).SelectAll();
                                         }
+                                        frmItem.Dispose();
                                         textBox_gotFocusIMESet(index);
                                         break;
                                     }
@@ -88,6 +91,7 @@ namespace telmerel {
                                             this.textBox(index).Text = frmItem.SelectedCode;
                                             this.textBox(index).SelectAll();
                                         }
+                                        frmItem.Dispose();
                                         textBox_gotFocusIMESet(index);
                                         break;
                                     }
@@ -132,6 +136,7 @@ namespace telmerel {
                                                 dSet = true;
                                             }
                                         }
+                                        frmBottle.Dispose();
 
                                         textBox_gotFocusIMESet(index);
 
@@ -504,6 +509,7 @@ namespace telmerel {
                                     break;
                             }
                         }
+                        frmO.Dispose();
                         break;
                     }
                 //保存
@@ -744,6 +750,7 @@ namespace telmerel {
             EditFlag = 0;
 
             Panel1.Visible = false;
+            cmdPanel.Visible = true;
         }
 
         //パネル
