@@ -649,8 +649,7 @@ namespace telmerel
         }
         public string NewCode(MySql.Data.MySqlClient.MySqlConnection con)
         {
-            // "1" is the fallback both when the query throws and when nothing raises an error, so
-            // a failure looks the same as an empty table.
+            // "1" is the first code of an empty table; a failed query is passed on to the caller.
             string rstr = "1";
             try
             {
@@ -665,6 +664,7 @@ namespace telmerel
             }
             catch (Exception ex)
             {
+                throw;
             }
             return rstr;
         }
