@@ -551,11 +551,10 @@ namespace telmerel
                 if (listView1.Items.Count > 1)
                 {
                     int cnt = this.listView1.countPerPage();
-                    // The selection moves one row per 150 units of wheel delta, opposite to the
-                    // wheel: a delta of +300 moves two rows up. Integer division means a delta
-                    // smaller than 150 in size moves nothing. With no selection, reading index 0
-                    // throws and the catch leaves everything as it was.
-                    int n = listViewItemSelection[0] - e.Delta / 150;
+                    // The selection moves one row per 120 units of wheel delta (one notch), opposite
+                    // to the wheel: a delta of +240 moves two rows up. With no selection, reading
+                    // index 0 throws and the catch leaves everything as it was.
+                    int n = listViewItemSelection[0] - e.Delta / 120;
                     if (n < 0)
                     {
                         n = 0;
@@ -1407,7 +1406,7 @@ namespace telmerel
                         int n1 = lview.TopItem.Index;
                         int cnt = lview.countPerPage();
                         int n2 = listViewItemSelection[0];
-                        if (n1 < n2)
+                        if (n2 < n1)
                         {
                             lview.Items[n1].Selected = true;
                             lview.EnsureVisible(n1);
@@ -1814,6 +1813,7 @@ namespace telmerel
                 e.HasMorePages = false;
             }
 
+            f.Dispose();
         }
 
         private void prnPageTotal1(object sender, PrintPageEventArgs e)
@@ -1994,6 +1994,7 @@ namespace telmerel
                 e.HasMorePages = false;
             }
 
+            f.Dispose();
         }
 
         private void prnPageTotal2(object sender, PrintPageEventArgs e)
@@ -2211,6 +2212,7 @@ namespace telmerel
                 e.HasMorePages = false;
             }
 
+            f.Dispose();
         }
 
         /// <summary>

@@ -429,9 +429,9 @@ namespace telmerel
 				if (listView1.Items.Count > 1)
 				{
 					int maxCount = listView1.countPerPage();
-					// Rows moved is Delta/150 truncated toward zero. A Delta of 300 moves up 2
-					// rows, and negative deltas move down. The result is clamped to the list.
-					int idx = listViewItemSelection[0] - (e.Delta / 150);
+					// Rows moved is Delta/120 (one row a wheel notch) truncated toward zero. A Delta
+					// of 240 moves up 2 rows, and negative deltas move down. The result is clamped to the list.
+					int idx = listViewItemSelection[0] - (e.Delta / 120);
 					if (idx < 0) idx = 0;
 					else if (idx >= listView1.Items.Count) idx = listView1.Items.Count - 1;
 					listView1.Items[idx].Selected = true;
@@ -1098,9 +1098,9 @@ namespace telmerel
 					int maxCount = lv.countPerPage();
 					int selNo = listViewItemSelection[0];
 
-					// Keeps the selection on a visible row after scrolling by moving it to the top
-					// row.
-					if (topNo < selNo)
+					// Keeps the selection on a visible row after scrolling: a selection above the
+					// top row moves to the top row.
+					if (selNo < topNo)
 					{
 						lv.Items[topNo].Selected = true;
 						lv.EnsureVisible(topNo);
@@ -1472,6 +1472,7 @@ namespace telmerel
 			{
 				e.HasMorePages = false;
 			}
+			f.Dispose();
 		}
 
 

@@ -463,11 +463,11 @@ namespace telmerel
                 if (listView1.Items.Count > 1)
                 {
                     int pageCnt = listView1.countPerPage();
-                    // Wheel up (positive Delta) moves the selection up, one row per whole 150 of
-                    // Delta, using integer division. Example: Delta 240 moves one row up and -300
-                    // moves two rows down. With no selection, indexing throws and the catch
-                    // ignores the wheel.
-                    int mI = listViewItemSelection[0] - (e.Delta / 150);
+                    // Wheel up (positive Delta) moves the selection up, one row per whole 120 of
+                    // Delta (one notch), using integer division. Example: Delta 120 moves one row
+                    // up and -240 moves two rows down. With no selection, indexing throws and the
+                    // catch ignores the wheel.
+                    int mI = listViewItemSelection[0] - (e.Delta / 120);
                     if (mI < 0)
                     {
                         mI = 0;
@@ -1364,10 +1364,10 @@ namespace telmerel
                     int tTop = tView.TopItem.Index;
                     int pcount = tView.countPerPage();
                     // Keeps the selection inside the visible area as the list scrolls. When the
-                    // selection falls below the new top row, the top row becomes selected.
+                    // selection is above the new top row, the top row becomes selected.
                     int tPos = listViewItemSelection[0];
 
-                    if (tTop < tPos)
+                    if (tPos < tTop)
                     {
                         tView.Items[tTop].Selected = true;
                         tView.EnsureVisible(tTop);
@@ -1746,6 +1746,7 @@ namespace telmerel
             {
                 e.HasMorePages = false;
             }
+            fnt.Dispose();
         }
         private void prnPageTotal(Object sender, PrintPageEventArgs e)
         {
@@ -1908,6 +1909,7 @@ namespace telmerel
             {
                 e.HasMorePages = false;
             }
+            fnt.Dispose();
         }
 
         private void ExcelCsvOutPut(bool excelMode)
