@@ -285,6 +285,11 @@ namespace _900VB6LIKEMODULES
                 // ErrMessage is assigned only here, so its text stays set after a later successful
                 // Post.
                 ErrMessage = ee.Message;
+                WebException wex = ee as WebException;
+                if (wex != null && wex.Response != null)
+                {
+                    wex.Response.Close();
+                }
             }
             return ret;
         }
