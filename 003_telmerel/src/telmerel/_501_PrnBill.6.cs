@@ -696,17 +696,16 @@ namespace telmerel
                     }
                     else if (s.s4.Length > 0)
                     {
-                        SizeF sz = g.MeasureString(s.s4, fcost, DATAMAX, drawFormat);
                         string wcost = "\\" + v6.getNumStr(s.s4);
                         // When s4 contains "(", the value is wrapped in parentheses and its right
-                        // edge moves 100 units left, from 5050 to 4950. The width subtracted is
-                        // the one measured on s4 as stored.
+                        // edge moves 100 units left, from 5050 to 4950.
                         int wpos = 5050;
                         if (s.s4.Contains("("))
                         {
                             wpos = 4950;
                             wcost = "(" + wcost + ")";
                         }
+                        SizeF sz = g.MeasureString(wcost, fcost, DATAMAX, drawFormat);
                         g.DrawString(wcost, fcost, Brushes.Black, (float)(left + (int)(wpos * ratioX - sz.Width)), (float)(top + (int)(8650 * ratioY)));
                     }
                 }
