@@ -26,7 +26,8 @@ namespace telmerel
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 try
                 {
-                    using (Image img = new Bitmap(Properties.Resources.branezaA4Bill))
+                    using (Bitmap res = Properties.Resources.branezaA4Bill)
+                    using (Image img = new Bitmap(res))
                     {
                         g.DrawImage(img, left, top, width, height);
                         img.Dispose();
@@ -732,7 +733,8 @@ namespace telmerel
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 try
                 {
-                    using (Image img = new Bitmap(Properties.Resources.branezaA4Receipt))
+                    using (Bitmap res = Properties.Resources.branezaA4Receipt)
+                    using (Image img = new Bitmap(res))
                     {
                         g.DrawImage(img, left, top, width, height);
                         img.Dispose();

@@ -315,7 +315,8 @@ namespace telmerel
             try
             {
                 // 領収書の背景
-                using (Bitmap bmp = new Bitmap(telmerel.Properties.Resources.zalvenorA4Receipt))
+                using (Bitmap res = telmerel.Properties.Resources.zalvenorA4Receipt)
+                using (Bitmap bmp = new Bitmap(res))
                 {
                     g.DrawImage(bmp, left, top, width, height);
                     bmp.Dispose();
@@ -853,7 +854,8 @@ namespace telmerel
             try
             {
                 // ２面の背景
-                using (Bitmap bmp = new Bitmap(telmerel.Properties.Resources.cybedorA4half))
+                using (Bitmap res = telmerel.Properties.Resources.cybedorA4half)
+                using (Bitmap bmp = new Bitmap(res))
                 {
                     g.DrawImage(bmp, left, top, width, height);
                     bmp.Dispose();
@@ -879,7 +881,8 @@ namespace telmerel
             try
             {
                 // 請求書半分の背景
-                using (Bitmap bmp = new Bitmap(telmerel.Properties.Resources.cybedorA4Bill))
+                using (Bitmap res = telmerel.Properties.Resources.cybedorA4Bill)
+                using (Bitmap bmp = new Bitmap(res))
                 {
                     g.DrawImage(bmp, left, top, width, height);
                     bmp.Dispose();
