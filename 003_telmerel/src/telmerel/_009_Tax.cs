@@ -43,7 +43,7 @@ namespace telmerel
         decimal rate(string date, string name)
         {
             if (v6.isDate(date) && string.CompareOrdinal(date, NEWRATEDATE) < 0) name = "TAXPAR";
-            // "8.0" is printed as "8" in "8%対象" (_501_PrnBill.9, _018_PrintSKS).
+            // "8.0" is printed as "8" in "8%対象" (_501_PrnBill.Type07Bill, _018_PrintSKS).
             return decimal.Parse(v6.decimalValue(db.Sys.GetValue(COMMON, name)).ToString("0.####", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
 

@@ -7,7 +7,7 @@ namespace telmerel
     {
         /// <summary>
         /// KIHONONLY: the route sheet's basic column, whose code is stored as the customer's monthly
-        /// item (Tks.meyasutskigime, wndjyunro_tpw.2.cs), so only monthly (月極) items; OTHER: all items.
+        /// item (Tks.meyasutskigime, wndJyunro_Tpw.Commands.cs), so only monthly (月極) items; OTHER: all items.
         /// </summary>
         public enum SEARCHMODE { KIHONONLY, OTHER }
 

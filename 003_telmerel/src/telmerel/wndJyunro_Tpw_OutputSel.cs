@@ -4,7 +4,7 @@ namespace telmerel
 {
     /// <summary>
     /// 出力 menu of the TPW route sheet: Result 1/2 print/preview the route sheet, 4/5 print/preview
-    /// the second layout (wndjyunro_tpw.2.cs: PrintJyunro1/PrintJyunro2 with the preview flag).
+    /// the second layout (wndJyunro_Tpw.Commands.cs: PrintJyunro1/PrintJyunro2 with the preview flag).
     /// </summary>
     public class wndJyunro_Tpw_OutputSel : wndOutputSelBase
     {
