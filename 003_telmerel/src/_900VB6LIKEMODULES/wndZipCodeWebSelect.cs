@@ -190,7 +190,7 @@ namespace _900VB6LIKEMODULES {
                         // One wheel notch is 120. Wheel up gives a positive delta and moves the
                         // selection up, so a delta of 240 moves two rows up. With no selection,
                         // [0] throws, the catch swallows it, and the wheel does nothing.
-                        int i = listViewItemSelection[0] - e.Delta / 120;
+                        int i = listViewItemSelection[0] - e.Delta / SystemInformation.MouseWheelScrollDelta;
                         if(i < 0) {
                             i = 0;
                         } else if(i >= listView1.Items.Count) {

@@ -430,7 +430,7 @@ namespace telmerel
 
                     // One wheel notch reports a Delta of 120. A notch down (Delta -120) moves the
                     // first shown line one entry further.
-                    value -= e.Delta / 120;
+                    value -= e.Delta / SystemInformation.MouseWheelScrollDelta;
 
                     if (value < 0)
                     {

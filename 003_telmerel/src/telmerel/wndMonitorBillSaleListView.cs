@@ -554,7 +554,7 @@ namespace telmerel
                     // The selection moves one row per 120 units of wheel delta (one notch), opposite
                     // to the wheel: a delta of +240 moves two rows up. With no selection, reading
                     // index 0 throws and the catch leaves everything as it was.
-                    int n = listViewItemSelection[0] - e.Delta / 120;
+                    int n = listViewItemSelection[0] - e.Delta / SystemInformation.MouseWheelScrollDelta;
                     if (n < 0)
                     {
                         n = 0;

@@ -429,9 +429,9 @@ namespace telmerel
 				if (listView1.Items.Count > 1)
 				{
 					int maxCount = listView1.countPerPage();
-					// Rows moved is Delta/120 (one row a wheel notch) truncated toward zero. A Delta
-					// of 240 moves up 2 rows, and negative deltas move down. The result is clamped to the list.
-					int idx = listViewItemSelection[0] - (e.Delta / 120);
+					// One row a wheel notch, truncated toward zero: a Delta of 240 moves up 2 rows,
+					// and negative deltas move down. The result is clamped to the list.
+					int idx = listViewItemSelection[0] - (e.Delta / SystemInformation.MouseWheelScrollDelta);
 					if (idx < 0) idx = 0;
 					else if (idx >= listView1.Items.Count) idx = listView1.Items.Count - 1;
 					listView1.Items[idx].Selected = true;

@@ -451,7 +451,7 @@ namespace telmerel
                     int maxlists = listView1.countPerPage();
                     // Integer division: a delta of 120 (one notch) moves one row, 240 moves two.
                     // Positive deltas move the selection up.
-                    int vi = this.listViewItemSelection[0] - e.Delta / 120 * 1;
+                    int vi = this.listViewItemSelection[0] - e.Delta / SystemInformation.MouseWheelScrollDelta;
                     if (vi < 0)
                         vi = 0;
                     else if (vi >= listView1.Items.Count)

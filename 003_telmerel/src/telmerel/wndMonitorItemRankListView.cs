@@ -424,7 +424,7 @@ namespace telmerel
                     int i2;
                     // A positive delta (wheel turned away from the user) moves the selection up.
                     // The division truncates, so a delta of 300 moves two rows.
-                    i2 = listViewItemSelection[0] - (e.Delta / 120);
+                    i2 = listViewItemSelection[0] - (e.Delta / SystemInformation.MouseWheelScrollDelta);
                     if (i2 < 0)
                     {
                         i2 = 0;

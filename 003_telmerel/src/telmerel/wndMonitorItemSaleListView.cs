@@ -467,7 +467,7 @@ namespace telmerel
                     // Delta (one notch), using integer division. Example: Delta 120 moves one row
                     // up and -240 moves two rows down. With no selection, indexing throws and the
                     // catch ignores the wheel.
-                    int mI = listViewItemSelection[0] - (e.Delta / 120);
+                    int mI = listViewItemSelection[0] - (e.Delta / SystemInformation.MouseWheelScrollDelta);
                     if (mI < 0)
                     {
                         mI = 0;
