@@ -107,7 +107,7 @@ namespace _900VB6LIKEMODULES
                 // The boundary separates the parts, so it must not occur inside any field value or
                 // file content.
                 string boundary = System.Environment.TickCount.ToString();
-                Encoding watashinoippou = System.Text.Encoding.UTF8;
+                Encoding enc = System.Text.Encoding.UTF8;
                 HttpWebRequest req = (HttpWebRequest)WebRequest.Create(RequestUrl);
                 req.Method = "POST";
                 req.UserAgent = UserAgent;
@@ -138,11 +138,11 @@ namespace _900VB6LIKEMODULES
                             v + "\r\n";
                     }
                 }
-                byte[] bytesAfterParam = watashinoippou.GetBytes(b);
+                byte[] bytesAfterParam = enc.GetBytes(b);
 
                 List<byte[]> bytesBeforeFiles = new List<byte[]>();
                 long contentLength = 0;
-                byte[] bytesAfterFile = watashinoippou.GetBytes("\r\n");
+                byte[] bytesAfterFile = enc.GetBytes("\r\n");
 
                 foreach (_File a in _files)
                 {
@@ -152,7 +152,7 @@ namespace _900VB6LIKEMODULES
                         "Content-Type: " + a.contenttype + "\r\n" +
                         "Content-Transfer-Encoding: binary\r\n" +
                         "\r\n";
-                    byte[] bytesBeforeFile = watashinoippou.GetBytes(b);
+                    byte[] bytesBeforeFile = enc.GetBytes(b);
                     bytesBeforeFiles.Add(bytesBeforeFile);
                     // Sizes are taken here, before sending, so files must keep their size until
                     // the upload ends or the declared length won't match.
@@ -161,7 +161,7 @@ namespace _900VB6LIKEMODULES
                 }
                 // A trailing "--" after the boundary marks the end of the body.
                 b = "--" + boundary + "--\r\n";
-                byte[] bytesAfterFiles = watashinoippou.GetBytes(b);
+                byte[] bytesAfterFiles = enc.GetBytes(b);
 
                 if (pb != null)
                 {
@@ -263,7 +263,7 @@ namespace _900VB6LIKEMODULES
 
                         using (Stream responseStream = res.GetResponseStream())
                         {
-                            using (StreamReader reader = new StreamReader(responseStream, watashinoippou))
+                            using (StreamReader reader = new StreamReader(responseStream, enc))
                             {
                                 Response = reader.ReadToEnd();
                                 // ret becomes true only after the full reply has been read, and
