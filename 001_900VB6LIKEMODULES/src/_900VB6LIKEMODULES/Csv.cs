@@ -89,7 +89,7 @@ namespace _900VB6LIKEMODULES
             String CsvCell ="";
             String dlmitter = "";
 
-            string kg = "";
+            string prefix = "";
             foreach (object o in value)
             {
                 // Null values are written as empty cells, so later cells keep their columns.
@@ -102,11 +102,11 @@ namespace _900VB6LIKEMODULES
                         // STANDARD mode booleans are dropped.
                         if (Mode == MODE.ExcelCsv)
                         {
-                            kg = "";
+                            prefix = "";
                             bool bol = (bool)o;
                             if (bol == true)
                             {
-                                kg = "=";
+                                prefix = "=";
 
                             }
 
@@ -128,11 +128,11 @@ namespace _900VB6LIKEMODULES
                         // Every cell is wrapped in Siegae; quote or delimiter characters inside
                         // the value are written as they are, so reading it back can split or merge
                         // such cells.
-                        CsvCell += dlmitter +kg+ Siegae + str + Siegae;
+                        CsvCell += dlmitter + prefix + Siegae + str + Siegae;
                         dlmitter = Delimitter;
 
                         // The "=" marker applies to one cell only and is reset after it is used.
-                        kg = "";
+                        prefix = "";
 
                     }
                 }
@@ -303,8 +303,8 @@ namespace _900VB6LIKEMODULES
             {
                 // Splitting on LF and removing CR handles both CRLF and LF endings; lines left
                 // empty are skipped.
-                string[] Carr = (strall.Split('\n'));
-                foreach (string cs in Carr)
+                string[] lines = (strall.Split('\n'));
+                foreach (string cs in lines)
                 {
                     if (cs.Length > 0)
                     {
@@ -312,11 +312,11 @@ namespace _900VB6LIKEMODULES
                         // Tabs become commas, so tab-separated text parses the same way, and 0x1A
                         // end-of-file marks are removed. Splitting on "," ignores Delimitter and
                         // Siegae, so this parser only handles comma and double quote.
-                        string[] Cs1r = (cs.Replace("\r", "").Replace("\n", "").Replace("\x1a", "").Replace("\t", ",").Split(','));
+                        string[] cells = (cs.Replace("\r", "").Replace("\n", "").Replace("\x1a", "").Replace("\t", ",").Split(','));
 
-                        for (int n1 = 0; n1 < Cs1r.Length; n1++)
+                        for (int n1 = 0; n1 < cells.Length; n1++)
                         {
-                            string x1 = Cs1r[n1];
+                            string x1 = cells[n1];
                             if (x1.Length > 0)
                             {
                                 //EXCEL互換の時は、先頭の"="を取り除く
@@ -335,9 +335,9 @@ namespace _900VB6LIKEMODULES
                                         // If no closing piece is found, the rest of the line goes
                                         // into this cell and the outer loop ends.
                                         n1++;
-                                        for (; n1 < Cs1r.Length; n1++)
+                                        for (; n1 < cells.Length; n1++)
                                         {
-                                            string x2 = Cs1r[n1];
+                                            string x2 = cells[n1];
                                             x1 += "," + x2;
 
                                             if ((x2.Length > 0) && (x2.Substring((x2.Length - 1)).Equals("\"") == true))

@@ -83,10 +83,10 @@ namespace _400_MySql
             for (int i = 0; i < 5; i++)
             {
                 // The connection string has no Database, because the database may not exist yet.
-                string sql = string.Format("Server={0};Uid={1};Pwd={2};SslMode=Preferred;CharSet=UTF8;", server, user, password);
+                string connStr = string.Format("Server={0};Uid={1};Pwd={2};SslMode=Preferred;CharSet=UTF8;", server, user, password);
                 try
                 {
-                    using (MySqlConnection sqlcon = new MySqlConnection(sql))
+                    using (MySqlConnection sqlcon = new MySqlConnection(connStr))
                     {
                         try
                         {
@@ -136,10 +136,10 @@ namespace _400_MySql
             }
             if (Initialized)
             {
-                string sql = string.Format("Server={0};Database={1};Uid={2};Pwd={3};SslMode=Preferred;CharSet=UTF8;", server, database, user, password);
+                string connStr = string.Format("Server={0};Database={1};Uid={2};Pwd={3};SslMode=Preferred;CharSet=UTF8;", server, database, user, password);
                 try
                 {
-                    MySqlConnection sqlcon = new MySqlConnection(sql);
+                    MySqlConnection sqlcon = new MySqlConnection(connStr);
                     sqlcon.Open();
                     rc = sqlcon;
                 }
@@ -149,10 +149,10 @@ namespace _400_MySql
             }
             else if(!createdb)
             {
-                string sql = string.Format("Server={0};Uid={1};Pwd={2};SslMode=Preferred;CharSet=UTF8;", server, user, password);
+                string connStr = string.Format("Server={0};Uid={1};Pwd={2};SslMode=Preferred;CharSet=UTF8;", server, user, password);
                 try
                 {
-                    MySqlConnection sqlcon = new MySqlConnection(sql);
+                    MySqlConnection sqlcon = new MySqlConnection(connStr);
                     sqlcon.Open();
                     rc = sqlcon;
                 }

@@ -129,12 +129,12 @@ namespace telmerel
                                                 // These are sort keys that put the course before the
                                                 // payment class. They are stored alongside the row
                                                 // in sAry for the view's sort options.
-                                                string sikin = v6.getINDEXKETA(hCourse) + v6.getINDEXKETA(payClassCode);
+                                                string hCourseIndex = v6.getINDEXKETA(hCourse) + v6.getINDEXKETA(payClassCode);
                                                 string sCourse = db.Tks.GetSyukinCourse(code, seikyuDate, hMode, billdb, con);
-                                                string hkin = v6.getINDEXKETA(sCourse) + v6.getINDEXKETA(payClassCode);
-                                                string[] sAry = {v6.getINDEXKETA(payClassCode),sikin, hkin, v6.getINDEXKETA(payClassCode)//ソート用の配列をセットする
+                                                string sCourseIndex = v6.getINDEXKETA(sCourse) + v6.getINDEXKETA(payClassCode);
+                                                string[] sAry = {v6.getINDEXKETA(payClassCode),hCourseIndex, sCourseIndex, v6.getINDEXKETA(payClassCode)//ソート用の配列をセットする
                                                 };
-                                                dataSource.Add(SetPaymentListDType(0, code, v6.srTrim(r["ShortName"]), payClassCode, db.PaymentClass.GetName(payClassCode), hCourse, sikin, sCourse, hkin, new List<PaymentListDSubStype>(), new List<PaymentListDSubNtype>(), sAry));
+                                                dataSource.Add(SetPaymentListDType(0, code, v6.srTrim(r["ShortName"]), payClassCode, db.PaymentClass.GetName(payClassCode), hCourse, hCourseIndex, sCourse, sCourseIndex, new List<PaymentListDSubStype>(), new List<PaymentListDSubNtype>(), sAry));
                                                 // This points replaceSeq at the new row so the
                                                 // balance and payment lists below are written to it.
                                                 replaceSeq = dataSource.Count - 1;

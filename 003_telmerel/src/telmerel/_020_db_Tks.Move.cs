@@ -69,8 +69,8 @@ namespace telmerel
                 using (MySqlCommand com = new MySqlCommand("SELECT min(id) as id_min FROM " + TABLE + " WHERE id>@id", con))
                 {
                     com.Parameters.AddWithValue("@id", ((dynamic)obj).id);
-                    var max = v6.intValue(com.ExecuteScalar());
-                    d = GetSub(new VAR<int>(max), con);
+                    var nextId = v6.intValue(com.ExecuteScalar());
+                    d = GetSub(new VAR<int>(nextId), con);
                 }
             }
             catch (Exception)

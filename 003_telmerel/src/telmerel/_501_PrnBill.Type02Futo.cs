@@ -266,11 +266,11 @@ namespace telmerel {
                         // ZENKAIZANDAKA applies, with values outside 1..2 treated as 1 (print).
                         zandakaPrn = db.Tks.GetZandakaPrn(buf[i].tksCode);
                     } else {
-                        int iti = v6.intValue(db.Sys.GetValue("SOFTWARE\\MITEBEX\\QDELI5\\COMMON", "ZENKAIZANDAKA"));
-                        if (iti < 1 || iti > 2) {
-                            iti = 1;
+                        int zenkaiZandaka = v6.intValue(db.Sys.GetValue("SOFTWARE\\MITEBEX\\QDELI5\\COMMON", "ZENKAIZANDAKA"));
+                        if (zenkaiZandaka < 1 || zenkaiZandaka > 2) {
+                            zenkaiZandaka = 1;
                         }
-                        if (iti != 1) {
+                        if (zenkaiZandaka != 1) {
                             zandakaPrn = false;
                         }
                     }

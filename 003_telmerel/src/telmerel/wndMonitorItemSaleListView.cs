@@ -1918,14 +1918,13 @@ namespace telmerel
             wndEXCELCSVOut.getFieldCount d2 = new wndEXCELCSVOut.getFieldCount(this.ExcelCsvOutPut_getFieldCount);
             wndEXCELCSVOut.getData d3 = new wndEXCELCSVOut.getData(this.ExcelCsvOutPut_getData);
             wndEXCELCSVOut.getDataSet d4 = new wndEXCELCSVOut.getDataSet(this.prnOutPutDataSet);
-            bool tFormat2003 = true;
-            // An XLFORMAT value of 2 selects the newer workbook format; every other value keeps
-            // the 2003 format.
+            bool newFormat = true;
+            // XLFORMAT 2 selects the older Excel format; any other value selects the newer one.
             if (v6.intValue(v6._getini("SOFTWARE\\MITEBEX\\QDELI5\\COMMON", "XLFORMAT")) == 2)
             {
-                tFormat2003 = false;
+                newFormat = false;
             }
-            wndEXCELCSVOut tForm = new wndEXCELCSVOut(prnWndName, prnWndName, excelMode, d3, d1, d2, d4, tFormat2003, Properties.Resources.qdeliicon, Properties.Resources.Ba, Properties.Resources.Bb, Properties.Resources.Bc, Properties.Resources.info1, Properties.Resources.info2, Properties.Resources.info3, Properties.Resources.info4);
+            wndEXCELCSVOut tForm = new wndEXCELCSVOut(prnWndName, prnWndName, excelMode, d3, d1, d2, d4, newFormat, Properties.Resources.qdeliicon, Properties.Resources.Ba, Properties.Resources.Bb, Properties.Resources.Bc, Properties.Resources.info1, Properties.Resources.info2, Properties.Resources.info3, Properties.Resources.info4);
             tForm.ShowDialog();
         }
         private int ExcelCsvOutPut_getDataCount()
