@@ -331,9 +331,9 @@ namespace _500PRNMODULES
             // The *100 arguments carry coordinates in hundredths of a device unit. Dividing by 100
             // recovers whole units and drops any fraction.
             int x = (sheetLeft100 / 100);
-            int y = (int)(sheetTop100 / 100);
-            int w = (int)(sheetWidth100 / 100);
-            int h = (int)(sheetHeight100 / 100);
+            int y = (sheetTop100 / 100);
+            int w = (sheetWidth100 / 100);
+            int h = (sheetHeight100 / 100);
 
             for (int i = 0; i < dataSize; i++)
             {
@@ -775,10 +775,10 @@ namespace _500PRNMODULES
             int e_height = e.PageBounds.Height;
             // The page origin is the corner of the printable area. Half the difference between the
             // paper and printable size is taken as the unprintable border on each side. Passing it
-            // negated moves the template origin back to the paper edge. p_right holds the vertical
+            // negated moves the template origin back to the paper edge. p_top holds the vertical
             // offset.
             int p_left = (int)((e_width - e.Graphics.VisibleClipBounds.Width) / 2);
-            int p_right = (int)((e_height - e.Graphics.VisibleClipBounds.Height) / 2);
+            int p_top = (int)((e_height - e.Graphics.VisibleClipBounds.Height) / 2);
             // _hagaki_prnLine is the record (row of _hagaki_data) printed on this page, one record
             // per page. It is not reset here, so set HagakiPrnLine before each job.
             if (_hagaki_prnLine < _hagaki_size)
@@ -808,7 +808,7 @@ namespace _500PRNMODULES
                 }
                 // tmplateMode -1 suppresses frames and sample text. Margins are in template units
                 // and scaled by 100 like the other *100 arguments.
-                hagaki_draw_sheet(e.Graphics, (int)(p_left * -1 * 100), (int)(p_right * -1 * 100), (int)(e_width * 100), (int)(e_height * 100), (int)_hagakiSheetWidth, (int)_hagakiSheetHeight, -1, _hagaki_MojiPortLate, 0, 0, 0, (int)(_hagakiLeftMarigin * 100), (int)(_hagakiTopMargin * 100), data, _hagaki_dataSize);
+                hagaki_draw_sheet(e.Graphics, p_left * -1 * 100, p_top * -1 * 100, e_width * 100, e_height * 100, (int)_hagakiSheetWidth, (int)_hagakiSheetHeight, -1, _hagaki_MojiPortLate, 0, 0, 0, _hagakiLeftMarigin * 100, _hagakiTopMargin * 100, data, _hagaki_dataSize);
 
                 _hagaki_prnLine++;
 
@@ -943,9 +943,9 @@ namespace _500PRNMODULES
             Brush Br = Brushes.Black;
 
             int x = (sheetLeft100 / 100);
-            int y = (int)(sheetTop100 / 100);
-            int w = (int)(sheetWidth100 / 100);
-            int h = (int)(sheetHeight100 / 100);
+            int y = (sheetTop100 / 100);
+            int w = (sheetWidth100 / 100);
+            int h = (sheetHeight100 / 100);
 
             // In editor mode the cell is cleared to white and outlined before any element is
             // drawn.
@@ -1299,12 +1299,12 @@ namespace _500PRNMODULES
             float e_width = e.PageBounds.Width;
             float e_height = e.PageBounds.Height;
             float p_left = (e_width - e.Graphics.VisibleClipBounds.Width) / 2;
-            float p_right = (e_height - e.Graphics.VisibleClipBounds.Height) / 2;
+            float p_top = (e_height - e.Graphics.VisibleClipBounds.Height) / 2;
             // Margins are taken as millimetres of an A4 sheet (210 × 297) and scaled to the page.
             // Example: a page 827 wide with a 5 mm side margin gives yohakuX = 19.7 and wW =
             // 787.6. With two columns each cell is then 393.8 wide.
-            float yohakuY = (_label_yohakuY / 297) * (float)e_height;
-            float yohakuX = (_label_yohakuX / 210) * (float)e_width;
+            float yohakuY = (_label_yohakuY / 297) * e_height;
+            float yohakuX = (_label_yohakuX / 210) * e_width;
             float wH = e_height - yohakuY * 2;
             float wW = e_width - yohakuX * 2;
             float hH = wH / _labelY;
@@ -1373,8 +1373,8 @@ namespace _500PRNMODULES
             using (var format = new StringFormat())
             {
                 var sz = g.MeasureString("あ", f, 1000, format);
-                float xx1 = ((float)sz.Width * 0.73f) * 0.5f * xm;
-                float yy1 = (float)sz.Height * 1.065f * ym;
+                float xx1 = (sz.Width * 0.73f) * 0.5f * xm;
+                float yy1 = sz.Height * 1.065f * ym;
                 returnData.x0 = e.MarginBounds.X;
                 returnData.y0 = e.MarginBounds.Y;
                 returnData.xx = xx1;
