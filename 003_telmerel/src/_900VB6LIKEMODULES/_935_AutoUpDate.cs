@@ -231,9 +231,9 @@ namespace _900VB6LIKEMODULES
                     v6._putini(Regbase + "\\AUTOUPDATE", "UPDATEPROGRAM", fm.DownLoadPath);
                     v6._putini(Regbase + "\\AUTOUPDATE", "LATESTUPDATE", fm.DownLoadLatestDate);
 
-                    v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXENAME", Application.ProductName);
-                    v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXEPATH", Application.StartupPath);
-                    v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "APPKEY", AppKey);
+                    v6._putini(REGBASE + "\\AUTOUPDATE", "EXENAME", Application.ProductName);
+                    v6._putini(REGBASE + "\\AUTOUPDATE", "EXEPATH", Application.StartupPath);
+                    v6._putini(REGBASE + "\\AUTOUPDATE", "APPKEY", AppKey);
                 }
                 return fm.DownLoad;
             });
@@ -257,9 +257,9 @@ namespace _900VB6LIKEMODULES
 
             if ( UpdateInquiryCheck() && v6.sxMsgBoxYesNo("最新版をダウンロードしました。\n今すぐ更新しますか？", true, "UPDATE")== System.Windows.Forms.DialogResult.OK)
             {
-                v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXENAME", Application.ProductName);
-                v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXEPATH", Application.StartupPath);
-                v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "APPKEY", AppKey);
+                v6._putini(REGBASE + "\\AUTOUPDATE", "EXENAME", Application.ProductName);
+                v6._putini(REGBASE + "\\AUTOUPDATE", "EXEPATH", Application.StartupPath);
+                v6._putini(REGBASE + "\\AUTOUPDATE", "APPKEY", AppKey);
                 rc = true;
             }
             return rc;
@@ -275,9 +275,9 @@ namespace _900VB6LIKEMODULES
             if (UpdateInquiryCheck())
             {
                 v6.sxMsgBoxInfo("最新版をダウンロードしました。\n更新します。", true, "UPDATE");
-                v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXENAME", Application.ProductName);
-                v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXEPATH", Application.StartupPath);
-                v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "APPKEY", AppKey);
+                v6._putini(REGBASE + "\\AUTOUPDATE", "EXENAME", Application.ProductName);
+                v6._putini(REGBASE + "\\AUTOUPDATE", "EXEPATH", Application.StartupPath);
+                v6._putini(REGBASE + "\\AUTOUPDATE", "APPKEY", AppKey);
                 rc = true;
             }
             return rc;
@@ -334,8 +334,8 @@ namespace _900VB6LIKEMODULES
         }
         public void UpdExecute()
         {
-            string exenm = v6._getini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXENAME");
-            string exepath = v6._getini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXEPATH");
+            string exenm = v6._getini(REGBASE + "\\AUTOUPDATE", "EXENAME");
+            string exepath = v6._getini(REGBASE + "\\AUTOUPDATE", "EXEPATH");
 
             //起動中プロセスのチェック
             bool flg = true;
@@ -392,9 +392,9 @@ namespace _900VB6LIKEMODULES
                 return;
             }
             v6.sxMsgBoxInfo("更新しました。\r\n再度、起動してご利用ください。", "UPDTATE");
-            v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "APPKEY", "");
-            v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXENAME", "");
-            v6._putini("SOFTWARE\\MITEBEX\\" + "\\AUTOUPDATE", "EXEPATH", "");
+            v6._putini(REGBASE + "\\AUTOUPDATE", "APPKEY", "");
+            v6._putini(REGBASE + "\\AUTOUPDATE", "EXENAME", "");
+            v6._putini(REGBASE + "\\AUTOUPDATE", "EXEPATH", "");
             v6._putini(Regbase + "\\AUTOUPDATE", "UPDATEPROGRAM", "");
         }
 

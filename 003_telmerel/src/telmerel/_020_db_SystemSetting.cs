@@ -266,8 +266,7 @@ namespace telmerel
         /// </summary>
         public string keycodeconv(string keycode)
         {
-            string wkkeycode = keycode.Replace(@"\", "-");
-            return wkkeycode;
+            return keycode.Replace(@"\", "-");
         }
 
         public bool Add(List<DATA> list)
