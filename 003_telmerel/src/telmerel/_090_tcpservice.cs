@@ -44,7 +44,7 @@ namespace telmerel
             }
             tcpservice = new TcpUdp.TcpUdpCommunicator();
             tcpservice.Enc = Encoding.UTF8;
-            tcpservice.TCPReceivePort = 58009;
+            tcpservice.TCPReceivePort = TCPRECEIVEPORT;
             tcpservice.tcpReceiveWithResponse(tcpreceive, false);
         }
 
@@ -53,7 +53,6 @@ namespace telmerel
             try
             {
                 string address = ep.Address.ToString();
-                _ = ep.Port;
                 if (msg.StartsWith("QUIT1"))
                 {
                     if (Process.GetProcessesByName("telbevex4client").Length != 0)
@@ -73,23 +72,23 @@ namespace telmerel
                 {
                     Enabled = true;
                     db.OpenCtiWindow(false);
-                    string[] array = msg.Replace("\r\n", "").Split(',');
-                    if (array.Length > 3)
+                    string[] fields = msg.Replace("\r\n", "").Split(',');
+                    if (fields.Length > 3)
                     {
-                        string text = DateTime.Now.ToString("yyyy") + array[2].Substring(0, 4) + array[2].Substring(5) + "00" + v6.intValue(array[1]).ToString("000");
-                        string text2 = array[3];
-                        if (text2.Length > 0 && !v6.leftStr(text2, 2).Equals("ON") && !v6.leftStr(text2, 2).Equals("OF") && !v6.leftStr(text2, 2).Equals("UR"))
+                        string callTime = DateTime.Now.ToString("yyyy") + fields[2].Substring(0, 4) + fields[2].Substring(5) + "00" + v6.intValue(fields[1]).ToString("000");
+                        string callerId = fields[3];
+                        if (callerId.Length > 0 && !v6.leftStr(callerId, 2).Equals("ON") && !v6.leftStr(callerId, 2).Equals("OF") && !v6.leftStr(callerId, 2).Equals("UR"))
                         {
-                            if (text2.Substring(0, 1).Equals("P") || text2.Substring(0, 1).Equals("O") || text2.Substring(0, 1).Equals("C"))
+                            if (callerId.Substring(0, 1).Equals("P") || callerId.Substring(0, 1).Equals("O") || callerId.Substring(0, 1).Equals("C"))
                             {
-                                db.Cti.CTIWrite(msg, text2, "P", text);
+                                db.Cti.CTIWrite(msg, callerId, "P", callTime);
                             }
                             else
                             {
-                                bool flag = true;
+                                bool unknown = true;
                                 try
                                 {
-                                    string numStr = v6.getNumStr2(text2);
+                                    string numStr = v6.getNumStr2(callerId);
                                     if (numStr.Length > 0)
                                     {
                                         foreach (_020_db_Tks.DATA item in db.Tks.List())
@@ -97,25 +96,25 @@ namespace telmerel
                                             string telNumOnly = item.TelNumOnly;
                                             if (telNumOnly.Length > 4 && v6.rightStr(numStr, telNumOnly.Length).Equals(telNumOnly))
                                             {
-                                                db.Cti.CTIWrite(msg, text2, item.Code, text);
-                                                flag = false;
+                                                db.Cti.CTIWrite(msg, callerId, item.Code, callTime);
+                                                unknown = false;
                                             }
                                             telNumOnly = item.FaxNumOnly;
                                             if (telNumOnly.Length > 4 && v6.rightStr(numStr, telNumOnly.Length).Equals(telNumOnly))
                                             {
-                                                db.Cti.CTIWrite(msg, text2, item.Code, text);
-                                                flag = false;
+                                                db.Cti.CTIWrite(msg, callerId, item.Code, callTime);
+                                                unknown = false;
                                             }
                                             telNumOnly = item.HandyPhoneNumOnly;
                                             if (telNumOnly.Length > 4 && v6.rightStr(numStr, telNumOnly.Length).Equals(telNumOnly))
                                             {
-                                                db.Cti.CTIWrite(msg, text2, item.Code, text);
-                                                flag = false;
+                                                db.Cti.CTIWrite(msg, callerId, item.Code, callTime);
+                                                unknown = false;
                                             }
                                         }
-                                        if (flag)
+                                        if (unknown)
                                         {
-                                            db.Cti.CTIWrite(msg, text2, "不明", text);
+                                            db.Cti.CTIWrite(msg, callerId, "不明", callTime);
                                         }
                                     }
                                 }
@@ -140,7 +139,7 @@ namespace telmerel
         {
             Task.Factory.StartNew(delegate
             {
-                tcpservice.tcpSend(hostip, 58003, "QUIT\r\n");
+                tcpservice.tcpSend(hostip, TCPCTI4APPPORT, "QUIT\r\n");
             });
         }
 
@@ -149,7 +148,7 @@ namespace telmerel
             for (int i = 0; i < 10; i++)
             {
                 ctiserverip = "";
-                tcpservice.udpSendBroadcast(58002, "APFOUND\r\n");
+                tcpservice.udpSendBroadcast(UDPPORT, "APFOUND\r\n");
                 v6.sleep(500);
                 if (ctiserverip.Length > 0)
                 {
