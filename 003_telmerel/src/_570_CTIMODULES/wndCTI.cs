@@ -70,23 +70,23 @@ namespace _570_CTIMODULES {
 			try {
 				Cursor=Cursors.WaitCursor;
 				Text=wndName;
-				int i1=v6.intValue(v6._getini(H_RegKey,"VIEWERTOP"));
-				int i2=v6.intValue(v6._getini(H_RegKey,"VIEWERLEFT"));
-				int i3=v6.intValue(v6._getini(H_RegKey,"VIEWERHEIGHT"));
-				int i4=v6.intValue(v6._getini(H_RegKey,"VIEWERWIDTH"));
+				int top=v6.intValue(v6._getini(H_RegKey,"VIEWERTOP"));
+				int left=v6.intValue(v6._getini(H_RegKey,"VIEWERLEFT"));
+				int height=v6.intValue(v6._getini(H_RegKey,"VIEWERHEIGHT"));
+				int width=v6.intValue(v6._getini(H_RegKey,"VIEWERWIDTH"));
 				// With no saved size, both top and left come from screen height/5. On a 1080-high
 				// screen that puts the window at 216,216 with size 384×540 for a 1920 width.
-				if(i3==0&&i4==0) {
-					System.Drawing.Rectangle pb=Screen.PrimaryScreen.Bounds;
-					i1=pb.Height/5;
-					i2=pb.Height/5;
-					i3=pb.Height/2;
-					i4=pb.Width/5;
+				if(height==0&&width==0) {
+					System.Drawing.Rectangle screen=Screen.PrimaryScreen.Bounds;
+					top=screen.Height/5;
+					left=screen.Height/5;
+					height=screen.Height/2;
+					width=screen.Width/5;
 				}
-				Top=i1;
-				Left=i2;
-				Width=i4;
-				Height=i3;
+				Top=top;
+				Left=left;
+				Width=width;
+				Height=height;
 				v6.windowChkCenter(this);
 				v6.windowButtonInitialize(this);
 				v6.windowSetTabs(this);
@@ -120,7 +120,7 @@ namespace _570_CTIMODULES {
 					}
 				}
 				// Column 0 is a zero-width placeholder, so field n shows in column n+1.
-				// RetrieveVirtualItem fills indent[0..4] to match these five columns.
+				// RetrieveVirtualItem fills cells[0..4] to match these five columns.
 				listView1.Columns.Add("",00,HorizontalAlignment.Left);
 				listView1.Columns.Add("着信日時",getWidth(0),HorizontalAlignment.Left);
 				listView1.Columns.Add("着信ID",getWidth(1),HorizontalAlignment.Left);
@@ -237,15 +237,15 @@ namespace _570_CTIMODULES {
 		}
 		private void listView1_RetrieveVirtualItem(object sender,RetrieveVirtualItemEventArgs e) {
 			try {
-				string[] indent=new string[((_900VB6LIKEMODULES.LVSearch)sender).Columns.Count];
+				string[] cells=new string[((_900VB6LIKEMODULES.LVSearch)sender).Columns.Count];
 				if(e.ItemIndex<dataTable.Rows.Count) {
 					string code=this.gCODE(e.ItemIndex,dataTable);
-					indent[0]="";
-					indent[1]=gTIME(e.ItemIndex,dataTable);
-					indent[2]=gTEL(e.ItemIndex,dataTable);
-					indent[3]=code;
-					indent[4]=gNAME(e.ItemIndex,dataTable);
-					e.Item=new ListViewItem(indent);
+					cells[0]="";
+					cells[1]=gTIME(e.ItemIndex,dataTable);
+					cells[2]=gTEL(e.ItemIndex,dataTable);
+					cells[3]=code;
+					cells[4]=gNAME(e.ItemIndex,dataTable);
+					e.Item=new ListViewItem(cells);
 					bool popuped=gPOPUPED(e.ItemIndex,dataTable);
 					bool flag=gFLAG(e.ItemIndex,dataTable);
 					// Colours: popped up and unflagged is cyan; not popped up with code P, C or O
@@ -284,12 +284,12 @@ namespace _570_CTIMODULES {
 						e.Item.BackColor=fc;
 					}
 				} else {
-					indent[0]="";
-					indent[1]="";
-					indent[2]="";
-					indent[3]="";
-					indent[4]="";
-					e.Item=new ListViewItem(indent);
+					cells[0]="";
+					cells[1]="";
+					cells[2]="";
+					cells[3]="";
+					cells[4]="";
+					e.Item=new ListViewItem(cells);
 					e.Item.ForeColor=Color.DarkGray;
 					e.Item.BackColor=Color.DarkGray;
 				}

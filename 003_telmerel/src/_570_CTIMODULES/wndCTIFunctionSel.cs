@@ -105,15 +105,15 @@ namespace _570_CTIMODULES {
 
 		void FormKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {
 			// Enter, Escape and Tab characters (13, 27, 9) are marked handled here, at form level.
-			if (e.KeyChar == System.Char.ConvertFromUtf32(13).ToCharArray()[0]) {
+			if (e.KeyChar == '\r') {
 				e.Handled = true;
 			}
 
-			if (e.KeyChar == System.Char.ConvertFromUtf32(27).ToCharArray()[0]) {
+			if (e.KeyChar == '\u001b') {
 				e.Handled = true;
 			}
 
-			if (e.KeyChar == System.Char.ConvertFromUtf32(9).ToCharArray()[0]) {
+			if (e.KeyChar == '\t') {
 				e.Handled = true;
 			}
 		}

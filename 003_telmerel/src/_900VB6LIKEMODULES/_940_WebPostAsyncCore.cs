@@ -212,14 +212,14 @@ namespace _900VB6LIKEMODULES
                     {
                         stream.Write(post_headers[i], 0, post_headers[i].Length);
                         //---   ファイルを添付   ---//
-                        using (FileStream FileStream = new FileStream(info.path, FileMode.Open, FileAccess.Read))
+                        using (FileStream fs = new FileStream(info.path, FileMode.Open, FileAccess.Read))
                         {
                             // Copies in 4096-byte chunks rather than loading whole files.
                             Byte[] w = new Byte[4096];
 
                             for (; ; )
                             {
-                                int c = FileStream.Read(w, 0, w.Length);
+                                int c = fs.Read(w, 0, w.Length);
                                 if (c == 0)
                                 {
                                     //---   読み込めなかったら終わり   ---//

@@ -85,8 +85,7 @@ namespace _900VB6LIKEMODULES {
                     fontsize = 12;
                     _putini(H_RegKey, "FONTSIZE", "12");
                 }
-                Font fontw = new Font("MS UI Gothic", (float)fontsize, FontStyle.Bold);
-                listView1.Font = fontw;
+                listView1.Font = new Font("MS UI Gothic", (float)fontsize, FontStyle.Bold);
 
                 listView1.VirtualMode = false;
 
@@ -128,8 +127,7 @@ namespace _900VB6LIKEMODULES {
         }
         private void FormKeyDown(System.Object sender, KeyEventArgs e) {
 
-            Keys key_code = e.KeyCode;
-            switch(key_code) {
+            switch(e.KeyCode) {
                 case Keys.Return:
                     functionMenu(7);
                     break;
@@ -153,10 +151,10 @@ namespace _900VB6LIKEMODULES {
                             if(1 < listView1.Items.Count) {
                                 // At the first row this reselects row 0, so the selection stays in
                                 // range.
-                                int dgy = listViewItemSelection[0] - 1;
-                                if(dgy < 0) dgy = 0;
-                                listView1.Items[dgy].Selected = true;
-                                listView1.EnsureVisible(dgy);
+                                int row = listViewItemSelection[0] - 1;
+                                if(row < 0) row = 0;
+                                listView1.Items[row].Selected = true;
+                                listView1.EnsureVisible(row);
                             }
                         }
                     }
@@ -165,10 +163,10 @@ namespace _900VB6LIKEMODULES {
                     if(listViewItemSelection != null) {
                         if(0 < listViewItemSelection.Count) {
                             if(1 < listView1.Items.Count) {
-                                int dgy = listViewItemSelection[0] + 1;
-                                if(listView1.Items.Count <= dgy) dgy = listView1.Items.Count - 1;
-                                listView1.Items[dgy].Selected = true;
-                                listView1.EnsureVisible(dgy);
+                                int row = listViewItemSelection[0] + 1;
+                                if(listView1.Items.Count <= row) row = listView1.Items.Count - 1;
+                                listView1.Items[row].Selected = true;
+                                listView1.EnsureVisible(row);
                             }
                         }
                     }
@@ -308,7 +306,7 @@ namespace _900VB6LIKEMODULES {
         /// "-12.5px" gives "-12.5" and "1-2" gives "12".
         /// </summary>
         public String getNumStr(Object s) {
-            bool ma = true;
+            bool first = true;
             String getNumStr = "";
             String txt = srTrim(s);
             for(int i = 0; i < txt.Length; i++) {
@@ -317,10 +315,10 @@ namespace _900VB6LIKEMODULES {
                     getNumStr += ch.ToString();
                 } else if(ch.CompareTo('.') == 0) {
                     getNumStr += ch.ToString();
-                } else if(ch.CompareTo('-') == 0 && ma == true) {
+                } else if(ch.CompareTo('-') == 0 && first == true) {
                     getNumStr += ch.ToString();
                 }
-                ma = false;
+                first = false;
             }
             return getNumStr;
         }
@@ -385,10 +383,10 @@ namespace _900VB6LIKEMODULES {
             }
 
             if(f.Top <= 0 || (f.Top + f.Height) >= rect.Height) {
-                f.Top = (int)((rect.Height - f.Height) / 2);
+                f.Top = (rect.Height - f.Height) / 2;
             }
             if(f.Left <= 0 || (f.Left + f.Width) >= rect.Width) {
-                f.Left = (int)((rect.Width - f.Width) / 2);
+                f.Left = (rect.Width - f.Width) / 2;
             }
         }
 
@@ -402,8 +400,8 @@ namespace _900VB6LIKEMODULES {
                     f.Width = (int)Math.Floor(rect.Width * 0.8);
                 }
             }
-            f.Top = (int)((rect.Height - f.Height) / 2);
-            f.Left = (int)((rect.Width - f.Width) / 2);
+            f.Top = (rect.Height - f.Height) / 2;
+            f.Left = (rect.Width - f.Width) / 2;
         }
 
         /// <summary>
