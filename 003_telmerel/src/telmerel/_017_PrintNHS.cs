@@ -27,8 +27,7 @@ namespace telmerel
         public void PrintNHS(int id, NOUHINHAKKOMODE nmd, _010_Module md, MySql.Data.MySqlClient.MySqlConnection con)
         {
             // This wraps one id so it takes the list path.
-            int[] _id = new int[1] { id };
-            PrintNHS(_id, 1, nmd, md, con);
+            PrintNHS(new[] { id }, 1, nmd, md, con);
         }
 
         public void PrintNHS(int[] idList, int idListSize, NOUHINHAKKOMODE nmdd, _010_Module md, MySql.Data.MySqlClient.MySqlConnection con)
@@ -39,7 +38,7 @@ namespace telmerel
             for (int i = 0; i < idListSize; i++)
             {
                 int id = idList[i];
-                _020_db_Sale.DATA saledata = (_020_db_Sale.DATA)db.Sale.GetSub(id, con);
+                _020_db_Sale.DATA saledata = db.Sale.GetSub(id, con);
                 if (saledata != null)
                 {
                     saledatalist.Add(saledata);

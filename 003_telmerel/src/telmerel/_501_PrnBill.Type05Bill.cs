@@ -76,7 +76,7 @@ namespace telmerel {
                             n += "～";
                         n += s.date2.Substring(5, 5);
                     }
-                    using (Font f2 = new Font(mincyoFont, 8.5F * (float)p)) {
+                    using (Font f2 = new Font(mincyoFont, 8.5F * p)) {
                         if (n.Length > 0)
                             g.DrawString(n, f2, Brushes.Black, left + (int)(3400 * w), top + (int)(3150 * h));
                     }
@@ -239,8 +239,7 @@ namespace telmerel {
                 if (md.barcodePaymentEnabled()) {
                     var jtks = db.Tks.GetIndex(s.tksCode);
                     string jan13 = "2" + v6.intValue(jtks).ToString("00000");
-                    var suuryou_ = s.s5.ToString("000000");
-                    jan13 += suuryou_;
+                    jan13 += s.s5.ToString("000000");
                     jan13 += jan.ChkDigit(jan13);
 
                     if (jan13.Length == 13) {
@@ -289,7 +288,7 @@ namespace telmerel {
             preference_read(db.datapath() + "\\BILLPREFERENCE.TXT", ref shopList, ref shopLineMax);  //請求書ご挨拶文
             var param = db.Point.getConditions();
 
-            int strangemag = 100;
+            int strMag = 100;
 
             for (int i = 0; i < pd.PrnMax; i++) {
                 // Integer division comes first. For example, y1 = 1169 with two forms gives tops
@@ -306,34 +305,34 @@ namespace telmerel {
                     if (_dataPrint) {
                         // The three parts start at 0, 8100 and 14500 form units across. The bill
                         // part sits 100 units lower than the other two.
-                        prnPageType05_Data_Payment(0 - x0, top - (int)(h * 250), (int)(w * 8000), height, g, strangemag, buf[i], param);
+                        prnPageType05_Data_Payment(0 - x0, top - (int)(h * 250), (int)(w * 8000), height, g, strMag, buf[i], param);
                     }
 
                     // SHOPNAME 2 skips the printed outlines. Otherwise the outline is drawn before
                     // the data so the text lands on top of it.
                     if (v6.intValue(db.Sys.GetValue(pReg, "SHOPNAME")) != 2) {
                         receiptPageOutLine_data((int)(w * 8100) - x0, top - (int)(h * 250), (int)(w * 6400),
-                            height, g, strangemag, shopList, shopLineMax, false, 0, 0, 0);
+                            height, g, strMag, shopList, shopLineMax, false, 0, 0, 0);
                     }
 
                     if (_dataPrint) {
                         prnPageType05_Data_Receipt((int)(w * 8100) - x0, top - (int)(h * 250), (int)(w * 6400),
-                            height, g, strangemag, buf[i]);
+                            height, g, strMag, buf[i]);
                     }
 
                     if (v6.intValue(db.Sys.GetValue(pReg, "SHOPNAME")) != 2) {
                         //請求書
                         billPageOutLine_data((int)(w * 14500) - x0, top - (int)(h * 150), (int)(w * 16200),
-                            height, g, strangemag, shopList, shopLineMax, false, 0, 0, 0);
+                            height, g, strMag, shopList, shopLineMax, false, 0, 0, 0);
                     }
 
                     if (_dataPrint) {
                         prnPageType05_Title_Bill((int)(w * 14500) - x0, top - (int)(h * 150), (int)(w * 16200),
-                            height, g, strangemag, buf[i], v6.intValue(v6._getini(pReg, "COLOR")));
+                            height, g, strMag, buf[i], v6.intValue(v6._getini(pReg, "COLOR")));
                         prnPageType05_Kingaku_Bill((int)(w * 14500) - x0, top - (int)(h * 150), (int)(w * 16200),
-                            height, g, strangemag, buf[i]);
+                            height, g, strMag, buf[i]);
                         prnPageType05_Data_Bill((int)(w * 14500) - x0, top - (int)(h * 150), (int)(w * 16200),
-                            height, g, strangemag, buf[i], v6.intValue(v6._getini(pReg, "COLOR")), param);
+                            height, g, strMag, buf[i], v6.intValue(v6._getini(pReg, "COLOR")), param);
                     }
                 }
             }

@@ -98,7 +98,7 @@ namespace telmerel
             // printed as an explicit start and end date.
             if (ChkWeekly(s) && ChkDouble(s))
             {
-                using (var f = new System.Drawing.Font(this.gothicFont, (float)(8 * cMag), FontStyle.Bold))
+                using (var f = new System.Drawing.Font(this.gothicFont, 8 * cMag, FontStyle.Bold))
                 {
                     g.DrawString("月分", f, this.backGroundStringPen,
                     (float)(left + (int)((7500) * X_MAG)),
@@ -106,7 +106,7 @@ namespace telmerel
                     // The year is reduced to its last two digits. For example, y=1234 and m=5 give
                     // "34/05".
                     var ss = s.y.ToString("0000").Substring(2,2)+"/"+s.m.ToString("00");
-                    using (var f1 = new System.Drawing.Font(this.mincyoFont, (float)((9) * cMag), FontStyle.Bold))
+                    using (var f1 = new System.Drawing.Font(this.mincyoFont, 9 * cMag, FontStyle.Bold))
                     {
                         g.DrawString(ss, f1, System.Drawing.Brushes.Black,
                         (float)(left + (int)((6250) * X_MAG)),
@@ -116,7 +116,7 @@ namespace telmerel
             }
             else
             {
-                using (var f = new System.Drawing.Font(this.mincyoFont, 9*(float)cMag, FontStyle.Bold))
+                using (var f = new System.Drawing.Font(this.mincyoFont, 9 * cMag, FontStyle.Bold))
                 {
                     if (v6.isDate(s.date1))
                     {
@@ -200,8 +200,8 @@ namespace telmerel
                     // is printed, the rows move down 16 to clear the points line that
                     // prnPageType07_Data_Bill prints at row 8680.
                     double ypos = 0;
-                    // Despite its name, xpos is the vertical base row of the first tax line.
-                    float xpos = 8734;
+                    // taxRowY is the vertical base row of the first tax line.
+                    float taxRowY = 8734;
                     if (db.Tks.GetPointMode(s.tksCode) && v6.intValue(v6._getini(_501_PrnBill.pReg, "POINT")) != 2)
                     {
                         ypos = 16;
@@ -210,16 +210,16 @@ namespace telmerel
                     {
                         g.DrawString(i.str1, newfont, System.Drawing.Brushes.Black,
                             (float)(left + (int)((300) * X_MAG)),
-                            (float)(top + (int)(xpos * Y_MAG + ypos)));
+                            (float)(top + (int)(taxRowY * Y_MAG + ypos)));
                         g.DrawString(v6.prnRightStr(i.str2, 10), newfont, System.Drawing.Brushes.Black,
                             (float)(left + (int)((2500) * X_MAG)),
-                            (float)(top + (int)(xpos * Y_MAG + ypos)));
+                            (float)(top + (int)(taxRowY * Y_MAG + ypos)));
                         g.DrawString(i.str3, newfont, System.Drawing.Brushes.Black,
                             (float)(left + (int)((4600) * X_MAG)),
-                            (float)(top + (int)(xpos * Y_MAG + ypos)));
+                            (float)(top + (int)(taxRowY * Y_MAG + ypos)));
                         g.DrawString(v6.prnRightStr(i.str4, 8), newfont, System.Drawing.Brushes.Black,
                             (float)(left + (int)((6200) * X_MAG)),
-                            (float)(top + (int)(xpos * Y_MAG + ypos)));
+                            (float)(top + (int)(taxRowY * Y_MAG + ypos)));
                         // Each following tax row is 12 device units lower.
                         ypos += 12;
                     }
@@ -253,7 +253,7 @@ namespace telmerel
                         // Days from index 15 onward go in the lower block, starting at column 430.
                         // For example, with spacing 765, i=16 gives column 1195.
                         Int32 amax = 430 + (i - 15) * ama;
-                        Int32 amay = (Int32)4680;
+                        Int32 amay = 4680;
                         if (i < 15)
                         {
                             // The first 15 days go in the upper block. For example, i=3 with
@@ -597,11 +597,11 @@ namespace telmerel
                                                     var ama = 1530;
                                                     if (ChkWeekly(s)) ama = 765;
                                                     Int32 amax = 430 + (j - 15) * ama;
-                                                    amay = (Int32)4710 + 840 + i * 430;
+                                                    amay = 4710 + 840 + i * 430;
                                                     if (j < 15)
                                                     {
                                                         amax = 5785 + j * ama;
-                                                        amay = (Int32)1730 + 840 + i * 430;
+                                                        amay = 1730 + 840 + i * 430;
                                                     }
                                                     // This nudges the text left or right by its length
                                                     // to keep it under the day column. One character
@@ -659,7 +659,7 @@ namespace telmerel
 
                                             // The count, unit price and amount columns are printed
                                             // on the item's lower-block row, not on its name row.
-                                            amay = (Int32)(4710 + 840 + i * 430);
+                                            amay = 4710 + 840 + i * 430;
                                             var itsMode = v6.intValue(db.Sys.GetValue(pReg, "HONSUPRN"));
                                             // Any HONSUPRN value other than 1 or 2 counts as 1. A
                                             // value of 2 hides the count column.
@@ -856,7 +856,7 @@ namespace telmerel
                             // sumtom and sumtom2 move this block down by 350 layout units per
                             // slot. Against the 300-per-slot lift from sumtop, the net effect
                             // lowers it about 50 per slot.
-                            receiptPageOutLine_data((int)(xm * 6600) - ofsx, nowtop - (int)(ym * (50 - sumtom - sumtom2)), (int)(xm * (int)7200), nowheight, g, fontMag, buf, bufMax, false, 0, 0, 0);
+                            receiptPageOutLine_data((int)(xm * 6600) - ofsx, nowtop - (int)(ym * (50 - sumtom - sumtom2)), (int)(xm * 7200), nowheight, g, fontMag, buf, bufMax, false, 0, 0, 0);
                         }
 
                         if (this._dataPrint == true)
@@ -873,7 +873,7 @@ namespace telmerel
                         {
                             // Only sumtom applies here, 250 per slot, so the bill's shop block
                             // ends up about 50 higher per slot.
-                            billPageOutLine_data((int)(xm * 13700) - ofsx, nowtop - (int)(ym * (50 - sumtom)), (int)(xm * (int)16100), nowheight, g, fontMag, buf, bufMax, false, 0, 0, 0);
+                            billPageOutLine_data((int)(xm * 13700) - ofsx, nowtop - (int)(ym * (50 - sumtom)), (int)(xm * 16100), nowheight, g, fontMag, buf, bufMax, false, 0, 0, 0);
                         }
 
                         if (this._dataPrint == true)

@@ -411,7 +411,7 @@ namespace telmerel {
 
             // Font scale in percent for every part of every form: 85 gives mag 0.85, so a 10 pt
             // font prints at 8.5 pt.
-            int michi = 85;
+            int strMag = 85;
 
              for (int i = 0; i < pd.PrnMax; ++i) {
 
@@ -442,10 +442,10 @@ namespace telmerel {
                     if (_outlinePrint) {
                         // Horizontally, in layout units, the payment slip spans 800 to 5100, the
                         // receipt 5100 to 9300, and the bill 9400 to 21200.
-                        prnPageType07_OutLine_Payment((int)(0 - marginX + (int)(yoko * posX201)), topYPos, (int)(yoko * posX202), senYPos, g, michi);
+                        prnPageType07_OutLine_Payment((int)(0 - marginX + (int)(yoko * posX201)), topYPos, (int)(yoko * posX202), senYPos, g, strMag);
                     }
                     if (_dataPrint) {
-                        prnPageType07_Data_Payment((int)(0 - marginX + (int)(yoko * posX201)), topYPos, (int)(yoko * posX202), senYPos, g, michi, buf[i], pConditions);
+                        prnPageType07_Data_Payment((int)(0 - marginX + (int)(yoko * posX201)), topYPos, (int)(yoko * posX202), senYPos, g, strMag, buf[i], pConditions);
                     }
 
                     int posX211 = 5100; // --- Hard Code ---
@@ -472,7 +472,7 @@ namespace telmerel {
                     }
 
                     if (_outlinePrint) {
-                        prnPageType07_OutLine_Receipt((int)(yoko * posX211) - marginX, topYPos, (int)(yoko * posX212), senYPos, g, michi,
+                        prnPageType07_OutLine_Receipt((int)(yoko * posX211) - marginX, topYPos, (int)(yoko * posX212), senYPos, g, strMag,
                             mzFlag,                                                                     //前回残高表示（フラグ　True:する、False:しない）)
                             v6.intValue(v6._getini(pReg, "RECEIPT")),                                   //消費税の請求はどっち？(1:売上金額、2:請求金額)
                             v6._getini(pReg, "RECEIPTSTRING"));                                         //控え文字
@@ -482,7 +482,7 @@ namespace telmerel {
                     // the outline or data pass is active.
                     if (v6.intValue(db.Sys.GetValue(pReg, "SHOPNAME")) != 2) {
 
-                        receiptPageOutLine_data((int)(yoko * posX211) - marginX, topYPos, (int)(yoko * posX212), senYPos, g, michi,
+                        receiptPageOutLine_data((int)(yoko * posX211) - marginX, topYPos, (int)(yoko * posX212), senYPos, g, strMag,
                             shopnameArray,
                             listCnt,
                             false,      // FinekConnect フラグ
@@ -493,7 +493,7 @@ namespace telmerel {
 
                     if (_dataPrint) {
                         prnPageType07_Data_Receipt((int)(yoko * posX211) - marginX, topYPos, (int)(yoko * posX212), senYPos,
-                            g, michi,
+                            g, strMag,
                             buf[i]);
 
                     }
@@ -505,13 +505,13 @@ namespace telmerel {
                     if (_outlinePrint) {
                         // The raw settings are passed through; out-of-range values are normalised
                         // to 1 inside the bill outline.
-                        prnPageType07_OutLine_Bill((int)(yoko * posX221) - marginX, topYPos, (int)(yoko * posX222), senYPosBill, g, michi,
+                        prnPageType07_OutLine_Bill((int)(yoko * posX221) - marginX, topYPos, (int)(yoko * posX222), senYPosBill, g, strMag,
                             v6.intValue(db.Sys.GetValue(pReg, "HONSUPRN")),
                             v6.intValue(db.Sys.GetValue(pReg, "TANKAPRN")));
                     }
 
                     if (v6.intValue(db.Sys.GetValue(pReg, "SHOPNAME")) != 2) {
-                        billPageOutLine_data((int)(yoko * posX221) - marginX, topYPos, (int)(yoko * posX222), senYPosBill, g, michi,
+                        billPageOutLine_data((int)(yoko * posX221) - marginX, topYPos, (int)(yoko * posX222), senYPosBill, g, strMag,
                             shopnameArray,
                             listCnt,
                             false,      // FinekConnect フラグ
@@ -524,15 +524,15 @@ namespace telmerel {
                     if (_dataPrint) {
 
                         prnPageType07_Title_Bill((int)(yoko * posX221) - marginX, topYPos, (int)(yoko * posX222), senYPosBill,
-                            g, michi,
+                            g, strMag,
                             buf[i], v6.intValue(v6._getini(pReg, "COLOR")));
 
                         prnPageType07_Kingaku_Bill((int)(yoko * posX221) - marginX, topYPos, (int)(yoko * posX222), senYPosBill,
-                            g, michi,
+                            g, strMag,
                             buf[i]);
 
                         prnPageType07_Data_Bill((int)(yoko * posX221) - marginX, topYPos, (int)(yoko * posX222), senYPosBill,
-                            g, michi,
+                            g, strMag,
                             buf[i],
                             v6.intValue(v6._getini(pReg, "COLOR")),      //お買上額の色指定
                             pConditions);
