@@ -496,16 +496,16 @@ namespace telmerel {
                             switch (frmO.Result)
                             {
                                 case 1:
-                                    db.Calc.PrintJyunro1(D, DSize, chkValue == 1 ? true : false, false);
+                                    db.Calc.PrintJyunro1(D, DSize, chkValue == 1, false);
                                     break;
                                 case 2:
-                                    db.Calc.PrintJyunro1(D, DSize, chkValue == 1 ? true : false, true);
+                                    db.Calc.PrintJyunro1(D, DSize, chkValue == 1, true);
                                     break;
                                 case 4:
-                                    db.Calc.PrintJyunro2(D, DSize, chkValue == 1 ? true : false, false);
+                                    db.Calc.PrintJyunro2(D, DSize, chkValue == 1, false);
                                     break;
                                 case 5:
-                                    db.Calc.PrintJyunro2(D, DSize, chkValue == 1 ? true : false, true);
+                                    db.Calc.PrintJyunro2(D, DSize, chkValue == 1, true);
                                     break;
                             }
                         }

@@ -742,8 +742,8 @@ namespace telmerel
                                 string itemCode;
                                 itemCode = cData[i].itemCode;
 
-                                bool kes;
-                                kes = true;
+                                bool match;
+                                match = true;
 
                                 // When maker or item class is set it must match exactly. An empty
                                 // value means no filter.
@@ -751,27 +751,27 @@ namespace telmerel
                                 {
                                     string s1;
                                     s1 = db.Item.GetMaker(itemCode);
-                                    if (dSet.maker.Equals(s1) == false) kes = false;
+                                    if (dSet.maker.Equals(s1) == false) match = false;
                                 }
                                 if (dSet.itemClass.Length > 0)
                                 {
                                     //商品分類は両方指定あっても一個までのはず・・
                                     string s1;
                                     s1 = db.Item.GetItemClass(itemCode);
-                                    if (dSet.itemClass.Equals(s1) == false) kes = false;
+                                    if (dSet.itemClass.Equals(s1) == false) match = false;
                                 }
                                 // The product code range is compared as integers through intValue
                                 // and includes both ends. An empty bound leaves that side open.
                                 if (dSet.item1.Length > 0 && v6.intValue(dSet.item1) > v6.intValue(itemCode))
                                 {
-                                    kes = false;
+                                    match = false;
                                 }
                                 if (dSet.item2.Length > 0 && v6.intValue(dSet.item2) < v6.intValue(itemCode))
                                 {
-                                    kes = false;
+                                    match = false;
                                 }
 
-                                if (kes)
+                                if (match)
                                 {
                                     //新しいデータ
                                     int p1;
