@@ -949,9 +949,9 @@ namespace _500PRNMODULES
         {
             try
             {
-                System.Threading.Thread thred = new System.Threading.Thread(prnBufThreadWorker);
-                thred.IsBackground = true;
-                thred.Start();
+                System.Threading.Thread newThread = new System.Threading.Thread(prnBufThreadWorker);
+                newThread.IsBackground = true;
+                newThread.Start();
             }
             catch (Exception)
             {
@@ -1442,20 +1442,20 @@ namespace _500PRNMODULES
                     // The receipt copy prints neither unit price nor amount.
                     if (i != 2)
                     {
-                        String zzz = line2.tanka;
+                        String tanka = line2.tanka;
                         // A unit price whose decimalValue is 0 leaves the cell blank. A whole
                         // price prints without decimals in 8 columns, so "120.00" prints as "120".
                         // A fractional price prints as given, in 11 columns.
-                        if (v6.decimalValue(zzz) != 0)
+                        if (v6.decimalValue(tanka) != 0)
                         {
-                            if (v6.decimalValue(zzz) == Math.Floor(v6.decimalValue(zzz)))
+                            if (v6.decimalValue(tanka) == Math.Floor(v6.decimalValue(tanka)))
                             {
-                                zzz = v6.decimalValue(zzz).ToString("0");
-                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 8), g, fontG_SS, Brushes.Black, pBs);
+                                tanka = v6.decimalValue(tanka).ToString("0");
+                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 8), g, fontG_SS, Brushes.Black, pBs);
                             }
                             else
                             {
-                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 11), g, fontG_SS, Brushes.Black, pBs);
+                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 11), g, fontG_SS, Brushes.Black, pBs);
                             }
                         }
                         pB.prn2ge(77, y + 0.3f, v6.prnRightStr(v6.setNumStringTxt(line2.kingaku), 11), g, fontG_SS, Brushes.Black, pBs);
@@ -1911,17 +1911,17 @@ namespace _500PRNMODULES
                     pB.prn2ge(54, y + 0.3f, v6.prnRightStr(line2.suryo, 5), g, fontG_SS, Brushes.Black, pBs);
                     pB.prn2ge(61, y + 0.3f, v6.prnLeftStr(v6.vbStrNarrow(line2.unit), 4), g, fontG_SS, Brushes.Black, pBs);
                     {
-                        String zzz = line2.tanka;
-                        if (v6.decimalValue(zzz) != 0)
+                        String tanka = line2.tanka;
+                        if (v6.decimalValue(tanka) != 0)
                         {
-                            if (v6.decimalValue(zzz) == Math.Floor(v6.decimalValue(zzz)))
+                            if (v6.decimalValue(tanka) == Math.Floor(v6.decimalValue(tanka)))
                             {
-                                zzz = v6.decimalValue(zzz).ToString("0");
-                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 8), g, fontG_SS, Brushes.Black, pBs);
+                                tanka = v6.decimalValue(tanka).ToString("0");
+                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 8), g, fontG_SS, Brushes.Black, pBs);
                             }
                             else
                             {
-                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 11), g, fontG_SS, Brushes.Black, pBs);
+                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 11), g, fontG_SS, Brushes.Black, pBs);
                             }
                         }
                         pB.prn2ge(78, y + 0.3f, v6.prnRightStr(v6.setNumStringTxt(line2.kingaku), 12), g, fontG_SS, Brushes.Black, pBs);
@@ -2250,17 +2250,17 @@ namespace _500PRNMODULES
                     pB.prn2ge(54, y + 0.3f, v6.prnRightStr(line2.suryo, 5), g, fontG_SS, Brushes.Black, pBs);
                     pB.prn2ge(61, y + 0.3f, v6.prnLeftStr(v6.vbStrNarrow(line2.unit), 4), g, fontG_SS, Brushes.Black, pBs);
                     {
-                        String zzz = line2.tanka;
-                        if (v6.decimalValue(zzz) != 0)
+                        String tanka = line2.tanka;
+                        if (v6.decimalValue(tanka) != 0)
                         {
-                            if (v6.decimalValue(zzz) == Math.Floor(v6.decimalValue(zzz)))
+                            if (v6.decimalValue(tanka) == Math.Floor(v6.decimalValue(tanka)))
                             {
-                                zzz = v6.decimalValue(zzz).ToString("0");
-                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 8), g, fontG_SS, Brushes.Black, pBs);
+                                tanka = v6.decimalValue(tanka).ToString("0");
+                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 8), g, fontG_SS, Brushes.Black, pBs);
                             }
                             else
                             {
-                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 11), g, fontG_SS, Brushes.Black, pBs);
+                                pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 11), g, fontG_SS, Brushes.Black, pBs);
                             }
                         }
                         pB.prn2ge(78, y + 0.3f, v6.prnRightStr(v6.setNumStringTxt(line2.kingaku), 12), g, fontG_SS, Brushes.Black, pBs);
@@ -3337,17 +3337,17 @@ namespace _500PRNMODULES
                             // Unit price and amount are printed only on NOUHIN and HIKAKE slots.
                             if (mmdata[i].ndtype == NDTYPE.NOUHIN || mmdata[i].ndtype == NDTYPE.HIKAKE)
                             {
-                                string zzz = line2.tanka;
-                                if (v6.decimalValue(zzz) != 0)
+                                string tanka = line2.tanka;
+                                if (v6.decimalValue(tanka) != 0)
                                 {
-                                    if (v6.decimalValue(zzz) == Math.Floor(v6.decimalValue(zzz)))
+                                    if (v6.decimalValue(tanka) == Math.Floor(v6.decimalValue(tanka)))
                                     {
-                                        zzz = v6.decimalValue(zzz).ToString("0");
-                                        pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 8), g, fontG_SS, Brushes.Black, pBs);
+                                        tanka = v6.decimalValue(tanka).ToString("0");
+                                        pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 8), g, fontG_SS, Brushes.Black, pBs);
                                     }
                                     else
                                     {
-                                        pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 11), g, fontG_SS, Brushes.Black, pBs);
+                                        pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 11), g, fontG_SS, Brushes.Black, pBs);
                                     }
                                 }
                                 pB.prn2ge(77, y + 0.3f, v6.prnRightStr(v6.setNumStringTxt(line2.kingaku), 11), g, fontG_SS, Brushes.Black, pBs);
@@ -3680,17 +3680,17 @@ namespace _500PRNMODULES
 
 
                             {
-                                string zzz = line2.tanka;
-                                if (v6.decimalValue(zzz) != 0)
+                                string tanka = line2.tanka;
+                                if (v6.decimalValue(tanka) != 0)
                                 {
-                                    if (v6.decimalValue(zzz) == Math.Floor(v6.decimalValue(zzz)))
+                                    if (v6.decimalValue(tanka) == Math.Floor(v6.decimalValue(tanka)))
                                     {
-                                        zzz = v6.decimalValue(zzz).ToString("0");
-                                        pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 8), g, fontG_SS, Brushes.Black, pBs);
+                                        tanka = v6.decimalValue(tanka).ToString("0");
+                                        pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 8), g, fontG_SS, Brushes.Black, pBs);
                                     }
                                     else
                                     {
-                                        pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 11), g, fontG_SS, Brushes.Black, pBs);
+                                        pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 11), g, fontG_SS, Brushes.Black, pBs);
                                     }
                                 }
                                 pB.prn2ge(78, y + 0.3f, v6.prnRightStr(v6.setNumStringTxt(line2.kingaku), 12), g, fontG_SS, Brushes.Black, pBs);
@@ -4142,17 +4142,17 @@ namespace _500PRNMODULES
 
 
                                 {
-                                    string zzz = line2.tanka;
-                                    if (v6.decimalValue(zzz) != 0)
+                                    string tanka = line2.tanka;
+                                    if (v6.decimalValue(tanka) != 0)
                                     {
-                                        if (v6.decimalValue(zzz) == Math.Floor(v6.decimalValue(zzz)))
+                                        if (v6.decimalValue(tanka) == Math.Floor(v6.decimalValue(tanka)))
                                         {
-                                            zzz = v6.decimalValue(zzz).ToString("0");
-                                            pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 8), g, fontG_SS, Brushes.Black, pBs);
+                                            tanka = v6.decimalValue(tanka).ToString("0");
+                                            pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 8), g, fontG_SS, Brushes.Black, pBs);
                                         }
                                         else
                                         {
-                                            pB.prn2ge(65, y + 0.3f, v6.prnRightStr(zzz, 11), g, fontG_SS, Brushes.Black, pBs);
+                                            pB.prn2ge(65, y + 0.3f, v6.prnRightStr(tanka, 11), g, fontG_SS, Brushes.Black, pBs);
                                         }
                                     }
                                     pB.prn2ge(78, y + 0.3f, v6.prnRightStr(v6.setNumStringTxt(line2.kingaku), 12), g, fontG_SS, Brushes.Black, pBs);

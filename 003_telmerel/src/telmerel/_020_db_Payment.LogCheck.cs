@@ -12,7 +12,7 @@ namespace telmerel
         /// </summary>
         public object LogCheckSub(dynamic obj, MySqlConnection con)
         {
-            var label = false;
+            var result = false;
             var found = false;
             string date1 = Convert.ToString(obj.date1);
             string kubun = Convert.ToString(obj.flag);
@@ -46,7 +46,7 @@ namespace telmerel
                         SetLogCheckParameters(cmdOsh, date1, kubun, course1, course2, tks1, tks2);
                         using (var rdOsh = cmdOsh.ExecuteReader())
                         {
-                            label = rdOsh.Read() != true;
+                            result = rdOsh.Read() != true;
                             rdOsh.Close();
                         }
                     }
@@ -55,7 +55,7 @@ namespace telmerel
             catch
             {
             }
-            return label;
+            return result;
         }
 
         /// <summary>

@@ -631,26 +631,26 @@ namespace telmerel
         public string NewCode()
         {
             // "1" is returned when the connection cannot be opened or NewCode throws.
-            string rstr = "1";
+            string newCode = "1";
             try
             {
                 // Opens its own connection for callers that hold none. The overload below reuses
                 // the caller's connection.
-                using (MySql.Data.MySqlClient.MySqlConnection SC = db.MySql.Connect())
+                using (MySql.Data.MySqlClient.MySqlConnection con = db.MySql.Connect())
                 {
-                    rstr = NewCode(SC);
-                    SC.Close();
+                    newCode = NewCode(con);
+                    con.Close();
                 }
             }
             catch (Exception ex)
             {
             }
-            return rstr;
+            return newCode;
         }
         public string NewCode(MySql.Data.MySqlClient.MySqlConnection con)
         {
             // "1" is the first code of an empty table; a failed query is passed on to the caller.
-            string rstr = "1";
+            string newCode = "1";
             try
             {
                 using (MySqlCommand cmd = new MySqlCommand("SELECT max(CODEINDEX) as codeindex_max FROM " + TABLE1, con))
@@ -659,14 +659,14 @@ namespace telmerel
                     // next code is right only while every CODEINDEX has the same width. If the
                     // largest stored index reads as 41, the result is "42", returned without
                     // padding.
-                    rstr = (v6.intValue(cmd.ExecuteScalar()) + 1).ToString();
+                    newCode = (v6.intValue(cmd.ExecuteScalar()) + 1).ToString();
                 }
             }
             catch (Exception ex)
             {
                 throw;
             }
-            return rstr;
+            return newCode;
         }
 
         //-------------------------------------------

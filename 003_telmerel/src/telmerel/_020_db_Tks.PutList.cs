@@ -296,8 +296,8 @@ namespace telmerel
         {
             List<DATAJYUNRO> DJ = ((dynamic)obj).list;
             string tmp = "";
-            int som = 0;
-            bool kiri = false;
+            int count = 0;
+            bool failed = false;
             foreach (DATAJYUNRO d in DJ)
             {
                 tmp += "UPDATE " + TABLE + " SET " +
@@ -305,19 +305,19 @@ namespace telmerel
                 "CourseNum" + (d.cno + 1).ToString("00") + "='" + d.coursenum.ToString() + "'," +
                 "COURSESORT" + (d.cno + 1).ToString("00") + "INDEX='" + v6.sqlDD(v6.getINDEXKETA(d.coursecode) + v6.getINDEXKETA(d.coursenum.ToString())) + "' " +
                 "WHERE Code='" + v6.sqlDD(d.code) + "';";
-                som += 1;
-                if (som > 1000)
+                count += 1;
+                if (count > 1000)
                 {
-                    kiri = !db.MySql.ExecuteNonQuery(tmp, con);
-                    if (kiri) { break; }
-                    tmp = ""; som = 0;
+                    failed = !db.MySql.ExecuteNonQuery(tmp, con);
+                    if (failed) { break; }
+                    tmp = ""; count = 0;
                 }
             }
-            if (!kiri && tmp.Length > 0)
+            if (!failed && tmp.Length > 0)
             {
-                kiri = !db.MySql.ExecuteNonQuery(tmp, con);
+                failed = !db.MySql.ExecuteNonQuery(tmp, con);
             }
-            return !kiri;
+            return !failed;
         }
         public void PutSubLatLng(DATA d, string lat, string lng, MySqlConnection con)
         {

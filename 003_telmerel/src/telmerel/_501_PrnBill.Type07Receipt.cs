@@ -230,16 +230,16 @@ namespace telmerel {
                 SizeF sf = g.MeasureString(str, font, DATAMAX, strFormat);
                 g.DrawString(str, font, Brushes.Black, (int)left + (int)((5000 * wari) - sf.Width), (int)top + (int)(4450 * hari));
             } else if (s.s4.Length > 0) {
-                string inzei = s.s4;
-                SizeF sf = g.MeasureString(inzei, font, DATAMAX, strFormat);
+                string strS4 = s.s4;
+                SizeF sf = g.MeasureString(strS4, font, DATAMAX, strFormat);
                 // Text containing "(" ends 200 units further right than plain figures. s4 must not
                 // be null, since its Length is read first.
                 int point = 5000;
-                if (inzei.Contains("(")) {
+                if (strS4.Contains("(")) {
                     point = 5200;
                 }
 
-                g.DrawString(inzei, font, Brushes.Black, (int)left + (int)((point * wari) - sf.Width), (int)top + (int)(4450 * hari));
+                g.DrawString(strS4, font, Brushes.Black, (int)left + (int)((point * wari) - sf.Width), (int)top + (int)(4450 * hari));
             }
 
             //領収書

@@ -314,10 +314,10 @@ namespace telmerel
 									// A customer with no matching setting for this type, course
 									// number and course code still advances the progress bar but
 									// adds no rows.
-									var tdita = tarminalList.FirstOrDefault(x => x.hskubun == (int) coursebasetype && x.courseno == courseno && x.coursecode.Equals(tks.CourseCode[courseno]));
-									if (tdita != null)
+									var terminalSetting = tarminalList.FirstOrDefault(x => x.hskubun == (int) coursebasetype && x.courseno == courseno && x.coursecode.Equals(tks.CourseCode[courseno]));
+									if (terminalSetting != null)
 									{
-										tarminalssid = tdita.tarminalssid;
+										tarminalssid = terminalSetting.tarminalssid;
 
 										// 配送納品
 										_008_Calc.K_KEIYAKUTEMPTYPE[,] calenderwork = new _008_Calc.K_KEIYAKUTEMPTYPE[2, 10000];
