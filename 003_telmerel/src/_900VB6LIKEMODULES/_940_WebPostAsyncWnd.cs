@@ -38,25 +38,25 @@ namespace _900VB6LIKEMODULES
         /// func2proc is null here, so the chain takes the func4 branch.
         /// </summary>
         public _940_WebPostAsyncWnd(string message, Image ajaxloader, Proc _p, Form _w, Func1Proc _func1proc, Func4Proc _func4proc, string _func4value, string _func4errormessage, string _func3Message, Func3Proc _func3proc, string _func3errormessage)
-            : this(message, ajaxloader, new Point(_w.Left + (_w.Width - 304) / 2, _w.Top + _w.Height / 2), new Size(304, 120), "", TIMEOUT, _p, false, _func1proc, null, 0, "", _func3Message, _func3proc, _func3errormessage, _func4proc, _func4value, _func4errormessage)
+            : this(message, ajaxloader, new Point(_w.Left + (_w.Width - WIDTH) / 2, _w.Top + _w.Height / 2), new Size(WIDTH, HEIGHT), "", TIMEOUT, _p, false, _func1proc, null, 0, "", _func3Message, _func3proc, _func3errormessage, _func4proc, _func4value, _func4errormessage)
         {
         }
         /// <summary>
         /// func4proc is null here, so the chain takes the func2 branch.
         /// </summary>
         public _940_WebPostAsyncWnd(string message, Image ajaxloader, Proc _p, Form _w, Func1Proc _func1proc, Func2Proc _func2proc, Int32 _func2value, string _func2errormessage, string _func3Message, Func3Proc _func3proc, string _func3errormessage)
-            : this(message, ajaxloader, new Point(_w.Left + (_w.Width - 304) / 2, _w.Top + _w.Height / 2), new Size(304, 120), "", TIMEOUT, _p, false, _func1proc, _func2proc, _func2value, _func2errormessage, _func3Message, _func3proc, _func3errormessage, null, "", "")
+            : this(message, ajaxloader, new Point(_w.Left + (_w.Width - WIDTH) / 2, _w.Top + _w.Height / 2), new Size(WIDTH, HEIGHT), "", TIMEOUT, _p, false, _func1proc, _func2proc, _func2value, _func2errormessage, _func3Message, _func3proc, _func3errormessage, null, "", "")
         {
         }
         public _940_WebPostAsyncWnd(string message, Image ajaxloader, string _RequestUrl, Proc _p, Form _w, int _timeout, bool cancelbutton)
-            : this(message, ajaxloader, new Point(_w.Left + (_w.Width - 304) / 2, _w.Top + _w.Height / 2), new Size(304, 120), _RequestUrl, _timeout, _p, cancelbutton, null, null, 0, "", "", null, "", null, "", "")
+            : this(message, ajaxloader, new Point(_w.Left + (_w.Width - WIDTH) / 2, _w.Top + _w.Height / 2), new Size(WIDTH, HEIGHT), _RequestUrl, _timeout, _p, cancelbutton, null, null, 0, "", "", null, "", null, "", "")
         {
         }
         /// <summary>
         /// Same as the overload above, with _timeout and _p in swapped order.
         /// </summary>
         public _940_WebPostAsyncWnd(string message, Image ajaxloader, string _RequestUrl, int _timeout, Proc _p, Form _w, bool cancelbutton)
-            : this(message, ajaxloader, new Point(_w.Left + (_w.Width - 304) / 2, _w.Top + _w.Height / 2), new Size(304, 120), _RequestUrl, _timeout, _p, cancelbutton, null, null, 0, "", "", null, "", null, "", "")
+            : this(message, ajaxloader, new Point(_w.Left + (_w.Width - WIDTH) / 2, _w.Top + _w.Height / 2), new Size(WIDTH, HEIGHT), _RequestUrl, _timeout, _p, cancelbutton, null, null, 0, "", "", null, "", null, "", "")
         {
         }
         public delegate string Func1Proc();
@@ -375,10 +375,10 @@ namespace _900VB6LIKEMODULES
         private void FormResizedSub()
         {
             label7.Width = (int)(Width * 0.9);
-            label7.Left = (int)((Width - label7.Width) / 2);
+            label7.Left = (Width - label7.Width) / 2;
             label7.Top = (int)(Height * 0.1);
-            pictureBox1.Left = (int)((Width - pictureBox1.Width) / 2);
-            pictureBox1.Top = (int)(Height / 3);
+            pictureBox1.Left = (Width - pictureBox1.Width) / 2;
+            pictureBox1.Top = Height / 3;
         }
 
         /// <summary>

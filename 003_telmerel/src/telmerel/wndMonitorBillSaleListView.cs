@@ -773,7 +773,7 @@ namespace telmerel
                                 {
                                     code[i] = X[i];
                                 }
-                                func.functionExec(4002, -1, 1, code);
+                                func.functionExec(_000_qdeli.M_TAKUHAI2, -1, 1, code);
                             }
                             break;
                     }

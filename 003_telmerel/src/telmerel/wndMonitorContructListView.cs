@@ -573,7 +573,7 @@ namespace telmerel
 									for (int i = 0; i < cSize; i++)
 										tksCodes[i] = cData[i];
 
-									func.functionExec(4002, -1, 1, tksCodes);
+									func.functionExec(_000_qdeli.M_TAKUHAI2, -1, 1, tksCodes);
 								}
 								break;
 						}

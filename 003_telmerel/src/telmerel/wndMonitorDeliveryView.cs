@@ -578,7 +578,7 @@ namespace telmerel
                                 // dSet.tksCode array.
                                 tksCodes = new string[dSet.tksCodeSize];
                                 for (i = 0; i < dSet.tksCodeSize; i++) tksCodes[i] = dSet.tksCode[i];
-                                func.functionExec(4002, -1, 1, tksCodes);
+                                func.functionExec(_000_qdeli.M_TAKUHAI2, -1, 1, tksCodes);
                                 break;
                         }
                     }

@@ -408,7 +408,7 @@ namespace telmerel
                             {
                                 if (data[hit].tksCodeListSize > 0)
                                 {
-                                    func.functionExec(4002, -1, 1, data[hit].tksCodeList);
+                                    func.functionExec(_000_qdeli.M_TAKUHAI2, -1, 1, data[hit].tksCodeList);
                                 }
                             }
                         }

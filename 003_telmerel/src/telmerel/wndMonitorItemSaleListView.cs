@@ -638,7 +638,7 @@ namespace telmerel
                                     backupTksCode = new string[0];
                                 }
                                 //＜＜選択先出庫メニュー＞＞
-                                func.functionExec(4002, -1, 1, backupTksCode);
+                                func.functionExec(_000_qdeli.M_TAKUHAI2, -1, 1, backupTksCode);
                             }
                             break;
                     }
