@@ -516,8 +516,7 @@ namespace _500PRNMODULES
             setting.topMargin = topMargin;
             setting.leftMargin = leftMargin;
             setting.colorMode = colorMode;
-            _530_pcpr.COM com = pcpr.ComPortConversion(comPort, comBaudrate, comParity, comDataBits, comStopBits, comHandShake);
-            setting.com = com;
+            setting.com = pcpr.ComPortConversion(comPort, comBaudrate, comParity, comDataBits, comStopBits, comHandShake);
             setting.tcpip.address = tcpipAddress;
             setting.tcpip.port = tcpipPort;
             setting.format = v6.intValue(format);
@@ -597,8 +596,7 @@ namespace _500PRNMODULES
             if (colormode < 1 || colormode > 2) colormode = 2;
             ret.colorMode = colormode.ToString();
 
-            _530_pcpr.COM com = pcpr.ComPortConversion(v6._getini(regKey, "COMPORT"), v6._getini(regKey, "COMBAUDRATE"), v6._getini(regKey, "COMPARITYBIT"), v6._getini(regKey, "COMDATABIT"), v6._getini(regKey, "COMSTOPBIT"), v6._getini(regKey, "COMHANDSHAKE"));
-            ret.com = com;
+            ret.com = pcpr.ComPortConversion(v6._getini(regKey, "COMPORT"), v6._getini(regKey, "COMBAUDRATE"), v6._getini(regKey, "COMPARITYBIT"), v6._getini(regKey, "COMDATABIT"), v6._getini(regKey, "COMSTOPBIT"), v6._getini(regKey, "COMHANDSHAKE"));
             ret.tcpip.address = v6._getini(regKey, "TCPIPADDRESS");
             ret.tcpip.port = v6._getini(regKey, "TCPIPPORT");
 

@@ -529,8 +529,7 @@ namespace _500PRNMODULES
             setting.leftMargin = leftMargin;
             setting.colorMode = colorMode;
             setting.hikae = hikae;
-            _530_pcpr.COM com = pcpr.ComPortConversion(comPort, comBaudrate, comParity, comDataBits, comStopBits, comHandShake);
-            setting.com = com;
+            setting.com = pcpr.ComPortConversion(comPort, comBaudrate, comParity, comDataBits, comStopBits, comHandShake);
             setting.tcpip.address = tcpipAddress;
             setting.tcpip.port = tcpipPort;
             // format is stored as parsed. prnNormal adds a page handler only for 1, 2 or 3.
@@ -629,8 +628,7 @@ namespace _500PRNMODULES
                 num = 1;
             }
             result.hikae = num.ToString();
-            _530_pcpr.COM com = pcpr.ComPortConversion(v6._getini(regKey, "COMPORT"), v6._getini(regKey, "COMBAUDRATE"), v6._getini(regKey, "COMPARITYBIT"), v6._getini(regKey, "COMDATABIT"), v6._getini(regKey, "COMSTOPBIT"), v6._getini(regKey, "COMHANDSHAKE"));
-            result.com = com;
+            result.com = pcpr.ComPortConversion(v6._getini(regKey, "COMPORT"), v6._getini(regKey, "COMBAUDRATE"), v6._getini(regKey, "COMPARITYBIT"), v6._getini(regKey, "COMDATABIT"), v6._getini(regKey, "COMSTOPBIT"), v6._getini(regKey, "COMHANDSHAKE"));
             result.tcpip.address = v6._getini(regKey, "TCPIPADDRESS");
             result.tcpip.port = v6._getini(regKey, "TCPIPPORT");
             num = v6.intValue(v6._getini(regKey, "FORMAT"));

@@ -70,8 +70,7 @@ namespace telmerel
 
         public void Create(MySqlConnection con)
         {
-            string query = CreateQuery();
-            db.MySql.ExecuteNonQuery(query, con);
+            db.MySql.ExecuteNonQuery(CreateQuery(), con);
         }
 
         public string CreateQuery()
