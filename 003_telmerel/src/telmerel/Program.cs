@@ -19,7 +19,7 @@ namespace telmerel
 
         /// <summary>
         /// 起動: machine id → licence server (this machine's LICENSE row, made on first start) → its database →
-        /// tables created / upgraded. A failure shows a message and the program ends (the files give no other rule).
+        /// tables created / upgraded. A failure shows a message and the program ends.
         /// </summary>
         public static bool Start(_020_db db)
         {

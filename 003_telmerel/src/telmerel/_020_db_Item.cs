@@ -10,7 +10,7 @@ namespace telmerel
 
         /// <summary>
         /// Fields in the order of Set (= the legacy columns _020_Mdb_V3.ItemImport passes). SpareNN:
-        /// columns the conversion fills with "" (meaning not evidenced).
+        /// columns the conversion fills with "".
         /// </summary>
         public class DATA
         {

@@ -9,7 +9,7 @@ namespace telmerel
     public class wndBottleSearch : wndMasterSearch<_020_db_Bottle.DATA>
     {
         /// <summary>
-        /// flag: meaning not evidenced (the route sheet passes false).
+        /// flag: not used (the route sheet passes false).
         /// </summary>
         public wndBottleSearch(string searchStr, bool flag, _020_db db) : base("ボトル検索", @"WNDBOTTLE\SEARCH", searchStr, db)
         {

@@ -6,7 +6,7 @@ namespace telmerel
     public class wndItem : wndMasterTable<_020_db_Item.DATA>
     {
         /// <summary>
-        /// mode, id, flag: _005_Functions always passes (0, 0, false) (open normally; flag not evidenced).
+        /// mode, id, flag: _005_Functions always passes (0, 0, false) (open normally; flag is not used).
         /// </summary>
         public wndItem(int mode, int id, bool flag, _020_db db) : base("商品基本登録", "WNDITEM", db.Item, db)
         {

@@ -12,7 +12,7 @@ namespace telmerel
         public enum SEARCHMODE { KIHONONLY, OTHER }
 
         /// <summary>
-        /// flag1, flag2: meaning not evidenced (the route sheet passes true, false).
+        /// flag1, flag2: not used (the route sheet passes true, false).
         /// </summary>
         public wndItemSearch(string searchStr, bool flag1, bool flag2, SEARCHMODE mode, _020_db db) : base("商品検索", @"WNDITEM\SEARCH", searchStr, db)
         {

@@ -2,8 +2,7 @@
 namespace telmerel
 {
     /// <summary>
-    /// Opened instead of wndItemTanka when md.professionalEnabled(); no difference is evidenced, so
-    /// it is the same window.
+    /// Opened instead of wndItemTanka when md.professionalEnabled(); it is the same window.
     /// </summary>
     public class wndItemTanka2 : wndItemTanka
     {

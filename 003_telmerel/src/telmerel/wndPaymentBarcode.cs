@@ -18,7 +18,7 @@ namespace telmerel
         readonly _520_Jan jan = new _520_Jan();
         readonly List<string> codes = new List<string>();
 
-        // tks: the menu passes ""; not used (no rule in the files)
+        // tks: the menu passes ""; not used
         public wndPaymentBarcode(string date, string tks, _020_db db) : base("バーコード入金", @"WNDPAYMENTBARCODE", Color.DarkCyan, db)
         {
             Field("txtDate", "入金日", v6.isDate(date) ? date : v6.timeToDay(), 110);

@@ -7,7 +7,7 @@ namespace telmerel
     {
         /// <summary>
         /// course1-course2: the route sheet's course range; a customer is listed when one of its 8 course
-        /// codes lies in it (both empty: all). flag, s5, s6: meaning not evidenced (callers pass true, "", "").
+        /// codes lies in it (both empty: all). flag, s5, s6: not used (callers pass true, "", "").
         /// Columns and order follow the options Sys.Initialize writes under WNDTKS\SEARCH (1 = show; SORT 1 code, 2 kana).
         /// </summary>
         public wndTksSearch(string searchStr, bool flag, string course1, string course2, string s5, string s6, _020_db db) : base("得意先検索", @"WNDTKS\SEARCH", searchStr, db)
