@@ -263,7 +263,7 @@ namespace telmerel
             // An empty stored delete password falls back to "99999".
             if (DeletePassword.Length == 0)
             {
-                DeletePassword = "99999";
+                DeletePassword = _900VB6LIKEMODULES.wndDeleteChk.DEFAULTPASSWORD;
             }
             SyncInterVal = v6.intValue(v6._getini(regKey, "SYNCINTERVAL"));
             // Missing, non-numeric or out-of-range values outside 1 to 3600 minutes fall back to
@@ -338,8 +338,7 @@ namespace telmerel
         /// </summary>
         string dbItemGetImagePath(string id)
         {
-            var v1 = dbItemScanPath();
-            return v1 + @"\" + id.Substring(0, 4) + @"\" + id;
+            return dbItemScanPath() + @"\" + id.Substring(0, 4) + @"\" + id;
         }
         public string dbTksRefarencePath()
         {
@@ -356,8 +355,7 @@ namespace telmerel
         /// </summary>
         public string dbTksGetRefarencePath(string id)
         {
-            var v1 = dbTksRefarencePath();
-            return v1 + @"\" + id.Substring(0, 4) + @"\" + id;
+            return dbTksRefarencePath() + @"\" + id.Substring(0, 4) + @"\" + id;
         }
         /// <summary>
         /// For example, settingValue 2 gives ...\QDeliData\NHSHANKO2.jpg.

@@ -83,7 +83,7 @@ namespace telmerel
                                     int saleIndex = db.Payment.GetSaleIndex(ds.refid);
 
                                     // bankflag
-                                    int bankflag = v6.intValue((object)db.PaymentClass.GetBankSetting(paymentClass));
+                                    int bankflag = v6.intValue(db.PaymentClass.GetBankSetting(paymentClass));
 
                                     // Starts true and every later check can only clear it, so a
                                     // payment is listed only if it passes all of them.

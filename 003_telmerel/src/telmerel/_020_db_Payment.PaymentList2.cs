@@ -94,40 +94,40 @@ namespace telmerel
 								if (dSet.hCourse1.Length > 0
 									|| dSet.hCourse2.Length > 0)
 								{
-									string vhcr = db.Tks.GetHaitatsuCourse(tksCode, strDate, _020_db_Tks.HMODE.UNCHECK, index, con);
+									string hCourse = db.Tks.GetHaitatsuCourse(tksCode, strDate, _020_db_Tks.HMODE.UNCHECK, index, con);
 									if (dSet.hCourse1.Length > 0)
 									{
-										if (v6.intValue(vhcr) < v6.intValue(dSet.hCourse1))
+										if (v6.intValue(hCourse) < v6.intValue(dSet.hCourse1))
 											chk = false;
 									}
 									if (dSet.hCourse2.Length > 0)
 									{
-										if (v6.intValue(vhcr) > v6.intValue(dSet.hCourse2))
+										if (v6.intValue(hCourse) > v6.intValue(dSet.hCourse2))
 											chk = false;
 									}
 								}
 								if (dSet.sCourse1.Length > 0
 									|| dSet.sCourse2.Length > 0)
 								{
-									string vscr = db.Tks.GetSyukinCourse(tksCode, strDate, _020_db_Tks.HMODE.UNCHECK, index, con);
+									string sCourse = db.Tks.GetSyukinCourse(tksCode, strDate, _020_db_Tks.HMODE.UNCHECK, index, con);
 									if (dSet.sCourse1.Length > 0)
 									{
-										if (v6.intValue(vscr) < v6.intValue(dSet.sCourse1))
+										if (v6.intValue(sCourse) < v6.intValue(dSet.sCourse1))
 											chk = false;
 									}
 									if (dSet.sCourse2.Length > 0)
 									{
-										if (v6.intValue(vscr) > v6.intValue(dSet.sCourse2))
+										if (v6.intValue(sCourse) > v6.intValue(dSet.sCourse2))
 											chk = false;
 									}
 								}
 								if (chk)
 								{
 									_020_db_Tks.HMODE hmode = _020_db_Tks.HMODE.UNCHECK;
-									string vhcr = db.Tks.GetHaitatsuCourse(tksCode, strDate, hmode, index, con);
-									string vhcc = v6.getINDEXKETA(vhcr) + v6.getINDEXKETA(db.Tks.GetHaitatsuCourseCount(tksCode, strDate, hmode, index, con));
-									string vscr = db.Tks.GetSyukinCourse(tksCode, strDate, hmode, index, con);
-									string vscc = v6.getINDEXKETA(vscr) + v6.getINDEXKETA(db.Tks.GetSyukinCourseCount(tksCode, strDate, hmode, index, con));
+									string hCourse = db.Tks.GetHaitatsuCourse(tksCode, strDate, hmode, index, con);
+									string hCourseKey = v6.getINDEXKETA(hCourse) + v6.getINDEXKETA(db.Tks.GetHaitatsuCourseCount(tksCode, strDate, hmode, index, con));
+									string sCourse = db.Tks.GetSyukinCourse(tksCode, strDate, hmode, index, con);
+									string sCourseKey = v6.getINDEXKETA(sCourse) + v6.getINDEXKETA(db.Tks.GetSyukinCourseCount(tksCode, strDate, hmode, index, con));
 									var slist = new List<PaymentListDSubStype> { };
 									slist.Add(SetPaymentListDSubSType(tksCode, strDate, kingaku));
 									var mlist = new List<PaymentListDSubNtype> { };
@@ -185,7 +185,7 @@ namespace telmerel
 									// Sort keys are last payment date plus customer, delivery
 									// route plus count, collection route plus count, and customer
 									// alone.
-									dtypes.Add(SetPaymentListDType(0, tksCode, tks.ShortName, "", "", vhcr, vhcc, vscr, vscc, slist, mlist, new string[]{v6.getNumStr2(dd) + v6.getINDEXKETA(tksCode), vhcc, vscc, v6.getINDEXKETA(tksCode)}));
+									dtypes.Add(SetPaymentListDType(0, tksCode, tks.ShortName, "", "", hCourse, hCourseKey, sCourse, sCourseKey, slist, mlist, new string[]{v6.getNumStr2(dd) + v6.getINDEXKETA(tksCode), hCourseKey, sCourseKey, v6.getINDEXKETA(tksCode)}));
 								}
 							}
 						}
@@ -217,9 +217,9 @@ namespace telmerel
 			_400_MySql.MySql.WNDSQL s = db.MySql.Execute("取得中･･･", new { dSet }, PaymentList2_1, f);
 			if (s.Status == _400_MySql.MySql.WNDSQLSTATUS.OK)
 			{
-				dynamic tks = s.Obj;
-				if (tks != null)
-					vl = tks;
+				dynamic result = s.Obj;
+				if (result != null)
+					vl = result;
 			}
 			return vl;
 		}
@@ -304,30 +304,30 @@ namespace telmerel
 								if (dSet.hCourse1.Length > 0
 									|| dSet.hCourse2.Length > 0)
 								{
-									string vhcr = db.Tks.GetHaitatsuCourse(tkscode, jymd, _020_db_Tks.HMODE.UNCHECK, index, con);
+									string hCourse = db.Tks.GetHaitatsuCourse(tkscode, jymd, _020_db_Tks.HMODE.UNCHECK, index, con);
 									if (dSet.hCourse1.Length > 0)
 									{
-										if (v6.intValue(vhcr) < v6.intValue(dSet.hCourse1))
+										if (v6.intValue(hCourse) < v6.intValue(dSet.hCourse1))
 											chk = false;
 									}
 									if (dSet.hCourse2.Length > 0)
 									{
-										if (v6.intValue(vhcr) > v6.intValue(dSet.hCourse2))
+										if (v6.intValue(hCourse) > v6.intValue(dSet.hCourse2))
 											chk = false;
 									}
 								}
 								if (dSet.sCourse1.Length > 0
 									|| dSet.sCourse2.Length > 0)
 								{
-									string vscr = db.Tks.GetSyukinCourse(tkscode, jymd, _020_db_Tks.HMODE.UNCHECK, index, con);
+									string sCourse = db.Tks.GetSyukinCourse(tkscode, jymd, _020_db_Tks.HMODE.UNCHECK, index, con);
 									if (dSet.sCourse1.Length > 0)
 									{
-										if (v6.intValue(vscr) < v6.intValue(dSet.sCourse1))
+										if (v6.intValue(sCourse) < v6.intValue(dSet.sCourse1))
 											chk = false;
 									}
 									if (dSet.sCourse2.Length > 0)
 									{
-										if (v6.intValue(vscr) > v6.intValue(dSet.sCourse2))
+										if (v6.intValue(sCourse) > v6.intValue(dSet.sCourse2))
 											chk = false;
 									}
 								}
@@ -363,11 +363,11 @@ namespace telmerel
 									// the first payment that creates it.
 									if (idx == -1)
 									{
-										string vhcr = db.Tks.GetHaitatsuCourse(tkscode, jymd, _020_db_Tks.HMODE.UNCHECK, index, con);
-										string vhcc = v6.getINDEXKETA(vhcr) + v6.getINDEXKETA(pcode);
-										string vscr = db.Tks.GetSyukinCourse(tkscode, jymd, _020_db_Tks.HMODE.UNCHECK, index, con);
-										string vscc = v6.getINDEXKETA(vscr) + v6.getINDEXKETA(pcode);
-										vl.data.Add(SetPaymentListDType(0, tkscode, db.Tks.GetShortName(tkscode), pcode, db.PaymentClass.GetName(pcode), vhcr, vhcc, vscr, vscc, new List<PaymentListDSubStype> { }, new List<PaymentListDSubNtype> { }, new string[]{v6.getINDEXKETA(pcode), vhcc, vscc, v6.getINDEXKETA(pcode)}));
+										string hCourse = db.Tks.GetHaitatsuCourse(tkscode, jymd, _020_db_Tks.HMODE.UNCHECK, index, con);
+										string hCourseKey = v6.getINDEXKETA(hCourse) + v6.getINDEXKETA(pcode);
+										string sCourse = db.Tks.GetSyukinCourse(tkscode, jymd, _020_db_Tks.HMODE.UNCHECK, index, con);
+										string sCourseKey = v6.getINDEXKETA(sCourse) + v6.getINDEXKETA(pcode);
+										vl.data.Add(SetPaymentListDType(0, tkscode, db.Tks.GetShortName(tkscode), pcode, db.PaymentClass.GetName(pcode), hCourse, hCourseKey, sCourse, sCourseKey, new List<PaymentListDSubStype> { }, new List<PaymentListDSubNtype> { }, new string[]{v6.getINDEXKETA(pcode), hCourseKey, sCourseKey, v6.getINDEXKETA(pcode)}));
 										idx = vl.data.Count - 1;
 									}
 									string seikyuDate = db.Calc.seikyu_getLastDate(tkscode, jymd, index, con);
@@ -404,9 +404,9 @@ namespace telmerel
 			_400_MySql.MySql.WNDSQL s = db.MySql.Execute("取得中･･･", new { dSet }, PaymentList2_2, f);
 			if (s.Status == _400_MySql.MySql.WNDSQLSTATUS.OK)
 			{
-				dynamic tks = s.Obj;
-				if (tks != null)
-					vl = tks;
+				dynamic result = s.Obj;
+				if (result != null)
+					vl = result;
 			}
 			return vl;
 		}

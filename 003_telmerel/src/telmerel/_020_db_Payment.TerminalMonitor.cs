@@ -373,7 +373,7 @@ namespace telmerel
         string devicename
         )
         {
-            var wdata = new TERMINALMONITORDType
+            return new TERMINALMONITORDType
             {
                 refid = refid,
                 date = date,
@@ -386,7 +386,6 @@ namespace telmerel
                 deviceid = deviceid,
                 devicename = devicename
             };
-            return wdata;
         }
         public List<TERMINALMONITORDType> TerminalMonitor(
             _008_Calc.PAYMENTTERMINALMONITORCONDITIONS dset
