@@ -291,9 +291,9 @@ namespace _900VB6LIKEMODULES
         /// </summary>
         private void FormKeycursorMove(int action)
         {
-            int int2;
+            int next;
 
-            int2 = st;
+            next = st;
 
             switch (action)
             {
@@ -303,13 +303,13 @@ namespace _900VB6LIKEMODULES
                     //順方向
                     do
                     {
-                        int2 = int2 + 1;
-                        if (int2 > txtEnd)
+                        next = next + 1;
+                        if (next > txtEnd)
                         {
-                            int2 = txtEnd;
+                            next = txtEnd;
                             break;
                         }
-                    } while ((textBox(int2).Visible == false) | (textBox(int2).ReadOnly == true) | (textBox(int2).Enabled == false));
+                    } while ((textBox(next).Visible == false) | (textBox(next).ReadOnly == true) | (textBox(next).Enabled == false));
                     break;
 
                 case cursorShiftEnter:
@@ -317,17 +317,17 @@ namespace _900VB6LIKEMODULES
                     //逆方向
                     do
                     {
-                        int2 = int2 - 1;
-                        if (int2 < txtStart)
+                        next = next - 1;
+                        if (next < txtStart)
                         {
-                            int2 = txtStart;
+                            next = txtStart;
                             break;
                         }
-                    } while ((textBox(int2).Visible == false) | (textBox(int2).ReadOnly == true) | (textBox(int2).Enabled == false));
+                    } while ((textBox(next).Visible == false) | (textBox(next).ReadOnly == true) | (textBox(next).Enabled == false));
                     break;
             }
 
-            st = int2;
+            st = next;
 
         }
 

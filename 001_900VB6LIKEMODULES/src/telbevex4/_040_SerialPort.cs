@@ -76,7 +76,7 @@ namespace telbevex4 {
       byte[] buf = new byte[1024];
       // A record can arrive across several events, so the buffer field keeps partial text between
       // calls.
-      int len = SP.Read(buf, 0, 1024);
+      int len = SP.Read(buf, 0, buf.Length);
       try {
         for (int i = 0; i < len; i++) {
           switch (buf[i]) {

@@ -25,7 +25,7 @@ namespace _900VB6LIKEMODULES
         }
 
         /// <summary>
-        /// zipcode7 is derived from zipcode by AddHihon. The searches never fill oldzipcode or
+        /// zipcode7 is derived from zipcode by AddHyphen. The searches never fill oldzipcode or
         /// addr3.
         /// </summary>
         public class ZIP
@@ -265,7 +265,7 @@ namespace _900VB6LIKEMODULES
             ZIP data = new ZIP();
             data.enabled = enabled;
             data.zipcode = zipcode;
-            data.zipcode7 = AddHihon(zipcode);
+            data.zipcode7 = AddHyphen(zipcode);
             data.prefcode = prefcode;
             data.oldzipcode = oldzipcode;
             data.prefkana = prefkana;
@@ -287,7 +287,7 @@ namespace _900VB6LIKEMODULES
         /// Only a 7-character value gets the hyphen, so "1234567" becomes "123-4567". Other
         /// lengths, including an already hyphenated code, come back unchanged.
         /// </summary>
-        public string AddHihon(string s)
+        public string AddHyphen(string s)
         {
             string ss = s;
             if (s.Length == 7)

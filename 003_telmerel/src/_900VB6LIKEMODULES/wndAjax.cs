@@ -46,9 +46,9 @@ namespace _900VB6LIKEMODULES
         }
 
         public wndAjax(string message, Image ajaxloader,
-            Point _location, Size _size, bool pn,
+            Point _location, Size _size, bool placeAtLocation,
             ProcWithInt _pint, int _value)
-            : this(message, ajaxloader, _location, _size, pn, null, null, "", 
+            : this(message, ajaxloader, _location, _size, placeAtLocation, null, null, "", 
                   null, "", "", _pint, _value, null, null, null)
         {
         }
@@ -69,9 +69,9 @@ namespace _900VB6LIKEMODULES
         }
 
         public wndAjax(string message, Image ajaxloader,
-            Point _location, Size _size, bool pn,
+            Point _location, Size _size, bool placeAtLocation,
             ProcWithStr _pstr, string _strdata)
-            : this(message, ajaxloader, _location, _size, pn, 
+            : this(message, ajaxloader, _location, _size, placeAtLocation, 
                   null, _pstr, _strdata, null, "", "", null, -1, null, null, null)
         {
         }
@@ -92,9 +92,9 @@ namespace _900VB6LIKEMODULES
         }
 
         public wndAjax(string message, Image ajaxloader,
-            Point _location, Size _size, bool pn,
+            Point _location, Size _size, bool placeAtLocation,
             ProcWithStr2 _pstr2, string _strdata1, string _strdata2)
-            : this(message, ajaxloader, _location, _size, pn, 
+            : this(message, ajaxloader, _location, _size, placeAtLocation, 
                   null, null, "", _pstr2, _strdata1, _strdata2, null, -1, null, null, null)
         {
         }
@@ -115,9 +115,9 @@ namespace _900VB6LIKEMODULES
         }
 
         public wndAjax(string message, Image ajaxloader,
-            Point _location, Size _size, bool pn,
+            Point _location, Size _size, bool placeAtLocation,
             Proc _p)
-            : this(message, ajaxloader, _location, _size, pn, 
+            : this(message, ajaxloader, _location, _size, placeAtLocation, 
                   _p, null, "", null, "", "", null, -1, null, null, null)
         {
         }
@@ -138,9 +138,9 @@ namespace _900VB6LIKEMODULES
         }
 
         public wndAjax(string message, Image ajaxloader,
-            Point _location, Size _size, bool pn, 
+            Point _location, Size _size, bool placeAtLocation, 
             ProcAsync _pasync)
-            : this(message, ajaxloader, _location, _size, pn, 
+            : this(message, ajaxloader, _location, _size, placeAtLocation, 
                   null, null, "", null, "", "", null, -1, null, null, _pasync)
         {
         }
@@ -161,9 +161,9 @@ namespace _900VB6LIKEMODULES
         }
 
         public wndAjax(string message, Image ajaxloader,
-            Point _location, Size _size, bool pn,
+            Point _location, Size _size, bool placeAtLocation,
             ProcWithObj _pobj, object _value)
-            : this(message, ajaxloader, _location, _size, pn, 
+            : this(message, ajaxloader, _location, _size, placeAtLocation, 
                   null, null, "", null, "", "", null, 0, _pobj, _value, null)
         {
         }
@@ -174,7 +174,7 @@ namespace _900VB6LIKEMODULES
         /// </summary>
         BackgroundWorker bkw = new BackgroundWorker();
 
-        public wndAjax(string message, Image ajaxloader, Point _location, Size _size, bool pn,
+        public wndAjax(string message, Image ajaxloader, Point _location, Size _size, bool placeAtLocation,
             Proc _p, ProcWithStr _pstr, string _strdata, ProcWithStr2 _pstr2, string _strdata1, string _strdata2,
             ProcWithInt _pint, int _value, ProcWithObj _pobj, object _objdata, ProcAsync _pasync)
         {
@@ -185,7 +185,7 @@ namespace _900VB6LIKEMODULES
             ShowInTaskbar = false;
             // Overloads that take a location pass true and place the window there. Those without
             // one pass false and centre it on the parent.
-            if (pn)
+            if (placeAtLocation)
             {
                 StartPosition = FormStartPosition.Manual;
                 Location = _location;

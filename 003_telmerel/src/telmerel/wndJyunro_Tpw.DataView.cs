@@ -371,7 +371,7 @@ namespace telmerel
 
         private void textBox_textChanged(object sender, EventArgs e)
         {
-            if (loaDing == 0) textBox_textChangedSub(textBox_getIndex(sender));
+            if (loading == 0) textBox_textChangedSub(textBox_getIndex(sender));
         }
 
         /// <summary>

@@ -38,9 +38,9 @@ namespace telmerel
         /// </summary>
         public  JyunroListDType[] D = new JyunroListDType[10000];
         /// <summary>
-        /// loaDing is -1 while the constructor runs and 0 once construction is done.
+        /// loading is -1 while the constructor runs and 0 once construction is done.
         /// </summary>
-        int loaDing = -1;
+        int loading = -1;
         int courseno = -1;
 
         private Timer timer = new Timer();
@@ -211,7 +211,7 @@ namespace telmerel
             Cursor = Cursors.Default;
 
             // TextChanged handlers are already attached, so restoring these boxes raises them
-            // while loaDing is still -1.
+            // while loading is still -1.
             textBox(1).Text = v6._getini(H_Regkey, "TXT1");
             textBox(2).Text = v6._getini(H_Regkey, "TXT2");
             textBox(3).Text = v6._getini(H_Regkey, "TXT3");
@@ -230,7 +230,7 @@ namespace telmerel
             ActiveControl = textBox(TxtInitialize);
 
             TextBoxFocus(TxtInitialize);
-            loaDing = 0;
+            loading = 0;
 
             // Form and button events are attached only after the restored state is applied.
             // CheckedChanged is not yet wired when CheckBox1.Checked is set above, so restoring it

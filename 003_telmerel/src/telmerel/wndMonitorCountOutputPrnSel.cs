@@ -12,7 +12,7 @@ namespace telmerel {
         _020_db db;
         _900_VB6Modules v6;
         public delegate void prnSetting();
-        prnSetting px;
+        prnSetting printerSetup;
 
         private System.ComponentModel.IContainer components = null;
         internal Label Label1;
@@ -44,9 +44,9 @@ namespace telmerel {
         private DialogResult exitResult = DialogResult.Cancel;
 
         /// <summary>
-        /// _px is called for printer setup and must not be null. Its return leaves the dialog open.
+        /// _printerSetup is called for printer setup and must not be null. Its return leaves the dialog open.
         /// </summary>
-        public wndMonitorCountOutputPrnSel(int _left, int _top, int _width, int _height, string txt, Color _col, prnSetting _px, _020_db _db) {
+        public wndMonitorCountOutputPrnSel(int _left, int _top, int _width, int _height, string txt, Color _col, prnSetting _printerSetup, _020_db _db) {
             InitializeComponent();
             this.db = _db;
             // _db must not be null. This runs before the try, so a null here throws out of the
@@ -65,7 +65,7 @@ namespace telmerel {
                 this.Label1.Text = txt;
                 this.Label1.BackColor = _col;
 
-                this.px = _px;
+                this.printerSetup = _printerSetup;
 
                 v6.windowButtonInitialize(this);//ウィンドウ内のボタンの背景色を変更する
                 v6.windowSetTabs(this);//ウィンドウ内のKeyPriviewを変更してTabで入力窓を移動出来る様にする
@@ -165,7 +165,7 @@ namespace telmerel {
                 case 9:
                     // Printer setup does not close the dialog and leaves _result unchanged, so the
                     // user can still pick an output afterwards.
-                    this.px();
+                    this.printerSetup();
                     break;
                 case 10:
                     this._result = 10;

@@ -14,7 +14,7 @@ namespace telmerel
     public class wndOutputSelBase : Form
     {
         protected _900_VB6Modules v6;
-        private readonly Action px;
+        private readonly Action printerSetup;
         private readonly Dictionary<Keys, int> keys = new Dictionary<Keys, int>();
 
         public int result { get; set; } = -1;
@@ -23,10 +23,10 @@ namespace telmerel
         /// area: the caller's window; the dialog sits at its lower left. An area without size puts
         /// the dialog's top-left corner at its point. col Empty keeps the heading's colour.
         /// </summary>
-        protected wndOutputSelBase(_900_VB6Modules _v6, string title, string head, Color col, Action _px, Rectangle area, params string[] items)
+        protected wndOutputSelBase(_900_VB6Modules _v6, string title, string head, Color col, Action _printerSetup, Rectangle area, params string[] items)
         {
             v6 = _v6;
-            px = _px;
+            printerSetup = _printerSetup;
             InitializeComponent(head, col, items);
             Text = title;
             DialogResult = DialogResult.Cancel;
@@ -66,7 +66,7 @@ namespace telmerel
         private void FormKeyDown(object sender, KeyEventArgs e)
         {
             int n;
-            if (e.KeyCode == Keys.F1 && e.Shift && px != null) px();
+            if (e.KeyCode == Keys.F1 && e.Shift && printerSetup != null) printerSetup();
             else if (e.KeyCode == Keys.F9 && e.Control) v6.windowSetCenter(this);
             else if (e.KeyCode == Keys.F9 || e.KeyCode == Keys.Escape) functionMenu(99);
             else if (!e.Shift && keys.TryGetValue(e.KeyCode, out n)) functionMenu(n);
@@ -99,11 +99,11 @@ namespace telmerel
                 AddButton("button" + n, item, 3, y, 290, (s, e) => functionMenu(n));
                 y += 32;
             }
-            if (px != null) AddButton("button10", "S+F1:プリンタ設定", 3, y + 8, 290, (s, e) => px());
-            AddButton("button99", "F9:閉じる", 186, y + (px != null ? 48 : 8), 107, (s, e) => functionMenu(99));
+            if (printerSetup != null) AddButton("button10", "S+F1:プリンタ設定", 3, y + 8, 290, (s, e) => printerSetup());
+            AddButton("button99", "F9:閉じる", 186, y + (printerSetup != null ? 48 : 8), 107, (s, e) => functionMenu(99));
             AutoScaleDimensions = new SizeF(6F, 12F);
             AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(296, y + (px != null ? 88 : 48));
+            ClientSize = new Size(296, y + (printerSetup != null ? 88 : 48));
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
