@@ -104,8 +104,7 @@ namespace TcpUdp
 				tcpReceiveAvailableMode = _tcpReceiveAvailableMode;
 
 				if (tcpReceiveSocket != null) tcpReceiveSocket.Stop();
-				TcpListener l = new TcpListener(new IPEndPoint(IPAddress.Any, port));
-				tcpReceiveSocket = l;
+				tcpReceiveSocket = new TcpListener(new IPEndPoint(IPAddress.Any, port));
 				tcpReceiveSocket.Start();
 				tcpReceiveSocket.BeginAcceptTcpClient(new AsyncCallback(tcpReceiveThread), tcpReceiveSocket);
 
@@ -217,8 +216,7 @@ namespace TcpUdp
 				tcpReceiveAvailableMode = _tcpReceiveAvailableMode;
 
 				if (tcpReceiveSocket != null) tcpReceiveSocket.Stop();
-				TcpListener l = new TcpListener(new IPEndPoint(IPAddress.Any, port));
-				tcpReceiveSocket = l;
+				tcpReceiveSocket = new TcpListener(new IPEndPoint(IPAddress.Any, port));
 				tcpReceiveSocket.Start();
 				tcpReceiveSocket.BeginAcceptTcpClient(new AsyncCallback(tcpReceiveThreadWithResponse), tcpReceiveSocket);
 

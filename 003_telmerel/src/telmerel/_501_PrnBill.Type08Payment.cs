@@ -212,13 +212,13 @@ namespace telmerel
                 , left + (int)((double)(5800) * w), top + (int)((double)(7200) * h));
 
             float n = (float)strMag / 100f;
-            using (Font gfont = new Font(gothicFont, (float)13 * (float)n, FontStyle.Bold))
+            using (Font gfont = new Font(gothicFont, (float)13 * n, FontStyle.Bold))
             {
                 g.DrawString("入金票", gfont, backGroundStringPen, (float)(left + (int)((double)(1000) * w)),
                     (float)(top + (int)((double)(540) * h)));
                 g.DrawString("請求額", gfont, backGroundStringPen, (float)(left + (int)((double)(800) * w)),
                     (float)(top + (int)((double)(2300) * h)));
-                using (Font sfont = new Font(gothicFont, (float)9 * (float)n, FontStyle.Bold))
+                using (Font sfont = new Font(gothicFont, (float)9 * n, FontStyle.Bold))
                 {
                     g.DrawString("円", gfont, backGroundStringPen, (float)(left + (int)((double)(5400) * w)),
                         (float)(top + (int)((double)(2350) * h)));
@@ -318,7 +318,7 @@ namespace telmerel
                 float n2 = 10;
                 for (; n2 > 3; n2 -= (float)0.5)
                 {
-                    using (Font sfont = new Font(mincyoFont, (float)n2 * n))
+                    using (Font sfont = new Font(mincyoFont, n2 * n))
                     {
                         using (StringFormat sf = new StringFormat())
                         {
@@ -340,7 +340,7 @@ namespace telmerel
                 n2 = 10;
                 for (; n2 > 3; n2 -= (float)0.5)
                 {
-                    using (Font sfont = new Font(mincyoFont, (float)n2 * n))
+                    using (Font sfont = new Font(mincyoFont, n2 * n))
                     {
                         using (StringFormat sf = new StringFormat())
                         {
@@ -370,7 +370,7 @@ namespace telmerel
                 float n2 = 10;
                 for (; n2 > 3; n2 -= (float)0.5)
                 {
-                    using (Font sfont = new Font(mincyoFont, (float)n2 * n))
+                    using (Font sfont = new Font(mincyoFont, n2 * n))
                     {
                         using (StringFormat sf = new StringFormat())
                         {
@@ -435,7 +435,7 @@ namespace telmerel
             float px3 = (float)10;
             for (; px3 > 3; px3 -= (float)0.5)
             {
-                using (Font sfont2 = new Font(mincyoFont, (float)px3 * n))
+                using (Font sfont2 = new Font(mincyoFont, px3 * n))
                 {
                     using (StringFormat sf = new StringFormat())
                     {
@@ -501,7 +501,7 @@ namespace telmerel
                             {
                                 int py = 3750 + (i * 380);
 
-                                int y = (int)(py);
+                                int y = py;
                                 string iname = s.mData[i].itemName;
                                 // Item names longer than 10 by lenB are narrowed and cut to 10.
                                 // Shorter names are drawn unchanged.

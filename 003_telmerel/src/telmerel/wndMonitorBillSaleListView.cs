@@ -1231,17 +1231,17 @@ namespace telmerel
                 {
                     while (true)
                     {
-                        String zy = data[i].sortIndex;
-                        while (zy.CompareTo(pivot) < 0)
+                        String iKey = data[i].sortIndex;
+                        while (iKey.CompareTo(pivot) < 0)
                         {
                             i++;
-                            zy = data[i].sortIndex;
+                            iKey = data[i].sortIndex;
                         }
-                        String zj = data[j].sortIndex;
-                        while (zj.CompareTo(pivot) > 0)
+                        String jKey = data[j].sortIndex;
+                        while (jKey.CompareTo(pivot) > 0)
                         {
                             j--;
-                            zj = data[j].sortIndex;
+                            jKey = data[j].sortIndex;
                         }
                         if (i >= j)
                             break;

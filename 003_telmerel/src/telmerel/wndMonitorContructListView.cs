@@ -1032,11 +1032,11 @@ namespace telmerel
 			{
 				string[] str = new string[((LVSearch)sender).Columns.Count];
 				str[0] = "";
-				bool str2ok = false;
+				bool sameTks = false;
 				// Consecutive rows of the same customer leave route, code and name blank, so only
 				// the first row of a customer shows them.
-				if (e.ItemIndex > 0 && data[e.ItemIndex].tksCode.Equals(data[e.ItemIndex - 1].tksCode)) str2ok = true;
-				if (str2ok)
+				if (e.ItemIndex > 0 && data[e.ItemIndex].tksCode.Equals(data[e.ItemIndex - 1].tksCode)) sameTks = true;
+				if (sameTks)
 				{
 					str[1] = "";
 					str[2] = "";
