@@ -378,9 +378,9 @@ namespace AppTests
             Pick(w, "comboBox1", slot);
             Key(w, Keys.F8);
             Func<Form, DataGridView> devices = f => Find<DataGridView>(f, "devices"), points = f => Find<DataGridView>(f, "points");
+            // each act waits for the course's points, so it never runs inside the window's own database wait
             using (StandIn.OnWindow<wndDeliNaviSetting>(f =>
             {
-                Poll.Until(() => points(f).Rows.Count == 2, "the course's points were not listed");
                 Pick(f, "ENABLED", 1);
                 Pick(f, "SIMPLE", 0);
                 devices(f).Rows[0].Cells[2].Value = "2:使用しない";
@@ -389,16 +389,15 @@ namespace AppTests
                 points(f).Rows[0].Cells[2].Value = "0:なし";                // 91
                 points(f).Rows[1].Cells[2].Value = m.DeviceId + ":配送1号";   // 92
                 Key(f, Keys.F5);
-            }))
+            }, f => points(f).Rows.Count == 2))
                 Key(w, Keys.F3 | Keys.Shift);
             string[] seen = null;
             Func<DataGridView, string> grid = g => string.Join(" / ", g.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
             using (StandIn.OnWindow<wndDeliNaviSetting>(f =>
             {
-                Poll.Until(() => points(f).Rows.Count == 2, "the course's points were not listed");
                 seen = new[] { f.Controls["ENABLED"].Text, f.Controls["SIMPLE"].Text, grid(devices(f)), grid(points(f)) };
                 Key(f, Keys.F9);
-            }))
+            }, f => points(f).Rows.Count == 2))
                 Key(w, Keys.F3 | Keys.Shift);
             CloseMain(w);
             Assert.Equal(new[] { "使用しない", "使用する", "配送1号|" + m.Serial + "|2:使用しない", "91|北町|0:なし / 92|南町|" + m.DeviceId + ":配送1号" }, seen);
