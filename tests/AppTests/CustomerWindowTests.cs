@@ -130,15 +130,26 @@ namespace AppTests
             Press(t, "button5");
             t.Close();
 
-            var w = Open(new wndTksPoint(db));
-            var list = List(w);
-            list.Items.Cast<ListViewItem>().Single(i => i.Text == "9041").Selected = true;
-            Application.DoEvents();
-            Find<CheckBox>(w, "checkBox1").Checked = true;
-            Type(w, "textBoxPoint", "150");
-            Type(w, "textBox5", "300");   // 加算 金額
-            Press(w, "button5");
-            w.Close();
+            const string COMMON = @"SOFTWARE\MITEBEX\QDELI5\COMMON";
+            string keep = db.v6._getini(COMMON, "POINT");
+            db.v6._putini(COMMON, "POINT", "2");   // the shop's points are off
+            try
+            {
+                var w = Open(new wndTksPoint(db));
+                var list = List(w);
+                list.Items.Cast<ListViewItem>().Single(i => i.Text == "9041").Selected = true;
+                Application.DoEvents();
+                Find<CheckBox>(w, "checkBox1").Checked = true;
+                Type(w, "textBoxPoint", "150");
+                Type(w, "textBox5", "300");   // 加算 金額
+                Press(w, "button5");
+                w.Close();
+                Assert.Equal("2", db.v6._getini(COMMON, "POINT"));   // the save keeps them off
+            }
+            finally
+            {
+                db.v6._putini(COMMON, "POINT", keep);
+            }
 
             _020_db_Tks.DATA d = TksRows().Single(x => x.Code == "9041");
             Assert.Equal("2", d.PointMode);   // する (1 would follow the shop setting)

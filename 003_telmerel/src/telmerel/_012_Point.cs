@@ -58,9 +58,9 @@ namespace telmerel
         {
             POINTCONDITIONS gcon = new POINTCONDITIONS();
 
-            // The returned conditions always carry enabledInt 1. Whether a customer takes part is
-            // decided in getPoint through db.Tks.GetPointMode.
-            gcon.enabledInt = 1;
+            // The enabled flag is the registry value POINT that putConditions writes. Whether a
+            // customer takes part is decided in getPoint through db.Tks.GetPointMode.
+            gcon.enabledInt = v6.intValue(v6._getini(@"SOFTWARE\MITEBEX\QDELI5\COMMON", "POINT"));
             if (gcon.enabledInt < 1 || gcon.enabledInt > 2)
             {
                 gcon.enabledInt = initContiosns().enabledInt;
