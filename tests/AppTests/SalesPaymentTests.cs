@@ -145,6 +145,15 @@ namespace AppTests
             _020_db_Payment.DATASUB p = Assert.Single(Payments("7503"));
             Assert.Equal(new[] { "2026/11/10", "1", "3000", "集金" }, new[] { p.Date, p.PaymentClassCode, p.Kingaku, p.Memo });   // the customer's class
             Assert.Equal(Find<TextBox>(w, "txtCode").Text, p.Code);
+            Func<string, string> index = table => TestDb.Sql("SELECT TKSINDEX FROM " + TestDb.Name + "." + table + " WHERE " + (table == "Payment" ? "id" : "refid") + "=@0", p.refid);
+            Assert.Equal(index("Payment"), index("PaymentSub"));   // the line is filed under its slip
+            // a line whose memo is longer than the table holds: the update is refused and the stored line stays
+            int messages = 0;
+            Line(w, "Kingaku", "100", "Memo", new string('長', 101));
+            CloseMessage(() => messages++);
+            Press(w, "button5");
+            Assert.Equal(1, messages);
+            Assert.Equal("3000", Assert.Single(Payments("7503")).Kingaku);
             w.Close();
 
             var where = db.Calc.paymentMonitorWhere();
@@ -180,8 +189,14 @@ namespace AppTests
             Find<DataGridView>(w, "grid").Rows[0].Cells["Kingaku"].Value = "0";
             CloseMessage(() => messages++);
             Press(w, "button5");
-            Assert.Equal(2, messages);
+            string slips = TestDb.Sql("SELECT COUNT(*) FROM " + TestDb.Name + ".Payment");
+            Find<DataGridView>(w, "grid").Rows[0].Cells["Kingaku"].Value = "1000";
+            Find<DataGridView>(w, "grid").Rows[0].Cells["Memo"].Value = new string('長', 101);   // longer than the line's memo holds
+            CloseMessage(() => messages++);
+            Press(w, "button5");
+            Assert.Equal(3, messages);
             Assert.Equal(before, Payments("").Count);
+            Assert.Equal(slips, TestDb.Sql("SELECT COUNT(*) FROM " + TestDb.Name + ".Payment"));   // no slip without its line
             w.Close();
         }
 

@@ -44,6 +44,7 @@ namespace telmerel
                         cmdsel.ExecuteNonQuery();
                         try
                         {
+                            PutSub((int)cmdsel.LastInsertedId, d, con);
                             tsql.Commit();
 
                             ret = (int)cmdsel.LastInsertedId;
@@ -71,8 +72,6 @@ namespace telmerel
                             catch (Exception ex2)
                             {
                             }
-
-                            PutSub(ret, d, con);
                         }
                         catch (Exception ex2)
                         {
@@ -110,7 +109,10 @@ namespace telmerel
             List<_020_db_Payment.DATA> obj2 = ((dynamic)obj).d;
             foreach (_020_db_Payment.DATA d in obj2)
             {
-                Add(d, con);
+                if (Add(d, con) < 0)
+                {
+                    ret = false;
+                }
             }
             return ret;
         }
@@ -129,13 +131,13 @@ namespace telmerel
         }
         public _020_db_Payment.DATA Put(_020_db_Payment.DATA d, IWin32Window f)
         {
-            _020_db_Payment.DATA ret = (_020_db_Payment.DATA)d;
+            _020_db_Payment.DATA ret = null;
             _400_MySql.MySql.WNDSQL r = db.MySql.Execute("更新中･･･", new { d }, PutSub, f);
             if (r.Status == _400_MySql.MySql.WNDSQLSTATUS.OK)
             {
                 if (r.Obj != null)
                 {
-
+                    ret = r.Obj;
                 }
             }
             return ret;
@@ -156,20 +158,21 @@ namespace telmerel
                         cmdsel.ExecuteNonQuery();
                         try
                         {
-                            tsql.Commit();
-
                             RemoveSub(d.id, con);
                             PutSub(d.id, d, con);
+                            tsql.Commit();
                         }
                         catch (Exception ex2)
                         {
                             tsql.Rollback();
+                            throw;
                         }
                     }
                 }
             }
             catch (Exception ex2)
             {
+                throw;
             }
             #endregion
 
@@ -222,7 +225,10 @@ namespace telmerel
 
             if (str.Length > 0)
             {
-                this.db.MySql.ExecuteNonQuery(str, con);
+                using (MySqlCommand cmd = new MySqlCommand(str, con))
+                {
+                    cmd.ExecuteNonQuery();
+                }
             }
         }
         public string PutSubQuery(int id, _020_db_Payment.DATA d)
@@ -230,7 +236,7 @@ namespace telmerel
             string str = "";
             foreach (_020_db_Payment.DATASUB item in d.sub)
             {
-                str += "INSERT INTO " + this.TABLE2 + " (id,refid,Code,Date,TksCode,StaffCode,BankICode,BankIType,BankCode,BankName,BankShitenName,BankType,BankNum,BankMeigi,BankTksCode,PaymentClassCode,Kingaku,Memo,CODEINDEX,TKSINDEX,deviceid,devicessid,EDITTIME) VALUES (0," + id.ToString() + ",'" + this.v6.sqlDD(d.Code) + "','" + this.v6.sqlDD(d.Date) + "','" + this.v6.sqlDD(d.TksCode) + "','" + this.v6.sqlDD(d.StaffCode) + "','" + this.v6.sqlDD(d.BankICode) + "','" + this.v6.sqlDD(d.BankIType) + "','" + this.v6.sqlDD(d.BankCode) + "','" + this.v6.sqlDD(d.BankName) + "','" + this.v6.sqlDD(d.BankShitenName) + "','" + this.v6.sqlDD(d.BankType) + "','" + this.v6.sqlDD(d.BankNum) + "','" + this.v6.sqlDD(d.BankMeigi) + "','" + this.v6.sqlDD(d.BankTksCode) + "','" + this.v6.sqlDD(item.PaymentClassCode) + "','" + this.v6.sqlDD(item.Kingaku) + "','" + this.v6.sqlDD(item.Memo) + "','" + this.v6.sqlDD(this.v6.getINDEXKETA(d.Code)) + "','" + this.v6.sqlDD(this.v6.getINDEXKETA(d.TksCode) + d.Date + this.v6.getINDEXKETA(d.id)) + "'," + d.deviceid.ToString() + ",'" + this.v6.sqlDD(d.devicessid) + "','" + this.v6.sqlDD(this.v6.timeNow()) + "');";
+                str += "INSERT INTO " + this.TABLE2 + " (id,refid,Code,Date,TksCode,StaffCode,BankICode,BankIType,BankCode,BankName,BankShitenName,BankType,BankNum,BankMeigi,BankTksCode,PaymentClassCode,Kingaku,Memo,CODEINDEX,TKSINDEX,deviceid,devicessid,EDITTIME) VALUES (0," + id.ToString() + ",'" + this.v6.sqlDD(d.Code) + "','" + this.v6.sqlDD(d.Date) + "','" + this.v6.sqlDD(d.TksCode) + "','" + this.v6.sqlDD(d.StaffCode) + "','" + this.v6.sqlDD(d.BankICode) + "','" + this.v6.sqlDD(d.BankIType) + "','" + this.v6.sqlDD(d.BankCode) + "','" + this.v6.sqlDD(d.BankName) + "','" + this.v6.sqlDD(d.BankShitenName) + "','" + this.v6.sqlDD(d.BankType) + "','" + this.v6.sqlDD(d.BankNum) + "','" + this.v6.sqlDD(d.BankMeigi) + "','" + this.v6.sqlDD(d.BankTksCode) + "','" + this.v6.sqlDD(item.PaymentClassCode) + "','" + this.v6.sqlDD(item.Kingaku) + "','" + this.v6.sqlDD(item.Memo) + "','" + this.v6.sqlDD(this.v6.getINDEXKETA(d.Code)) + "','" + this.v6.sqlDD(this.v6.getINDEXKETA(d.TksCode) + d.Date + this.v6.getINDEXKETA(id)) + "'," + d.deviceid.ToString() + ",'" + this.v6.sqlDD(d.devicessid) + "','" + this.v6.sqlDD(this.v6.timeNow()) + "');";
             }
             return str;
         }

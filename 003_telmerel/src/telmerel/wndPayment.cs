@@ -116,9 +116,10 @@ namespace telmerel
                 }
                 cur = r;
             }
-            else
+            else if (db.Payment.Put(cur, this) == null)
             {
-                db.Payment.Put(cur, this);
+                v6.sxMsgBoxCritical("登録できませんでした。", Text);
+                return;
             }
             ShowData(db.Payment.Get(cur.id, this) ?? cur);
         }
