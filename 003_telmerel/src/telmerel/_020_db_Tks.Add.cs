@@ -86,6 +86,7 @@ namespace telmerel
             }
             catch (Exception)
             {
+                throw;
             }
 
             return b;

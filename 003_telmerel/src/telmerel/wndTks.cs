@@ -146,9 +146,10 @@ namespace telmerel
                 }
                 cur = r;
             }
-            else
+            else if (db.Tks.Put(cur, this) == null)
             {
-                db.Tks.Put(cur, this);
+                v6.sxMsgBoxCritical("登録できませんでした。", Text);
+                return;
             }
             ShowData(cur);
         }
