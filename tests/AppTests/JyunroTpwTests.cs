@@ -108,6 +108,12 @@ namespace AppTests
             Assert.Equal("A-12", rows.Single(x => x.Code == "6101").items1_1);
             Assert.Equal("犬に注意", rows.Single(x => x.Code == "6102").HaitatsuMemo1);
             Assert.Equal("門の横", db.Tks.Get("6101").HaitatsuMemo1);
+
+            // a base item code longer than the table holds: the failure shows instead of 登録しました
+            At(w, 0, "TextBox7").Text = "12345678901";
+            var texts = new List<string>();
+            using (AnswerOk(texts)) Key(w, Keys.F5);
+            Assert.DoesNotContain("登録しました", Assert.Single(texts));
         }
 
         [Fact]

@@ -515,8 +515,10 @@ namespace telmerel {
                 //保存
                 case 5:
                     {
-                        DataSave();
-                        v6.sxMsgBoxInfo("登録しました", Text);
+                        if (DataSave())
+                        {
+                            v6.sxMsgBoxInfo("登録しました", Text);
+                        }
                         TextBoxFocus(this.St);
                         break;
                     }
@@ -612,8 +614,9 @@ namespace telmerel {
         }
 
 
-        private void DataSave()
+        private bool DataSave()
         {
+            bool saved = true;
             //登録
             try
             {
@@ -737,20 +740,27 @@ namespace telmerel {
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                saved = false;
+                v6.sxMsgBoxCritical(e.Message, Text);
             }
 
-            // Reached after success and after a swallowed exception alike, so EditFlag always ends
-            // at 0 and Panel1 is always hidden.
-            EditFlag = 0;
+            // Reached after success and after a failure alike, so Panel1 is always hidden. EditFlag
+            // ends at 0 only when the rows were saved.
+            if (saved)
+            {
+                EditFlag = 0;
+            }
 
             Panel1.Visible = false;
             cmdPanel.Visible = true;
+            return saved;
         }
 
         //パネル
